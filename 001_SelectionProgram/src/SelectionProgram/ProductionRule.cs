@@ -1,0 +1,94 @@
+using System;
+
+namespace SelectionProgram
+{
+    [Serializable]
+    [VersionAttribute(2)]
+    public class ProductionRule
+    {
+        private char materialCode;
+        private string sizes;
+        private string mode;
+        private int maxRunning;
+        private int maxStarting;
+
+        /// <summary>
+        /// Field order is material code, sizes, mode, max running, max starting. A short line
+        /// leaves the remaining numbers at 0.
+        /// </summary>
+        public ProductionRule(string[] data)
+        {
+            int i = 0;
+            // Set before parsing so that Mode is never null, even when the line is too short to
+            // reach the mode field.
+            this.mode = string.Empty;
+            try
+            {
+                string array = data[i++];
+                this.materialCode = array.ToCharArray()[0];
+                this.sizes = data[i++];
+                this.mode = data[i++];
+                string text = data[i++];
+                this.maxRunning = NumberUtilities.ParseRoundedInt(text);
+                string text2 = data[i++];
+                this.maxStarting = NumberUtilities.ParseRoundedInt(text2);
+            }
+            catch (IndexOutOfRangeException) {}
+        }
+
+        public bool IsSizeAllowed(int size)
+        {
+            bool flag;
+            if (this.sizes == "")
+            {
+                flag = true;
+            }
+            else
+            {
+                // This uses the same substring rule as the blade profile: an empty list allows all
+                // sizes, and size 5 matches "15".
+                if (this.sizes.IndexOf(size.ToString()) > -1)
+                    flag = true;
+                else
+                    flag = false;
+            }
+            return flag;
+        }
+
+        public char MaterialCode
+        {
+            get
+            {
+                char result = this.materialCode;
+                return result;
+            }
+        }
+
+        public int MaxRunning
+        {
+            get
+            {
+                int result = this.maxRunning;
+                return result;
+            }
+        }
+
+        public int MaxStarting
+        {
+            get
+            {
+                int result = this.maxStarting;
+                return result;
+            }
+        }
+
+        public string Mode
+        {
+            get
+            {
+                string result = this.mode;
+                return result;
+            }
+        }
+    }
+}
