@@ -1,0 +1,71 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Windows.Forms;
+
+/// <summary>
+/// Drives the program's windows as a user would: reaches their private controls and handlers,
+/// and answers the message boxes they show (recording the texts) so a test does not block.
+/// </summary>
+internal static class Ui
+{
+	private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+	public static T Get<T>(object owner, string name)
+	{
+		for (Type t = owner.GetType(); t != null; t = t.BaseType)
+		{
+			FieldInfo f = t.GetField(name, All | BindingFlags.DeclaredOnly);
+			if (f != null) return (T)f.GetValue(owner);
+		}
+		throw new MissingFieldException(owner.GetType().Name, name);
+	}
+
+	public static object Call(object owner, string name, params object[] args)
+	{
+		for (Type t = owner.GetType(); t != null; t = t.BaseType)
+		{
+			MethodInfo m = t.GetMethod(name, All | BindingFlags.DeclaredOnly);
+			if (m != null) return m.Invoke(owner, args);
+		}
+		throw new MissingMethodException(owner.GetType().Name, name);
+	}
+
+	/// <summary>Clicks a handler as the button would, answering every message box it raises.</summary>
+	public static List<string> Answering(Action action, DialogResult answer = DialogResult.OK)
+	{
+		List<string> texts = new List<string>();
+		Timer timer = new Timer();
+		timer.Interval = 50;
+		timer.Tick += delegate
+		{
+			foreach (Form form in new List<Form>(Application.OpenForms.Cast()))
+			{
+				if (form.GetType().Name.Contains("MessageBox"))
+				{
+					texts.Add(MessageText(form));
+					form.DialogResult = answer;
+					form.Close();
+				}
+			}
+		};
+		timer.Start();
+		try { action(); }
+		finally { timer.Stop(); timer.Dispose(); }
+		return texts;
+	}
+
+	private static IEnumerable<Form> Cast(this FormCollection forms)
+	{
+		foreach (Form f in forms) yield return f;
+	}
+
+	private static string MessageText(Form box)
+	{
+		foreach (FieldInfo f in box.GetType().GetFields(All))
+		{
+			if (f.FieldType == typeof(string) && f.Name.Contains("text")) return (string)f.GetValue(box);
+		}
+		return box.Text;
+	}
+}
