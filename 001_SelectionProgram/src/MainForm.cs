@@ -122,6 +122,138 @@ public partial class MainForm : System.Windows.Forms.Form
 		return Path.GetDirectoryName(typeof(MainForm).Assembly.Location);
 	}
 
+	#region Window services
+	private WaitDialog waitDialog = null;
+
+	/// <summary>Shows the modeless "Please Wait..." indicator.</summary>
+	public void ShowProgress()
+	{
+		if (this.waitDialog == null || this.waitDialog.IsDisposed)
+		{
+			this.waitDialog = new WaitDialog();
+		}
+		this.waitDialog.Show(this);
+		Application.DoEvents();
+	}
+
+	public void CloseProgress()
+	{
+		if (this.waitDialog != null)
+		{
+			this.waitDialog.Close();
+			this.waitDialog = null;
+		}
+	}
+
+	/// <summary>Asks for one line of text of at most maxLength characters.</summary>
+	public static DialogResult ShowInputBox(string title, string prompt, ref string value, int maxLength)
+	{
+		using (Form box = new Form())
+		{
+			Label label = new Label();
+			TextBox input = new TextBox();
+			Button ok = new Button();
+			Button cancel = new Button();
+			box.Text = title;
+			label.Text = prompt;
+			label.SetBounds(9, 10, 372, 20);
+			input.Text = value;
+			input.MaxLength = maxLength;
+			input.SetBounds(12, 34, 372, 20);
+			ok.Text = "OK";
+			ok.DialogResult = DialogResult.OK;
+			ok.SetBounds(228, 64, 75, 23);
+			cancel.Text = "Cancel";
+			cancel.DialogResult = DialogResult.Cancel;
+			cancel.SetBounds(309, 64, 75, 23);
+			box.ClientSize = new System.Drawing.Size(396, 97);
+			box.Controls.AddRange(new Control[] { label, input, ok, cancel });
+			box.FormBorderStyle = FormBorderStyle.FixedDialog;
+			box.StartPosition = FormStartPosition.CenterScreen;
+			box.MinimizeBox = false;
+			box.MaximizeBox = false;
+			box.AcceptButton = ok;
+			box.CancelButton = cancel;
+			DialogResult result = box.ShowDialog();
+			value = input.Text;
+			return result;
+		}
+	}
+
+	/// <summary>Asks a yes/no question with a check box; OK keeps the answer in value.</summary>
+	public static DialogResult ShowYesNoDialog(string title, string prompt, ref bool value)
+	{
+		using (Form box = new Form())
+		{
+			CheckBox answer = new CheckBox();
+			Button ok = new Button();
+			Button cancel = new Button();
+			box.Text = title;
+			answer.Text = prompt;
+			answer.Checked = value;
+			answer.SetBounds(12, 12, 372, 24);
+			ok.Text = "OK";
+			ok.DialogResult = DialogResult.OK;
+			ok.SetBounds(228, 44, 75, 23);
+			cancel.Text = "Cancel";
+			cancel.DialogResult = DialogResult.Cancel;
+			cancel.SetBounds(309, 44, 75, 23);
+			box.ClientSize = new System.Drawing.Size(396, 77);
+			box.Controls.AddRange(new Control[] { answer, ok, cancel });
+			box.FormBorderStyle = FormBorderStyle.FixedDialog;
+			box.StartPosition = FormStartPosition.CenterScreen;
+			box.MinimizeBox = false;
+			box.MaximizeBox = false;
+			box.AcceptButton = ok;
+			box.CancelButton = cancel;
+			DialogResult result = box.ShowDialog();
+			value = answer.Checked;
+			return result;
+		}
+	}
+
+	/// <summary>True when the form's focused control is a text entry the user is typing in.</summary>
+	public bool HasFocusedEdit(Form form)
+	{
+		Control control = form.ActiveControl;
+		while (control is ContainerControl && ((ContainerControl)control).ActiveControl != null)
+		{
+			control = ((ContainerControl)control).ActiveControl;
+		}
+		return control is TextBoxBase || (control is ComboBox && ((ComboBox)control).DropDownStyle != ComboBoxStyle.DropDownList);
+	}
+
+	/// <summary>Opens a topic of the help file; says so when no help file is installed.</summary>
+	public void ShowHelpTopic(string topic)
+	{
+		string helpFile = Path.Combine(this.GetAppDirectory(), "SelectionProgram.chm");
+		if (!File.Exists(helpFile))
+		{
+			MessageBox.Show("The help file is not installed (" + helpFile + ").", "Product Selection Program", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+			return;
+		}
+		Help.ShowHelp(this, helpFile, topic);
+	}
+
+	/// <summary>Keeps letters and digits only, so a caption can name an XML element.</summary>
+	public string StripPunctuation(string text)
+	{
+		System.Text.StringBuilder result = new System.Text.StringBuilder();
+		foreach (char c in text)
+		{
+			if (char.IsLetterOrDigit(c))
+			{
+				result.Append(c);
+			}
+		}
+		if (result.Length == 0 || char.IsDigit(result[0]))
+		{
+			result.Insert(0, '_');
+		}
+		return result.ToString();
+	}
+	#endregion
+
 	private void mnuExit_Click(object sender, EventArgs e)
 	{
 		this.Close();
