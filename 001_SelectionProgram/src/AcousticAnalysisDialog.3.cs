@@ -84,13 +84,13 @@ public partial class AcousticAnalysisDialog : Form
 			sp8KNode.AppendChild( document.CreateTextNode( SenaryCells[7].Text ) );
 			soundPowerValuesNode.AppendChild( sp8KNode );
 			int index;
-			if ( mainForm.reportOptions.a.Count > 0 )
+			if ( mainForm.reportOptions.Ducts.Count > 0 )
 			{
 				XmlNode ductsNode = document.CreateElement( "DUCTS" );
 				root.AppendChild( ductsNode );
-				for ( index = 0;index < mainForm.reportOptions.a.Count;index++ )
+				for ( index = 0;index < mainForm.reportOptions.Ducts.Count;index++ )
 				{
-					DuctAttenuation duct = (DuctAttenuation)mainForm.reportOptions.a[index];
+					DuctAttenuation duct = (DuctAttenuation)mainForm.reportOptions.Ducts[index];
 					XmlNode ductNode = document.CreateElement( "DUCT_" + ( index + 1 ) );
 					XmlNode ductTypeNode = document.CreateElement( "DUCT_TYPE" );
 					XmlNode ductTypeAttribute = document.CreateNode( XmlNodeType.Attribute, "Type", "Type", null );
@@ -126,13 +126,13 @@ public partial class AcousticAnalysisDialog : Form
 					ductsNode.AppendChild( ductNode );
 				}
 			}
-			if ( mainForm.reportOptions.b.Count != 0 )
+			if ( mainForm.reportOptions.Bends.Count != 0 )
 			{
 				XmlNode bendsNode = document.CreateElement( "BENDS" );
 				root.AppendChild( bendsNode );
-				for ( index = 0;index < mainForm.reportOptions.b.Count;index++ )
+				for ( index = 0;index < mainForm.reportOptions.Bends.Count;index++ )
 				{
-					BendAttenuation bend = (BendAttenuation)mainForm.reportOptions.b[index];
+					BendAttenuation bend = (BendAttenuation)mainForm.reportOptions.Bends[index];
 					XmlNode bendNode = document.CreateElement( "BEND_" + ( index + 1 ) );
 					XmlNode linedNode = document.CreateElement( "LINED" );
 					XmlNode linedAttribute = document.CreateNode( XmlNodeType.Attribute, "value", "value", null );
@@ -167,22 +167,22 @@ public partial class AcousticAnalysisDialog : Form
 					bendsNode.AppendChild( bendNode );
 				}
 			}
-			if ( mainForm.reportOptions.d.Count > 0 )
+			if ( mainForm.reportOptions.OutletAreas.Count > 0 )
 			{
 				// Only the first outlet end effect is written. Import builds a list holding just
 				// that one.
-				OutletEndEffect outletEffect = (OutletEndEffect)mainForm.reportOptions.d[0];
+				OutletEndEffect outletEffect = (OutletEndEffect)mainForm.reportOptions.OutletAreas[0];
 				XmlNode outletAreaNode = document.CreateElement( "OUTLETAREA" );
 				outletAreaNode.AppendChild( document.CreateTextNode( outletEffect.OutletAreaValue.ToString() + "m2" ) );
 				root.AppendChild( outletAreaNode );
 			}
-			if ( mainForm.reportOptions.c.Count > 0 )
+			if ( mainForm.reportOptions.AdditionalEffects.Count > 0 )
 			{
 				XmlNode effectsNode = document.CreateElement( "ADDITIONAL_EFFECTS" );
 				root.AppendChild( effectsNode );
-				for ( index = 0;index < mainForm.reportOptions.c.Count;index++ )
+				for ( index = 0;index < mainForm.reportOptions.AdditionalEffects.Count;index++ )
 				{
-					AdditionalEffect effect = (AdditionalEffect)mainForm.reportOptions.c[index];
+					AdditionalEffect effect = (AdditionalEffect)mainForm.reportOptions.AdditionalEffects[index];
 					// Effect elements are numbered from 0, while ducts and bends start at 1.
 					// Import walks child nodes by position and never matches these names.
 					XmlNode effectNode = document.CreateElement( "ADDITIONALEFFECT_" + index );
@@ -394,10 +394,10 @@ public partial class AcousticAnalysisDialog : Form
 			for ( int index = 0;index < soundPowerValues[0].ChildNodes.Count;index++ )
 			{
 				if ( mainForm.reportOptions.SoundPowerType == 0 )
-					mainForm.reportOptions.g( index, NumberUtilities.ParseRoundedInt( soundPowerValues[0].ChildNodes[index].InnerText ) );
+					mainForm.reportOptions.SetInletSoundPower( index, NumberUtilities.ParseRoundedInt( soundPowerValues[0].ChildNodes[index].InnerText ) );
 				else
 					if ( mainForm.reportOptions.SoundPowerType == 1 )
-						mainForm.reportOptions.h( index, NumberUtilities.ParseRoundedInt( soundPowerValues[0].ChildNodes[index].InnerText ) );
+						mainForm.reportOptions.SetOutletSoundPower( index, NumberUtilities.ParseRoundedInt( soundPowerValues[0].ChildNodes[index].InnerText ) );
 			}
 			mainForm.reportOptions.DirectSoundPercentage = NumberUtilities.ParseRoundedInt( document.GetElementsByTagName( "DIRECT_SOUND_TO_TERMINAL" ).Item( 0 ).InnerText );
 			mainForm.reportOptions.DistanceToListener = NumberUtilities.ParseRoundedInt( document.GetElementsByTagName( "DISTANCE_LISTENER_TO_TERMINAL" ).Item( 0 ).InnerText );
@@ -414,7 +414,7 @@ public partial class AcousticAnalysisDialog : Form
 			// has no DUCTS element, the duct list already in reportOptions is kept.
 			if ( document.GetElementsByTagName( "DUCTS" ).Count != 0 )
 			{
-				mainForm.reportOptions.a.Clear();
+				mainForm.reportOptions.Ducts.Clear();
 				ductNodes = document.GetElementsByTagName( "DUCTS" );
 				// Child nodes are read by position: type, width, height, length, then insulation.
 				// This must match the order export appends them in.
@@ -429,12 +429,12 @@ public partial class AcousticAnalysisDialog : Form
 					duct.DuctHeight = NumberUtilities.ParseDouble( ductNode.ChildNodes[2].InnerText.Substring( 0, ductNode.ChildNodes[2].InnerText.Length - 2 ) );
 					duct.DuctLength = NumberUtilities.ParseDouble( ductNode.ChildNodes[3].InnerText.Substring( 0, ductNode.ChildNodes[3].InnerText.Length - 2 ) );
 					duct.DuctInsulationThickness = NumberUtilities.ParseRoundedInt( ductNode.ChildNodes[4].Attributes[0].InnerText );
-					mainForm.reportOptions.a.Add( duct );
+					mainForm.reportOptions.Ducts.Add( duct );
 				}
 			}
 			if ( document.GetElementsByTagName( "BENDS" ).Count != 0 )
 			{
-				mainForm.reportOptions.b.Clear();
+				mainForm.reportOptions.Bends.Clear();
 				bendNodes = document.GetElementsByTagName( "BENDS" );
 				for ( int index = 0;index < bendNodes[0].ChildNodes.Count;index++ )
 				{
@@ -446,21 +446,21 @@ public partial class AcousticAnalysisDialog : Form
 					bend.BendDiameter = NumberUtilities.ParseDouble( bendNode.ChildNodes[3].InnerText.Substring( 0, bendNode.ChildNodes[3].InnerText.Length - 2 ) );
 					// Quantity is written without a unit, so no suffix is cut off here.
 					bend.BendQuantity = NumberUtilities.ParseRoundedInt( bendNode.ChildNodes[4].InnerText );
-					mainForm.reportOptions.b.Add( bend );
+					mainForm.reportOptions.Bends.Add( bend );
 				}
 			}
 			if ( document.GetElementsByTagName( "OUTLETAREA" ).Count != 0 )
 			{
-				mainForm.reportOptions.d.Clear();
+				mainForm.reportOptions.OutletAreas.Clear();
 				outletEffect = new OutletEndEffect();
 				// The last two characters are cut off to remove the "m2" suffix that export
 				// appends to the area.
 				outletEffect.OutletAreaValue = NumberUtilities.ParseDouble( document.GetElementsByTagName( "OUTLETAREA" )[0].InnerText.Substring( 0, document.GetElementsByTagName( "OUTLETAREA" )[0].InnerText.Length - 2 ) );
-				mainForm.reportOptions.d.Add( outletEffect );
+				mainForm.reportOptions.OutletAreas.Add( outletEffect );
 			}
 			if ( document.GetElementsByTagName( "ADDITIONAL_EFFECTS" ).Count != 0 )
 			{
-				mainForm.reportOptions.c.Clear();
+				mainForm.reportOptions.AdditionalEffects.Clear();
 				effectNodes = document.GetElementsByTagName( "ADDITIONAL_EFFECTS" );
 				for ( int index = 0;index < effectNodes[0].ChildNodes.Count;index++ )
 				{
@@ -472,7 +472,7 @@ public partial class AcousticAnalysisDialog : Form
 					{
 						effect[band] = NumberUtilities.ParseDouble( effectNode.ChildNodes[band + 1].InnerText );
 					}
-					mainForm.reportOptions.c.Add( effect );
+					mainForm.reportOptions.AdditionalEffects.Add( effect );
 				}
 			}
 			if ( document.GetElementsByTagName( "SILENCER_PRODUCTCODE" ).Count != 0 )
@@ -514,10 +514,10 @@ public partial class AcousticAnalysisDialog : Form
 			try
 			{
 				pdf = new PdfDocument();
-				mainForm.reportOptions.e( pdf, mainForm.GetProjectData() );
+				mainForm.reportOptions.DrawSheet( pdf, mainForm.GetProjectData() );
 				// The file is opened with its associated program only when the call returns true.
 				// Otherwise the user is told the save failed.
-				if ( pdf.d( ExportDialog.FileName ) )
+				if ( pdf.SaveToFile( ExportDialog.FileName ) )
 					Process.Start( ExportDialog.FileName );
 				else
 					MessageBox.Show( "Could not save file: " + ExportDialog.FileName );

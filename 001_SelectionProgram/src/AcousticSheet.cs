@@ -559,20 +559,20 @@ public class AcousticSheet
         // Rows are laid out by lowering y, so a smaller value sits further down the page.
         float y = 690f;
         bool headingDrawn = false;
-        pdf.c("Fan:", 35f, y, 10f, false);
-        pdf.c(ProductCode, 100f, y, 10f, false, PdfDocument.TextAlignment.Left2);
-        pdf.c("Duty:", 250f, y, 10f, false);
-        pdf.c(Duty, 300f, y, 10f, false, PdfDocument.TextAlignment.Left2);
-        pdf.c("Date:", 420f, y, 10f, false);
-        pdf.c(Date.ToShortDateString(), 480f, y, 10f, false, PdfDocument.TextAlignment.Left2);
+        pdf.DrawText("Fan:", 35f, y, 10f, false);
+        pdf.DrawText(ProductCode, 100f, y, 10f, false, PdfDocument.TextAlignment.Left2);
+        pdf.DrawText("Duty:", 250f, y, 10f, false);
+        pdf.DrawText(Duty, 300f, y, 10f, false, PdfDocument.TextAlignment.Left2);
+        pdf.DrawText("Date:", 420f, y, 10f, false);
+        pdf.DrawText(Date.ToShortDateString(), 480f, y, 10f, false, PdfDocument.TextAlignment.Left2);
         y = y - 15f;
-        pdf.c("Project:", 35f, y, 10f, false);
-        pdf.c(ProjectName, 100f, y, 10f, false, PdfDocument.TextAlignment.Left2);
+        pdf.DrawText("Project:", 35f, y, 10f, false);
+        pdf.DrawText(ProjectName, 100f, y, 10f, false, PdfDocument.TextAlignment.Left2);
         y = y - 15f;
-        pdf.c("Location:", 35f, y, 10f, false);
-        pdf.c(Location, 100f, y, 10f, false, PdfDocument.TextAlignment.Left2);
-        pdf.c("Designation:", 300f, y, 10f, false);
-        pdf.c(Designation, 370f, y, 10f, false, PdfDocument.TextAlignment.Left2);
+        pdf.DrawText("Location:", 35f, y, 10f, false);
+        pdf.DrawText(Location, 100f, y, 10f, false, PdfDocument.TextAlignment.Left2);
+        pdf.DrawText("Designation:", 300f, y, 10f, false);
+        pdf.DrawText(Designation, 370f, y, 10f, false, PdfDocument.TextAlignment.Left2);
         y = y - 60f;
         DrawFrequencyHeader(pdf, y);
         float bandTop = y;
@@ -592,11 +592,11 @@ public class AcousticSheet
                 if (!headingDrawn)
                 {
                     y = y - 13f;
-                    pdf.c("Duct System Effects", 40f, y, 9.5f, true);
+                    pdf.DrawText("Duct System Effects", 40f, y, 9.5f, true);
                     y = y - 10f;
-                    pdf.c("Unlined Ducts", 45f, y, 9f, false);
-                    pdf.c("Length (m)", 170f, y, 9f, false);
-                    pdf.c("Min Width (mm)", 230f, y, 9f, false);
+                    pdf.DrawText("Unlined Ducts", 45f, y, 9f, false);
+                    pdf.DrawText("Length (m)", 170f, y, 9f, false);
+                    pdf.DrawText("Min Width (mm)", 230f, y, 9f, false);
                     headingDrawn = true;
                 }
                 y = y - 10f;
@@ -609,9 +609,9 @@ public class AcousticSheet
                 {
                     ductText = "Rectangular duct";
                 }
-                pdf.c(ductText, 50f, y, 9f, false);
-                pdf.c(duct.DuctLength.ToString(), 180f, y, 9f, false);
-                pdf.c(duct.DuctWidth.ToString(), 240f, y, 9f, false);
+                pdf.DrawText(ductText, 50f, y, 9f, false);
+                pdf.DrawText(duct.DuctLength.ToString(), 180f, y, 9f, false);
+                pdf.DrawText(duct.DuctWidth.ToString(), 240f, y, 9f, false);
                 DrawBandValues(pdf, duct.CalculateAttenuation(), y);
                 hasEffects = true;
             }
@@ -628,21 +628,21 @@ public class AcousticSheet
                 if (!headingDrawn)
                 {
                     y = y - 20f;
-                    pdf.c("Bends", 45f, y, 9f, false);
+                    pdf.DrawText("Bends", 45f, y, 9f, false);
                     y = y - 10f;
-                    pdf.c("Width(mm)", 160f, y, 9f, false);
-                    pdf.c("d(mm)", 215f, y, 9f, false);
-                    pdf.c("No. Off", 250f, y, 9f, false);
+                    pdf.DrawText("Width(mm)", 160f, y, 9f, false);
+                    pdf.DrawText("d(mm)", 215f, y, 9f, false);
+                    pdf.DrawText("No. Off", 250f, y, 9f, false);
                     headingDrawn = true;
                 }
                 y = y - 10f;
                 if (bend.BendType == 1)
                 {
-                    pdf.c("Without Turning Vanes", 50f, y, 9f, false);
+                    pdf.DrawText("Without Turning Vanes", 50f, y, 9f, false);
                 }
-                pdf.c(bend.BendWidth.ToString(), 170f, y, 9f, false);
-                pdf.c(bend.BendDiameter.ToString(), 225f, y, 9f, false);
-                pdf.c(bend.BendQuantity.ToString(), 260f, y, 9f, false);
+                pdf.DrawText(bend.BendWidth.ToString(), 170f, y, 9f, false);
+                pdf.DrawText(bend.BendDiameter.ToString(), 225f, y, 9f, false);
+                pdf.DrawText(bend.BendQuantity.ToString(), 260f, y, 9f, false);
                 DrawBandValues(pdf, bend.CalculateBendAttenuation(), y, "0");
                 hasEffects = true;
             }
@@ -657,21 +657,21 @@ public class AcousticSheet
                 if (!headingDrawn)
                 {
                     y = y - 20f;
-                    pdf.c("Lined Ducts", 45f, y, 9f, false);
+                    pdf.DrawText("Lined Ducts", 45f, y, 9f, false);
                     y = y - 10f;
-                    pdf.c("Width(mm)", 50f, y, 9f, false);
-                    pdf.c("Height(mm)", 110f, y, 9f, false);
-                    pdf.c("Length(m)", 170f, y, 9f, false);
-                    pdf.c("Thickness(mm)", 230f, y, 9f, false);
+                    pdf.DrawText("Width(mm)", 50f, y, 9f, false);
+                    pdf.DrawText("Height(mm)", 110f, y, 9f, false);
+                    pdf.DrawText("Length(m)", 170f, y, 9f, false);
+                    pdf.DrawText("Thickness(mm)", 230f, y, 9f, false);
                     headingDrawn = true;
                 }
                 y = y - 10f;
-                pdf.c(duct.DuctWidth.ToString(), 55f, y, 9f, false);
-                pdf.c(duct.DuctHeight.ToString(), 120f, y, 9f, false);
-                pdf.c(duct.DuctLength.ToString(), 180f, y, 9f, false);
+                pdf.DrawText(duct.DuctWidth.ToString(), 55f, y, 9f, false);
+                pdf.DrawText(duct.DuctHeight.ToString(), 120f, y, 9f, false);
+                pdf.DrawText(duct.DuctLength.ToString(), 180f, y, 9f, false);
                 // Insulation thickness is held as a count of 25 mm steps. Example: 2 prints as 50.
                 int thickness = duct.DuctInsulationThickness * 25;
-                pdf.c(thickness.ToString(), 240f, y, 9f, false);
+                pdf.DrawText(thickness.ToString(), 240f, y, 9f, false);
                 DrawBandValues(pdf, duct.CalculateAttenuation(), y);
                 hasEffects = true;
             }
@@ -686,12 +686,12 @@ public class AcousticSheet
                 if (!headingDrawn)
                 {
                     y = y - 20f;
-                    pdf.c("Lined Bends", 45f, y, 9f, false);
+                    pdf.DrawText("Lined Bends", 45f, y, 9f, false);
                     y = y - 10f;
-                    pdf.c("Type", 50f, y, 9f, false);
-                    pdf.c("Width(mm)", 160f, y, 9f, false);
-                    pdf.c("d(mm)", 215f, y, 9f, false);
-                    pdf.c("No. Off", 250f, y, 9f, false);
+                    pdf.DrawText("Type", 50f, y, 9f, false);
+                    pdf.DrawText("Width(mm)", 160f, y, 9f, false);
+                    pdf.DrawText("d(mm)", 215f, y, 9f, false);
+                    pdf.DrawText("No. Off", 250f, y, 9f, false);
                     headingDrawn = true;
                 }
                 y = y - 10f;
@@ -704,10 +704,10 @@ public class AcousticSheet
                 {
                     vaneText = "Without Turning Vanes";
                 }
-                pdf.c(vaneText, 55f, y, 9f, false);
-                pdf.c(bend.BendWidth.ToString(), 170f, y, 9f, false);
-                pdf.c(bend.BendDiameter.ToString(), 225f, y, 9f, false);
-                pdf.c(bend.BendQuantity.ToString(), 260f, y, 9f, false);
+                pdf.DrawText(vaneText, 55f, y, 9f, false);
+                pdf.DrawText(bend.BendWidth.ToString(), 170f, y, 9f, false);
+                pdf.DrawText(bend.BendDiameter.ToString(), 225f, y, 9f, false);
+                pdf.DrawText(bend.BendQuantity.ToString(), 260f, y, 9f, false);
                 DrawBandValues(pdf, bend.CalculateBendAttenuation(), y, "0");
                 hasEffects = true;
             }
@@ -722,11 +722,11 @@ public class AcousticSheet
                 if (!headingDrawn)
                 {
                     y = y - 20f;
-                    pdf.c("Additional Effects", 45f, y, 9f, false);
+                    pdf.DrawText("Additional Effects", 45f, y, 9f, false);
                     headingDrawn = true;
                 }
                 y = y - 10f;
-                pdf.c(effect.AdditionalEffectText, 50f, y, 9f, false);
+                pdf.DrawText(effect.AdditionalEffectText, 50f, y, 9f, false);
                 double[] adjustments = new double[8];
                 for (int band = 0; band < 8; band++)
                 {
@@ -750,8 +750,8 @@ public class AcousticSheet
                 }
                 y = y - 10f;
                 double[] corrections = outlet.ComputeEndCorrections();
-                pdf.c("Outlet Area Correction", 45f, y, 9f, false);
-                pdf.c(outlet.OutletArea.ToString() + " m²", 290f, y, 9f, false, PdfDocument.TextAlignment.Centre);
+                pdf.DrawText("Outlet Area Correction", 45f, y, 9f, false);
+                pdf.DrawText(outlet.OutletArea.ToString() + " m²", 290f, y, 9f, false, PdfDocument.TextAlignment.Centre);
                 DrawBandValues(pdf, corrections, y, "0");
                 hasEffects = true;
             }
@@ -776,7 +776,7 @@ public class AcousticSheet
         if (y - 280f < 30f)
         {
             DrawBandColumns(pdf, bandTop, effectsBottom);
-            pdf.h();
+            pdf.NewPage();
             if (catalog != null)
             {
                 catalog.aa(pdf);
@@ -821,22 +821,22 @@ public class AcousticSheet
 
         float directTop = y;
         y = y - 15f;
-        pdf.c("Direct Sound Corrections", 42f, y, 9f, true);
+        pdf.DrawText("Direct Sound Corrections", 42f, y, 9f, true);
         y = y - 10f;
-        pdf.c("Direct Sound to Terminal", 45f, y, 9f, false);
-        pdf.c(this.directSoundPercentage + " %", 290f, y, 9f, false, PdfDocument.TextAlignment.Centre);
+        pdf.DrawText("Direct Sound to Terminal", 45f, y, 9f, false);
+        pdf.DrawText(this.directSoundPercentage + " %", 290f, y, 9f, false, PdfDocument.TextAlignment.Centre);
         double directCorrection = this.GetDirectSoundCorrection();
         // The direct-sound and distance corrections do not depend on frequency, so the same value
         // is shown in all eight bands.
         DrawBandValues(pdf, FillBands(directCorrection), y, "0");
         y = y - 10f;
-        pdf.c("Distance Listener to Terminal", 45f, y, 9f, false);
-        pdf.c(this.distanceToListener + " m", 290f, y, 9f, false, PdfDocument.TextAlignment.Centre);
+        pdf.DrawText("Distance Listener to Terminal", 45f, y, 9f, false);
+        pdf.DrawText(this.distanceToListener + " m", 290f, y, 9f, false, PdfDocument.TextAlignment.Centre);
         double distanceCorrection = this.GetDistanceCorrection();
         DrawBandValues(pdf, FillBands(distanceCorrection), y, "0");
         y = y - 10f;
-        pdf.c("Directivity(Terminal Area)", 45f, y, 9f, false);
-        pdf.c(directivityTexts[this.directivity] + " m", 290f, y, 9f, false, PdfDocument.TextAlignment.Centre);
+        pdf.DrawText("Directivity(Terminal Area)", 45f, y, 9f, false);
+        pdf.DrawText(directivityTexts[this.directivity] + " m", 290f, y, 9f, false, PdfDocument.TextAlignment.Centre);
         double[] grilleCorrections = new double[8];
         for (int band = 0; band < 8; band++)
         {
@@ -844,8 +844,8 @@ public class AcousticSheet
         }
         DrawBandValues(pdf, grilleCorrections, y, "0");
         y = y - 10f;
-        pdf.c("Grille Position:", 45f, y, 9f, false);
-        pdf.c(grillePositionTexts[this.grillePosition], 290f, y, 9f, false, PdfDocument.TextAlignment.Centre);
+        pdf.DrawText("Grille Position:", 45f, y, 9f, false);
+        pdf.DrawText(grillePositionTexts[this.grillePosition], 290f, y, 9f, false, PdfDocument.TextAlignment.Centre);
         double[] direct = new double[8];
         for (int band = 0; band < 8; band++)
         {
@@ -860,20 +860,20 @@ public class AcousticSheet
         y = y - 15f;
         pdf.d(35f, y, 300f, y + 13f, 1f);
         pdf.c(300f, y, 560f, y + 13f, 1f, string.Empty, 9f, false);
-        pdf.c("Direct Sound Pressure at " + this.distanceToListener + "m", 42f, y + 3f, 9f, true);
+        pdf.DrawText("Direct Sound Pressure at " + this.distanceToListener + "m", 42f, y + 3f, 9f, true);
         DrawBandValues(pdf, direct, y + 3f, "0");
 
         float reverberantTop = y;
         y = y - 13f;
-        pdf.c("Reverberant Sound Corrections ", 42f, y, 9f, true);
+        pdf.DrawText("Reverberant Sound Corrections ", 42f, y, 9f, true);
         y = y - 10f;
-        pdf.c("Reverberant Sound to Area ", 45f, y, 9f, false);
-        pdf.c(this.reverberantSoundPercentage + " %", 290f, y, 9f, false, PdfDocument.TextAlignment.Centre);
+        pdf.DrawText("Reverberant Sound to Area ", 45f, y, 9f, false);
+        pdf.DrawText(this.reverberantSoundPercentage + " %", 290f, y, 9f, false, PdfDocument.TextAlignment.Centre);
         double reverberantCorrection = this.GetReverberantSoundCorrection();
         DrawBandValues(pdf, FillBands(reverberantCorrection), y, "0");
         y = y - 10f;
-        pdf.c("Absorption ", 45f, y, 9f, false);
-        pdf.c(absorptionTexts[this.absorption], 290f, y, 9f, false, PdfDocument.TextAlignment.Centre);
+        pdf.DrawText("Absorption ", 45f, y, 9f, false);
+        pdf.DrawText(absorptionTexts[this.absorption], 290f, y, 9f, false, PdfDocument.TextAlignment.Centre);
         double[] absorptionCorrections = new double[8];
         for (int band = 0; band < 8; band++)
         {
@@ -881,8 +881,8 @@ public class AcousticSheet
         }
         DrawBandValues(pdf, absorptionCorrections, y, "0");
         y = y - 10f;
-        pdf.c("Room Volume ", 45f, y, 9f, false);
-        pdf.c(roomVolumeTexts[this.roomVolume], 290f, y, 9f, false, PdfDocument.TextAlignment.Centre);
+        pdf.DrawText("Room Volume ", 45f, y, 9f, false);
+        pdf.DrawText(roomVolumeTexts[this.roomVolume], 290f, y, 9f, false, PdfDocument.TextAlignment.Centre);
         float reverberantBottom = y - 2f;
         pdf.d(35f, reverberantTop, 300f, reverberantBottom, 1f);
         pdf.d(300f, reverberantTop, 560f, reverberantBottom, 1f);
@@ -897,7 +897,7 @@ public class AcousticSheet
         y = y - 15f;
         pdf.d(35f, y, 300f, y + 13f, 1f);
         pdf.c(300f, y, 560f, y + 13f, 1f, string.Empty, 9f, true);
-        pdf.c("Reverberant Sound Pressure in Area", 42f, y + 3f, 9f, true);
+        pdf.DrawText("Reverberant Sound Pressure in Area", 42f, y + 3f, 9f, true);
         DrawBandValues(pdf, reverberant, y + 3f, "0");
 
         y = y - 13f;
@@ -918,7 +918,7 @@ public class AcousticSheet
         }
         pdf.d(35f, y, 300f, y + 13f, 1f);
         pdf.c(300f, y, 560f, y + 13f, 1f, string.Empty, 9f, true);
-        pdf.c("Total Sound Pressure at  " + this.distanceToListener + "m", 42f, y + 3f, 9f, true);
+        pdf.DrawText("Total Sound Pressure at  " + this.distanceToListener + "m", 42f, y + 3f, 9f, true);
         DrawBandValues(pdf, total, y + 3f, "0");
 
         float criteriaTop = y;
@@ -938,14 +938,14 @@ public class AcousticSheet
         {
             criterion = "PNC";
         }
-        pdf.c("Required " + criterion, 45f, y, 9f, false);
-        pdf.c(this.requiredAttenuationValue + " dBA", 290f, y, 9f, false, PdfDocument.TextAlignment.Centre);
+        pdf.DrawText("Required " + criterion, 45f, y, 9f, false);
+        pdf.DrawText(this.requiredAttenuationValue + " dBA", 290f, y, 9f, false, PdfDocument.TextAlignment.Centre);
         DrawBandValues(pdf, this.GetAttenuationRequiredValues(), y, "0");
         y = y - 10f;
-        pdf.c("Attenuation Required", 45f, y, 9f, false);
+        pdf.DrawText("Attenuation Required", 45f, y, 9f, false);
         DrawBandValues(pdf, this.ComputeAttenuationRequired(total), y);
         y = y - 10f;
-        pdf.c("Silencer Selection", 45f, y, 9f, false);
+        pdf.DrawText("Silencer Selection", 45f, y, 9f, false);
         string silencerText;
         if (string.IsNullOrEmpty(SilencerProductCode))
         {
@@ -955,7 +955,7 @@ public class AcousticSheet
         {
             silencerText = SilencerProductCode;
         }
-        pdf.c(silencerText, 290f, y, 9f, false, PdfDocument.TextAlignment.Centre);
+        pdf.DrawText(silencerText, 290f, y, 9f, false, PdfDocument.TextAlignment.Centre);
         DrawBandValues(pdf, SilencerInsertionLoss, y);
         float criteriaBottom = y - 2f;
         pdf.d(35f, criteriaTop, 300f, criteriaBottom, 1f);
@@ -995,10 +995,10 @@ public class AcousticSheet
     {
         pdf.d(35f, y, 300f, y + 25f, 1f);
         pdf.d(300f, y, 560f, y + 25f, 1f);
-        pdf.c("Octave band centre frequency,HZ", 330f, y + 15f, 9f, false);
+        pdf.DrawText("Octave band centre frequency,HZ", 330f, y + 15f, 9f, false);
         for (int band = 0; band < 8; band++)
         {
-            pdf.c(bandLabels[band], 332f + 32f * band, y + 5f, 9f, false, PdfDocument.TextAlignment.Centre);
+            pdf.DrawText(bandLabels[band], 332f + 32f * band, y + 5f, 9f, false, PdfDocument.TextAlignment.Centre);
         }
     }
 
@@ -1046,7 +1046,7 @@ public class AcousticSheet
             {
                 text = values[band].ToString(format);
             }
-            pdf.c(text, 332f + 32f * band, y, 9f, false, PdfDocument.TextAlignment.Centre);
+            pdf.DrawText(text, 332f + 32f * band, y, 9f, false, PdfDocument.TextAlignment.Centre);
         }
     }
 
@@ -1054,7 +1054,7 @@ public class AcousticSheet
     {
         for (int band = 0; band < 8; band++)
         {
-            pdf.c(values[band].ToString("0"), 332f + 32f * band, y, 9f, false, PdfDocument.TextAlignment.Centre);
+            pdf.DrawText(values[band].ToString("0"), 332f + 32f * band, y, 9f, false, PdfDocument.TextAlignment.Centre);
         }
     }
 
@@ -1074,21 +1074,21 @@ public class AcousticSheet
     public void DrawHeader(PdfDocument pdf, AncillaryCatalog catalog)
     {
         // catalog is used without a null check here, unlike in DrawSheet.
-        pdf.c("Represented by:", 140f, 805f, 8f, false);
-        pdf.c(catalog.SelectedOffice.Name, 8f, true);
-        pdf.c(catalog.SelectedOffice.Line2, 8f, false);
-        pdf.c(catalog.SelectedOffice.Line3, 8f, false);
-        pdf.c(catalog.SelectedOffice.Line4, 8f, false);
-        pdf.c(catalog.SelectedOffice.Line5, 8f, false);
-        pdf.c(catalog.SelectedOffice.Line6, 8f, false);
-        pdf.c(catalog.SelectedOffice.Line7, 8f, false);
+        pdf.DrawText("Represented by:", 140f, 805f, 8f, false);
+        pdf.DrawText(catalog.SelectedOffice.Name, 8f, true);
+        pdf.DrawText(catalog.SelectedOffice.Line2, 8f, false);
+        pdf.DrawText(catalog.SelectedOffice.Line3, 8f, false);
+        pdf.DrawText(catalog.SelectedOffice.Line4, 8f, false);
+        pdf.DrawText(catalog.SelectedOffice.Line5, 8f, false);
+        pdf.DrawText(catalog.SelectedOffice.Line6, 8f, false);
+        pdf.DrawText(catalog.SelectedOffice.Line7, 8f, false);
         // This leaves an extra 5-point gap before the next line.
         pdf.CurrentY = pdf.CurrentY - 5f;
-        pdf.c("Copyright © 2010-12 Ixnonia Group", 8f, false);
-        pdf.c(30f, 710f, 560f, 710f, 1f);
+        pdf.DrawText("Copyright © 2010-12 Ixnonia Group", 8f, false);
+        pdf.DrawLine(30f, 710f, 560f, 710f, 1f);
         if (pdf.si > 0)
         {
-            pdf.c("Page " + pdf.si, 560f, 15f, 8f, false, PdfDocument.TextAlignment.Centre);
+            pdf.DrawText("Page " + pdf.si, 560f, 15f, 8f, false, PdfDocument.TextAlignment.Centre);
         }
     }
 

@@ -2832,10 +2832,10 @@ public partial class DetailListForm : Form {
 				this.insertionAchievedBoxes[j].BackColor = SystemColors.Control;
 			}
 		}
-		this.cpnlSound.a(this.soundPanelHeight);
+		this.cpnlSound.SetContentHeight(this.soundPanelHeight);
 		if (this.silencerProduct.Range.ModelType != 'R') {
 			this.tpnlRegenData.Visible = false;
-			this.cpnlSound.a(this.cpnlSound.PanelHeight - this.tpnlRegenData.Height);
+			this.cpnlSound.SetContentHeight(this.cpnlSound.PanelHeight - this.tpnlRegenData.Height);
 		}
 		else {
 			this.tpnlRegenData.Visible = true;
@@ -2915,9 +2915,9 @@ public partial class DetailListForm : Form {
 			this.ancillaryPriceLabels[i].Visible = true;
 			if (this.Tag.GetType() == typeof(QuoteItem)) {
 				this.ancillaryRemoveButtons[i].Visible = true;
-				// Despatch date combos appear only for a quote item whose ParentQuote.w.Status is
+				// Despatch date combos appear only for a quote item whose ParentQuote.Silencers.Status is
 				// 1 while the database is in use.
-				if (((QuoteItem)this.Tag).ParentPart.ParentQuote.w.Status == 1 && mainForm.useDatabase) {
+				if (((QuoteItem)this.Tag).ParentPart.ParentQuote.Silencers.Status == 1 && mainForm.useDatabase) {
 					this.ancillaryDespatchCombos[i].Visible = true;
 				}
 				else {
@@ -3001,8 +3001,8 @@ public partial class DetailListForm : Form {
 					// "Add to next proforma", followed by the assigned sheet (pre-selected) and
 					// every unsubmitted sheet. cbAncilDespatchDate_SelectedIndexChanged relies on
 					// index 1 meaning "add to next".
-					if ((selection.PJSheetID != 0 && !item.ParentPart.ParentQuote.e(selection.PJSheetID))
-								|| (item.ParentPart.ParentQuote.w.Status == 1 && selection.PJSheetID == 0)) {
+					if ((selection.PJSheetID != 0 && !item.ParentPart.ParentQuote.IsProformaSubmitted(selection.PJSheetID))
+								|| (item.ParentPart.ParentQuote.Silencers.Status == 1 && selection.PJSheetID == 0)) {
 						this.ancillaryDespatchCombos[i].Items.Clear();
 						this.ancillaryDespatchCombos[i].Items.Add(string.Empty);
 						this.ancillaryDespatchCombos[i].Items.Add("Add to next proforma");
@@ -3019,7 +3019,7 @@ public partial class DetailListForm : Form {
 							}
 						}
 					}
-					else if (selection.PJSheetID != 0 && item.ParentPart.ParentQuote.e(selection.PJSheetID)) {
+					else if (selection.PJSheetID != 0 && item.ParentPart.ParentQuote.IsProformaSubmitted(selection.PJSheetID)) {
 						this.ancillaryDespatchCombos[i].Items.Clear();
 						this.ancillaryDespatchCombos[i].Tag = selection;
 						this.ancillaryDespatchCombos[i].Visible = true;
@@ -3067,7 +3067,7 @@ public partial class DetailListForm : Form {
 				this.btnAddAncil.Visible = true;
 			}
 		}
-		this.cpnlAncillaries.a(panelHeight);
+		this.cpnlAncillaries.SetContentHeight(panelHeight);
 		// cboAncilGroup_SelectedIndexChanged recognises this entry by its description text, so the
 		// two strings must match.
 		if (!this.cboAncilGroup.Items.Contains(newCategory)) {
@@ -3203,7 +3203,7 @@ public partial class DetailListForm : Form {
 			// added to the schedule.
 			this.silencerSheet = ((SilencerDataSheet)this.Tag).Copy();
 			this.silencerProduct = this.silencerSheet.Product;
-			if (mainForm.Project.w.CurrentPart == null) {
+			if (mainForm.Project.Silencers.CurrentPart == null) {
 				this.btnAddTo.Text = "Add to Schedule";
 			}
 			else {
@@ -3355,11 +3355,11 @@ public partial class DetailListForm : Form {
 			item.PriceEach = 0;
 		}
 		item.IsAlternative = this.chkAlternative.Checked;
-		if (mainForm.Project.w.CurrentPart == null) {
-			mainForm.Project.w.AddPart(item);
+		if (mainForm.Project.Silencers.CurrentPart == null) {
+			mainForm.Project.Silencers.AddPart(item);
 		}
 		else {
-			mainForm.Project.w.ReplacePart(mainForm.Project.w.CurrentPart, item);
+			mainForm.Project.Silencers.ReplacePart(mainForm.Project.Silencers.CurrentPart, item);
 		}
 		mainForm.ShowProductList(item);
 		if (mainForm.useDatabase) {
@@ -3376,7 +3376,7 @@ public partial class DetailListForm : Form {
 		this.UpdatePriceLabels();
 		mainForm.Project.IsUnsaved = true;
 		if (mainForm.Project != null) {
-			mainForm.Project.eval_e = typeof(QuoteItem);
+			mainForm.Project.DataType = typeof(QuoteItem);
 		}
 		mainForm.ShowProductSelection();
 		this.LockSoundData();
@@ -3393,7 +3393,7 @@ public partial class DetailListForm : Form {
 			mainForm.SetItemSelected(document, false);
 			this.silencerSheet.DrawDataSheet(document, mainForm.GetAppDirectory() + "\\Resources\\" + this.silencerProduct.Range.DrawingFile, this.cpnlDrawing.e());
 			mainForm.AddItem(document);
-			if (document.d(fileName)) {
+			if (document.SaveToFile(fileName)) {
 				Process.Start(fileName);
 			}
 			else {
@@ -3458,7 +3458,7 @@ public partial class DetailListForm : Form {
 		if (this.Tag.GetType() == typeof(QuoteItem)) {
 			// Puts the snapshot taken at load back in the schedule. A data sheet needs no restore
 			// because only its copy was edited.
-			mainForm.Project.w.ReplacePart((QuoteItem)this.Tag, this.originalItem);
+			mainForm.Project.Silencers.ReplacePart((QuoteItem)this.Tag, this.originalItem);
 		}
 		this.Close();
 	}
@@ -3491,7 +3491,7 @@ public partial class DetailListForm : Form {
 				this.ancillaryQuantityLabels[row].Visible = true;
 				this.ancillaryPriceLabels[row].Visible = true;
 				this.ancillaryRemoveButtons[row - 1].Visible = true;
-				this.cpnlAncillaries.a(this.ancillaryCheckBoxes[row].Top + (this.ancillaryCheckBoxes[row].Height * 2));
+				this.cpnlAncillaries.SetContentHeight(this.ancillaryCheckBoxes[row].Top + (this.ancillaryCheckBoxes[row].Height * 2));
 				this.btnAddAncil.Top = this.ancillaryCheckBoxes[row].Top;
 				// A count of 1 means only the "( Add New Category )" entry is left.
 				if (this.cboAncilGroup.Items.Count == 1) {
@@ -3629,7 +3629,7 @@ public partial class DetailListForm : Form {
 							// Changing the date moves ticked ancillaries that are unassigned, or
 							// whose sheet ParentQuote.e returns false for.
 							if (selection.Selected && selection.PJSheetID != 0
-										&& !((QuoteItem)this.Tag).ParentPart.ParentQuote.e(selection.PJSheetID)) {
+										&& !((QuoteItem)this.Tag).ParentPart.ParentQuote.IsProformaSubmitted(selection.PJSheetID)) {
 								selection.PJSheetID = sheet.PjsID;
 							}
 							else if (selection.Selected && selection.PJSheetID == 0) {

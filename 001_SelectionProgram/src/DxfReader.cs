@@ -336,7 +336,7 @@ public partial class DxfReader
 				}
 				else if (strValue == "POLYLINE")
 				{
-					// While polyEntities is set, top-level entities other than the polyline itself
+					// While polyEntities is set, entities other than the polyline itself
 					// become its points. SEQEND clears it.
 					polyEntities = new PolylineEntity();
 					newEntity = polyEntities;
@@ -356,15 +356,14 @@ public partial class DxfReader
 				dxfEntity = newEntity;
 				if (newEntity != null)
 				{
-					// Inside a block, every entity, VERTEX included, goes to the block, never to
-					// polyEntities.
-					if (currentBlocks != null)
-					{
-						currentBlocks.addEntity(newEntity);
-					}
-					else if (this.polyEntities != null && newEntity != polyEntities)
+					// A polyline's VERTEX entities become its points, in a block too.
+					if (this.polyEntities != null && newEntity != polyEntities)
 					{
 						polyEntities.addPoint(newEntity);
+					}
+					else if (currentBlocks != null)
+					{
+						currentBlocks.addEntity(newEntity);
 					}
 					else
 					{
@@ -750,6 +749,26 @@ public partial class DxfReader
 		gc.GroupValue = sen.Current;
 		sen.MoveNext();
 		return gc;
+	}
+
+	/// Sets the drawing extents from the entities, widened by 2% of the larger side all round so
+	/// that lines on the extents stay inside the bitmap.
+	private void Scale()
+	{
+		IEnumerator en = this.m_aryEntities.GetEnumerator();
+		dblMinX = double.MaxValue;
+		dblMinY = double.MaxValue;
+		dblMaxX = double.MinValue;
+		dblMaxY = double.MinValue;
+		while (en.MoveNext())
+		{
+			(en.Current as DxfEntity).Extents(ref dblMinX, ref dblMinY, ref dblMaxX, ref dblMaxY);
+		}
+		double margin = Math.Max(dblMaxX - dblMinX, dblMaxY - dblMinY) * 0.02;
+		dblMinX -= margin;
+		dblMinY -= margin;
+		dblMaxX += margin;
+		dblMaxY += margin;
 	}
 
 	private LineTypeEntry FindLineType(string strName)

@@ -1198,15 +1198,15 @@ public partial class ExportScheduleForm : System.Windows.Forms.Form
     FansScheduleData = new DataTable("Fan Schedule Data");
     SilencersScheduleData = new DataTable("Silencer Schedule Data");
     OtherScheduleData = new DataTable("Other Schedule Data");
-    if (ProjectData.Fans.Items.Count > 0 && cbIncludeFans.Checked)//if fans found in collection
+    if (ProjectData.Fans.Parts.Count > 0 && cbIncludeFans.Checked)//if fans found in collection
     {
       addScheduleColumns(FansScheduleData, Selection.SelectedFanDataExportFields);
     }
-    if (ProjectData.Silencers.Items.Count > 0 && cbIncludeSilencers.Checked)
+    if (ProjectData.Silencers.Parts.Count > 0 && cbIncludeSilencers.Checked)
     {
       addScheduleColumns(SilencersScheduleData, Selection.SelectedSilencerDataExportFields);
     }
-    if (ProjectData.OtherItems.Items.Count > 0 && cbIncludeOther.Checked)
+    if (ProjectData.OtherItems.Parts.Count > 0 && cbIncludeOther.Checked)
     {
       addScheduleColumns(OtherScheduleData, Selection.SelectedOtherDataExportFields);
     }
@@ -1255,12 +1255,12 @@ public partial class ExportScheduleForm : System.Windows.Forms.Form
     }
     brandName = Settings.GetBrandName();
     // The unit index passed to each item is the same one getUnit uses for the captions.
-    if (ProjectData.Fans.Items.Count > 0 && cbIncludeFans.Checked && Selection.SelectedFanDataExportFields.Count > 0)
+    if (ProjectData.Fans.Parts.Count > 0 && cbIncludeFans.Checked && Selection.SelectedFanDataExportFields.Count > 0)
     {
       FanSelectionLine fan;
-      for (int i = 0; i < ProjectData.Fans.Items.Count; i++)//loop through number of fans
+      for (int i = 0; i < ProjectData.Fans.Parts.Count; i++)//loop through number of fans
       {
-        fan = (FanSelectionLine)ProjectData.Fans.Items[i];
+        fan = (FanSelectionLine)ProjectData.Fans.Parts[i];
         fan.LoadFromRow(FansScheduleData, fan.Quantity, cboVolumeUnits.SelectedIndex, null, brandName);
       }
     }
@@ -1268,12 +1268,12 @@ public partial class ExportScheduleForm : System.Windows.Forms.Form
     {
       addUnitsToCaptions(SilencersScheduleData);
     }
-    if (ProjectData.Silencers.Items.Count > 0 && cbIncludeSilencers.Checked && Selection.SelectedSilencerDataExportFields.Count > 0)
+    if (ProjectData.Silencers.Parts.Count > 0 && cbIncludeSilencers.Checked && Selection.SelectedSilencerDataExportFields.Count > 0)
     {
       QuoteItem silencer;
-      for (int i = 0; i < ProjectData.Silencers.Items.Count; i++)//loop through number of Silencers
+      for (int i = 0; i < ProjectData.Silencers.Parts.Count; i++)//loop through number of Silencers
       {
-        silencer = (QuoteItem)ProjectData.Silencers.Items[i];
+        silencer = (QuoteItem)ProjectData.Silencers.Parts[i];
         silencer.LoadFromRow(SilencersScheduleData, silencer.Quantity, cboVolumeUnits.SelectedIndex, null, brandName);
       }
     }
@@ -1283,12 +1283,12 @@ public partial class ExportScheduleForm : System.Windows.Forms.Form
       {
         addUnitsToCaptions(OtherScheduleData);
       }
-      if (ProjectData.OtherItems.Items.Count > 0 && cbIncludeOther.Checked && Selection.SelectedOtherDataExportFields.Count > 0)
+      if (ProjectData.OtherItems.Parts.Count > 0 && cbIncludeOther.Checked && Selection.SelectedOtherDataExportFields.Count > 0)
       {
         QuoteLine otherItem;
-        for (int i = 0; i < ProjectData.OtherItems.Items.Count; i++)//loop through number of other items
+        for (int i = 0; i < ProjectData.OtherItems.Parts.Count; i++)//loop through number of other items
         {
-          otherItem = (QuoteLine)ProjectData.OtherItems.Items[i];
+          otherItem = (QuoteLine)ProjectData.OtherItems.Parts[i];
           otherItem.LoadFromRow(OtherScheduleData, otherItem.Quantity, cboVolumeUnits.SelectedIndex, null, brandName);
         }
       }

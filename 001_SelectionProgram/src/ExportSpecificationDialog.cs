@@ -432,7 +432,7 @@ public partial class ExportSpecificationDialog : Form {
       dtbSilencers = new DataTable("SilencerSpecificationData");
 
       // Generate FanSpecificationData and ExportData columns
-      if(isProjectMode && project.Fans.Items.Count > 0 && cbIncludeFans.Checked || isFanSelection) {
+      if(isProjectMode && project.Fans.Parts.Count > 0 && cbIncludeFans.Checked || isFanSelection) {
          foreach(ExportField currFanSpecData in AncillaryCatalog.FanExportFields) {
 					// The quantity field never becomes a column. Quantity reaches FillDataRow as
 					// an argument instead.
@@ -453,7 +453,7 @@ public partial class ExportSpecificationDialog : Form {
       }
 
       // Generate SilencerSpecificationData and ExportData columns
-      if(isProjectMode && project.Silencers.Items.Count > 0 && cbIncludeSilencers.Checked || isSilencerSelection) {
+      if(isProjectMode && project.Silencers.Parts.Count > 0 && cbIncludeSilencers.Checked || isSilencerSelection) {
          foreach(ExportField currSilencerSpecData in AncillaryCatalog.SilencerExportFields) {
 					if (!currSilencerSpecData.ExportDataID.Equals("SQuantity")) {
 						objColumn = new DataColumn();
@@ -497,17 +497,17 @@ public partial class ExportSpecificationDialog : Form {
       DataRow objNewRow = null;
       DataRow objRowFan = null;
       if(isProjectMode) {
-         if(project.Fans.Items.Count > 0 && cbIncludeFans.Checked) {
+         if(project.Fans.Parts.Count > 0 && cbIncludeFans.Checked) {
             // Project lines pass their own quantity, while the single selections below pass 0.
-            for(int i = 0;i < project.Fans.Items.Count;i++) {
-               FanSelectionLine f = (FanSelectionLine)project.Fans.Items[i];
+            for(int i = 0;i < project.Fans.Parts.Count;i++) {
+               FanSelectionLine f = (FanSelectionLine)project.Fans.Parts[i];
 					f.Selection.FillDataRow(dtbFans, f.Quantity, 0, objRow, strData);
             }
          }
 
-         if(project.Silencers.Items.Count > 0 && cbIncludeSilencers.Checked) {
-            for(int intSilNum = 0;intSilNum < project.Silencers.Items.Count;intSilNum++) {
-               QuoteItem sil = (QuoteItem)project.Silencers.Items[intSilNum];
+         if(project.Silencers.Parts.Count > 0 && cbIncludeSilencers.Checked) {
+            for(int intSilNum = 0;intSilNum < project.Silencers.Parts.Count;intSilNum++) {
+               QuoteItem sil = (QuoteItem)project.Silencers.Parts[intSilNum];
                sil.Selection.FillDataRow(dtbSilencers, sil.Quantity, 0, objRowFan, strData);
             }
          }
@@ -1193,8 +1193,8 @@ public partial class ExportSpecificationDialog : Form {
 		// drawing group. In project mode every fan line is processed, whatever the Fans check box
 		// says.
 		if(radDXF.Checked && isProjectMode) {
-         for(int i = 0;i < project.Fans.Items.Count;i++) {
-				objFanLine = (FanSelectionLine)project.Fans.Items[i];
+         for(int i = 0;i < project.Fans.Parts.Count;i++) {
+				objFanLine = (FanSelectionLine)project.Fans.Parts[i];
 				// A stored .fdx is copied out under a .dxf name, and .fdw under .dwg. The target
 				// is named by product code only, so lines sharing a model share one target.
 				strFrom = projectFolder + "\\Resources\\Drawings\\" + objFanLine.Selection.Model.DrawingFile + ".fdx";
@@ -1213,8 +1213,8 @@ public partial class ExportSpecificationDialog : Form {
 					missingDrawings.Add(objFanLine.Selection.Model.DrawingFile + ".fdx");
          }
       } else if(radDWG.Checked && isProjectMode) {
-         for(int i = 0;i < project.Fans.Items.Count;i++) {
-				objFanLine = (FanSelectionLine)project.Fans.Items[i];
+         for(int i = 0;i < project.Fans.Parts.Count;i++) {
+				objFanLine = (FanSelectionLine)project.Fans.Parts[i];
 				strFrom = projectFolder + "\\Resources\\Drawings\\" + objFanLine.Selection.Model.DrawingFile + ".fdw";
 				strFinalTo = dlgFolder.SelectedPath + "\\" + objFanLine.Selection.Model.ProductCodeOnly.Replace('/', '_') + " Drawing.dwg";
 
@@ -1229,8 +1229,8 @@ public partial class ExportSpecificationDialog : Form {
 					missingDrawings.Add(objFanLine.Selection.Model.DrawingFile + ".fdw");
          }
       } else if(radRFA.Checked && isProjectMode) {
-         for(int i = 0;i < project.Fans.Items.Count;i++) {
-				objFanLine = (FanSelectionLine)project.Fans.Items[i];
+         for(int i = 0;i < project.Fans.Parts.Count;i++) {
+				objFanLine = (FanSelectionLine)project.Fans.Parts[i];
 				strFrom = projectFolder + "\\Resources\\Drawings\\" + objFanLine.Selection.Model.Range.DrawingFile_3D + ".rfa";
 				strFinalTo = dlgFolder.SelectedPath + "\\" + objFanLine.Selection.Model.ProductCodeOnly.Replace('/', '_') + " Drawing.rfa";
 				// The 3D family has a .txt file with the same base name, which is copied alongside
@@ -1383,10 +1383,10 @@ public partial class ExportSpecificationDialog : Form {
 		FanSelectionLine objFanLine;
 		PdfDocument objHud;
 		if (cbIncludeFans.Checked) {
-			for (intLooper = 0; intLooper < project.Fans.Items.Count; intLooper ++) {
+			for (intLooper = 0; intLooper < project.Fans.Parts.Count; intLooper ++) {
 				objHud = new PdfDocument();
 				context.SetItemSelected(objHud, false);
-				objFanLine = (FanSelectionLine)project.Fans.Items[intLooper];
+				objFanLine = (FanSelectionLine)project.Fans.Parts[intLooper];
 				// The flag sets passed to AddDataSheet differ between brands.
 				if (context.IsAlternateBrand())
                     objFanLine.Selection.AddDataSheet(objHud, true, true, true, false, true, false);
@@ -1429,9 +1429,9 @@ public partial class ExportSpecificationDialog : Form {
         }
 
         if(cbIncludeSilencers.Checked) {
-			for(intLooper = 0;intLooper < project.Silencers.Items.Count;intLooper++) {
+			for(intLooper = 0;intLooper < project.Silencers.Parts.Count;intLooper++) {
 				objHud = new PdfDocument();
-				objSilencerLine = (QuoteItem)project.Silencers.Items[intLooper];
+				objSilencerLine = (QuoteItem)project.Silencers.Parts[intLooper];
 				context.SetItemSelected(objHud, false);
 				// Silencer datasheets draw from the range's drawing file under Resources, not
 				// Resources\Drawings.

@@ -327,19 +327,19 @@ public partial class FanResultsForm : Form
     }
     public void SortByColumn(int column)
     {
-        // Keeps the current sorter and calls a() on it when a(column) holds. Otherwise a new
+        // Keeps the current sorter and calls ToggleSortOrder() on it when IsColumn(column) holds. Otherwise a new
         // sorter is made for the column.
         if (lvwResults.ListViewItemSorter == null)
         {
-            lvwResults.ListViewItemSorter = new ColumnSorter(column);
+            lvwResults.ListViewItemSorter = new ColumnSorter2(column);
         }
-        else if (((ColumnSorter)lvwResults.ListViewItemSorter).a(column))
+        else if (((ColumnSorter2)lvwResults.ListViewItemSorter).IsColumn(column))
         {
-            ((ColumnSorter)lvwResults.ListViewItemSorter).a();
+            ((ColumnSorter2)lvwResults.ListViewItemSorter).ToggleSortOrder();
         }
         else
         {
-            lvwResults.ListViewItemSorter = new ColumnSorter(column);
+            lvwResults.ListViewItemSorter = new ColumnSorter2(column);
         }
         lvwResults.Sort();
     }

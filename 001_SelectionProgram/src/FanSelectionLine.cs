@@ -1011,7 +1011,7 @@ public class FanSelectionLine : PricedItem
 
                 if (theColName == "FDiscountedPrice")
                 {
-                    if (ParentPart.MyProduct.ShowDecimal == true)
+                    if (ParentPart.ParentQuote.ShowDecimal == true)
                     {
                         drow[theColName] = (Convert.ToString(this.GetSellPrice(false).ToString("0.00")));
                     }
@@ -1023,7 +1023,7 @@ public class FanSelectionLine : PricedItem
 
                 else if (theColName == "FAncilListPrice")
                 {
-                    if (ParentPart.MyProduct.ShowDecimal == true)
+                    if (ParentPart.ParentQuote.ShowDecimal == true)
                     {
                         drow[theColName] = (Convert.ToString(this.GetBaseCost(false).ToString("0.00")));
                     }
@@ -1035,7 +1035,7 @@ public class FanSelectionLine : PricedItem
 
                 else if (theColName == "FAncilDiscountedPrice")
                 {
-                    if (ParentPart.MyProduct.ShowDecimal == true)
+                    if (ParentPart.ParentQuote.ShowDecimal == true)
                     {
                         drow[theColName] = (Convert.ToString(this.GetBaseCost(true).ToString("0.00")));
                     }
@@ -1051,7 +1051,7 @@ public class FanSelectionLine : PricedItem
 
                     if (PJSheetID != 0)
                     {
-                        DateTime tempDate = ParentPart.MyProduct.GetDespatchDateFromDB(PJSheetID);
+                        DateTime tempDate = ParentPart.ParentQuote.GetProformaDespatchDate(PJSheetID);
                         retVal = tempDate.ToShortDateString();
                         if (retVal.Equals("01/01/0001")) retVal = "-";
                     }
@@ -1062,7 +1062,7 @@ public class FanSelectionLine : PricedItem
                 {
                     if (PJSheetID != 0)
                     {
-                        drow[theColName] = ParentPart.MyProduct.GetSubmitProformaDateFromDB(PJSheetID);
+                        drow[theColName] = ParentPart.ParentQuote.IsProformaSubmitted(PJSheetID);
                     }
                     else
                     {
@@ -1073,7 +1073,7 @@ public class FanSelectionLine : PricedItem
                 {
                     if (PJSheetID > 0)
                     {
-                        drow[theColName] = ParentPart.MyProduct.GetInvoiceNumberFromDB(PJSheetID);
+                        drow[theColName] = ParentPart.ParentQuote.GetProformaJobNumber(PJSheetID);
                     }
                     else
                     {
@@ -1091,7 +1091,7 @@ public class FanSelectionLine : PricedItem
                         {
                             if (ancilv.Selected == true && ancilv.PJSheetID != 0)
                             {
-                                drow[theColName] = ParentPart.MyProduct.GetInvoiceNumberFromDB(ancilv.PJSheetID);
+                                drow[theColName] = ParentPart.ParentQuote.GetProformaJobNumber(ancilv.PJSheetID);
                             }
                             else
                             {
@@ -1117,7 +1117,7 @@ public class FanSelectionLine : PricedItem
                         {
                             ancilVal = theAncil.Price - theAncil.Price * ((double)AppContext.ProjectDiscount[AncilPlan] / 100.0);
                             ancilVal = Math.Round(ancilVal, 2);
-                            if (ParentPart.MyProduct.ShowDecimal == false)
+                            if (ParentPart.ParentQuote.ShowDecimal == false)
                             {
                                 ancilVal = Math.Round(ancilVal, MidpointRounding.AwayFromZero);
                                 ancilVal = ancilVal * theAncil.Quantity;
@@ -1147,7 +1147,7 @@ public class FanSelectionLine : PricedItem
                         {
                             ancilVal = curAncillary.Price - curAncillary.Price * ((double)AppContext.ProjectDiscount[AncilPlan] / 100.0);
                             ancilVal = Math.Round(ancilVal, 2);
-                            if (ParentPart.MyProduct.ShowDecimal == false)
+                            if (ParentPart.ParentQuote.ShowDecimal == false)
                             {
                                 ancilVal = Math.Round(ancilVal, MidpointRounding.AwayFromZero);
                                 ancilVal = ancilVal * curAncillary.Quantity * MyLineItemCounter;
@@ -1178,7 +1178,7 @@ public class FanSelectionLine : PricedItem
                             retVal = "-";
                             if (temp.PJSheetID != 0)
                             {
-                                DateTime tempDate = ParentPart.MyProduct.GetDespatchDateFromDB(temp.PJSheetID);
+                                DateTime tempDate = ParentPart.ParentQuote.GetProformaDespatchDate(temp.PJSheetID);
                                 retVal = tempDate.ToShortDateString();
                                 if (retVal.Equals("01/01/0001")) retVal = "-";
                             }

@@ -15,7 +15,7 @@ public partial class FanSpecForm : Form
 		ProformaJobSheet item = null;
 		chart_project_sheet = null;
 		// The panel is still filled below even when hidden.
-		this.ConnectionPanel.Visible = ((FanSelectionLine)Tag).ParentPart.g == 1;
+		this.ConnectionPanel.Visible = ((FanSelectionLine)Tag).ParentPart.Status == 1;
 		((FanSelectionLine)Tag).RaiseOnNew = false;
 		this.DetailCombo2.Items.Clear();
 		this.DetailCombo2.Text = "";
@@ -29,12 +29,12 @@ public partial class FanSpecForm : Form
 		this.DetailBox58.ReadOnly = false;
 		this.ConnectionPanel.Enabled = true;
 		IsLoading = true;
-		if (((FanSelectionLine)Tag).ParentPart.alh.ax != null)
+		if (((FanSelectionLine)Tag).ParentPart.ParentQuote.ProformaJobs != null)
 		{
 			int num = 0;
-			while (num < ((FanSelectionLine)Tag).ParentPart.alh.ax.Count)
+			while (num < ((FanSelectionLine)Tag).ParentPart.ParentQuote.ProformaJobs.Count)
 			{
-				item = (((FanSelectionLine)Tag).ParentPart.alh.ax[num] as ProformaJobSheet);
+				item = (((FanSelectionLine)Tag).ParentPart.ParentQuote.ProformaJobs[num] as ProformaJobSheet);
 				// The sheet the line already points to is always listed, even when submitted.
 				// Other sheets are listed only while not submitted.
 				if (((FanSelectionLine)Tag).PJSheetID == item.PjsID)
@@ -473,7 +473,7 @@ public partial class FanSpecForm : Form
 				if (Tag.GetType() == typeof(FanSelectionLine))
 				{
 					AncillaryRemoveButtons[num5].Visible = true;
-					if (((FanSelectionLine)Tag).ParentPart.alh.v.Status == 1 && ((MainForm)MdiParent).useDatabase)
+					if (((FanSelectionLine)Tag).ParentPart.ParentQuote.Fans.Status == 1 && ((MainForm)MdiParent).useDatabase)
 					{
 						AncillaryDateCombos[num5].Visible = true;
 					}
@@ -598,7 +598,7 @@ public partial class FanSpecForm : Form
 						// sheet ID for which alh.e returns false, or when Status is 1 and it has
 						// no sheet. A sheet ID for which alh.e returns true locks the whole row
 						// and lists only that sheet.
-						if ((ancillary.PJSheetID != 0 && !((FanSelectionLine)Tag).ParentPart.alh.e(ancillary.PJSheetID)) || (((FanSelectionLine)Tag).ParentPart.alh.v.Status == 1 && ancillary.PJSheetID == 0))
+						if ((ancillary.PJSheetID != 0 && !((FanSelectionLine)Tag).ParentPart.ParentQuote.IsProformaSubmitted(ancillary.PJSheetID)) || (((FanSelectionLine)Tag).ParentPart.ParentQuote.Fans.Status == 1 && ancillary.PJSheetID == 0))
 						{
 							AncillaryDateCombos[num5].Items.Clear();
 							AncillaryDateCombos[num5].Items.Add(string.Empty);
@@ -606,9 +606,9 @@ public partial class FanSpecForm : Form
 							AncillaryDateCombos[num5].Visible = true;
 							AncillaryDateCombos[num5].Tag = ancillary;
 							int num9 = 0;
-							while (num9 < ((FanSelectionLine)Tag).ParentPart.alh.ax.Count)
+							while (num9 < ((FanSelectionLine)Tag).ParentPart.ParentQuote.ProformaJobs.Count)
 							{
-								ProformaJobSheet sheet = ((FanSelectionLine)Tag).ParentPart.alh.ax[num9] as ProformaJobSheet;
+								ProformaJobSheet sheet = ((FanSelectionLine)Tag).ParentPart.ParentQuote.ProformaJobs[num9] as ProformaJobSheet;
 								if (ancillary.PJSheetID == sheet.PjsID)
 								{
 									AncillaryDateCombos[num5].Items.Add(sheet);
@@ -621,7 +621,7 @@ public partial class FanSpecForm : Form
 								num9++;
 							}
 						}
-						else if (ancillary.PJSheetID != 0 && ((FanSelectionLine)Tag).ParentPart.alh.e(ancillary.PJSheetID))
+						else if (ancillary.PJSheetID != 0 && ((FanSelectionLine)Tag).ParentPart.ParentQuote.IsProformaSubmitted(ancillary.PJSheetID))
 						{
 							AncillaryDateCombos[num5].Items.Clear();
 							AncillaryDateCombos[num5].Tag = ancillary;
@@ -632,9 +632,9 @@ public partial class FanSpecForm : Form
 							AncillaryPriceBoxes[num5].Enabled = false;
 							AncillaryComboBoxes[num5].Enabled = false;
 							AncillaryRemoveButtons[num5].Enabled = false;
-							for (int i = 0; i < ((FanSelectionLine)Tag).ParentPart.alh.ax.Count; i++)
+							for (int i = 0; i < ((FanSelectionLine)Tag).ParentPart.ParentQuote.ProformaJobs.Count; i++)
 							{
-								ProformaJobSheet sheet2 = ((FanSelectionLine)Tag).ParentPart.alh.ax[i] as ProformaJobSheet;
+								ProformaJobSheet sheet2 = ((FanSelectionLine)Tag).ParentPart.ParentQuote.ProformaJobs[i] as ProformaJobSheet;
 								if (ancillary.PJSheetID == sheet2.PjsID)
 								{
 									AncillaryDateCombos[num5].Items.Add(sheet2);
@@ -677,7 +677,7 @@ public partial class FanSpecForm : Form
 			}
 			num5++;
 		}
-		AncillaryPanel.a(num3);
+		AncillaryPanel.SetContentHeight(num3);
 		if (!AncillaryDateCombo1.Items.Contains(newCategory))
 		{
 			AncillaryDateCombo1.Items.Insert(AncillaryDateCombo1.Items.Count, newCategory);
@@ -850,13 +850,13 @@ public partial class FanSpecForm : Form
 					if (flag)
 					{
 						// h runs between the parts only when a data sheet was already added.
-						document.h();
+						document.NewPage();
 					}
 					mdiParentReference.SetItemSelected(document, false);
 					SettingsStoreField.d(document, mdiParentReference.GetAppDirectory() + "\\Resources\\Drawings\\");
 					mdiParentReference.AddItem(document);
 				}
-				if (document.d(file))
+				if (document.SaveToFile(file))
 				{
 					Process.Start(file);
 				}

@@ -28,7 +28,7 @@ public partial class FanSpecForm : System.Windows.Forms.Form
             ItemTemplate.Quantity = qi.Quantity;
             ItemTemplate.IsAlternative = qi.IsAlternative;
 
-            mainForm.Project.Quote.Replace(qi, ItemTemplate);
+            mainForm.Project.Fans.ReplacePart(qi, ItemTemplate);
         }
         else
         {
@@ -89,13 +89,13 @@ public partial class FanSpecForm : System.Windows.Forms.Form
             qi.IsAlternative = DetailCheck1.Checked ? true : false;
 
             // With no line selected the fan is added. Otherwise it replaces the selected line.
-            if( mainForm.Project.Quote.SelectedItem == null)
+            if( mainForm.Project.Fans.CurrentPart == null)
             {
                 
-                mainForm.Project.Quote.Add(qi);
+                mainForm.Project.Fans.AddPart(qi);
                 // Silencers are only offered when nothing is selected after the Add. The fan stays
                 // in the schedule whatever the answer.
-                if (mainForm.Project.Quote.SelectedItem == null)
+                if (mainForm.Project.Fans.CurrentPart == null)
                 {
                     if( (qis1 != null || qis2 != null) &&
                     MessageBox.Show("Do you want to add the silencer(s) to the Schedule?",
@@ -105,21 +105,21 @@ public partial class FanSpecForm : System.Windows.Forms.Form
                     {
                         if (qis1 != null)
                         {
-                            mainForm.Project.Silencers.Add(qis1);
+                            mainForm.Project.Silencers.AddPart(qis1);
                         }
                         if (qis2 != null)
                         {
-                            mainForm.Project.Silencers.Add(qis2);
+                            mainForm.Project.Silencers.AddPart(qis2);
                         }
                     }
                 }
             }
             else
             {
-                mainForm.Project.Quote.Replace(mainForm.Project.Quote.SelectedItem, qi);
+                mainForm.Project.Fans.ReplacePart(mainForm.Project.Fans.CurrentPart, qi);
                 // This reads SelectedItem again after Replace and casts it, so it must be a
                 // FanSelectionLine.
-                FanSelectionLine selectedFan = (FanSelectionLine)mainForm.Project.Quote.SelectedItem;
+                FanSelectionLine selectedFan = (FanSelectionLine)mainForm.Project.Fans.CurrentPart;
                 // Holds the list positions in Silencers.Items of the silencers linked to the old
                 // fan, with -1 meaning none. The slot used is the list position itself, so only
                 // positions 0 and 1 can be recorded and the first prompt depends on position 0.
@@ -132,9 +132,9 @@ public partial class FanSpecForm : System.Windows.Forms.Form
                 // The Guid from ToGuid("0") marks a fan with no linked silencers.
                 if (selectedFan.Selection.SilencerID != NumberUtilities.ToGuid("0"))
                 {
-                    for (Int32 i = 0; i < mainForm.Project.Silencers.Items.Count; i++)
+                    for (Int32 i = 0; i < mainForm.Project.Silencers.Parts.Count; i++)
                     {
-                        QuoteItem silencerItem = (QuoteItem)mainForm.Project.Silencers.Items[i];
+                        QuoteItem silencerItem = (QuoteItem)mainForm.Project.Silencers.Parts[i];
                         if (silencerItem.Selection.LinkedFanId.Equals(selectedFan.Selection.SilencerID) && i<2)
                         {
                             ids[i] = i;
@@ -159,22 +159,22 @@ public partial class FanSpecForm : System.Windows.Forms.Form
                     // Gives the new line the SilencerID of the line now in SelectedItem, replacing
                     // the Guid made above, so existing links and the UpdateMatching methods keep
                     // matching.
-                    qi.Selection.SilencerID = ((FanSelectionLine)mainForm.Project.Quote.SelectedItem).Selection.SilencerID;
+                    qi.Selection.SilencerID = ((FanSelectionLine)mainForm.Project.Fans.CurrentPart).Selection.SilencerID;
                 }
                 // if fan is being updated
-                if (mainForm.Project.Quote.SelectedItem != null && replaceSilencer && MessageBox.Show(msg,
+                if (mainForm.Project.Fans.CurrentPart != null && replaceSilencer && MessageBox.Show(msg,
                 "Product Selection Program",
                 MessageBoxButtons.YesNo,
                 MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     // remove both silencers
-                    if (ids[0] != -1) { qisToBeReplaced = (QuoteItem)mainForm.Project.Silencers.Items[ids[0]]; }
-                    if (ids[1] != -1) { secondToBeReplaced = (QuoteItem)mainForm.Project.Silencers.Items[ids[1]]; }
+                    if (ids[0] != -1) { qisToBeReplaced = (QuoteItem)mainForm.Project.Silencers.Parts[ids[0]]; }
+                    if (ids[1] != -1) { secondToBeReplaced = (QuoteItem)mainForm.Project.Silencers.Parts[ids[1]]; }
 
                     // Both silencers are fetched by position before either is removed, because
                     // removing the first one shifts the position of the second.
-                    if (qisToBeReplaced != null) { mainForm.Project.Silencers.Remove(qisToBeReplaced); }
-                    if (secondToBeReplaced != null) { mainForm.Project.Silencers.Remove(secondToBeReplaced); }
+                    if (qisToBeReplaced != null) { mainForm.Project.Silencers.RemovePart(qisToBeReplaced); }
+                    if (secondToBeReplaced != null) { mainForm.Project.Silencers.RemovePart(secondToBeReplaced); }
 
 					// re-add silencers
                     if (qis1 != null)
@@ -182,12 +182,12 @@ public partial class FanSpecForm : System.Windows.Forms.Form
                         // The new silencers are pointed at the id the fan line keeps, not the
                         // fresh Guid they were created with.
                         qis1.Selection.LinkedFanId = qi.Selection.SilencerID;
-                        mainForm.Project.Silencers.Add(qis1);
+                        mainForm.Project.Silencers.AddPart(qis1);
                     }
                     if (qis2 != null)
                     {
                         qis2.Selection.LinkedFanId = qi.Selection.SilencerID;
-                        mainForm.Project.Silencers.Add(qis2);
+                        mainForm.Project.Silencers.AddPart(qis2);
                     }
                 }
             }
@@ -292,7 +292,7 @@ public partial class FanSpecForm : System.Windows.Forms.Form
         if (this.Tag.GetType().Equals(typeof(FanSelection)) )
         {	
             SettingsStoreField = ((FanSelection)this.Tag).GetSelectedFan();
-			if( mainForm.Project.Quote.SelectedItem == null){
+			if( mainForm.Project.Fans.CurrentPart == null){
 				FirstButton.Text = "Add to Schedule";
 			}else{
 				FirstButton.Text = "Replace in Schedule";
@@ -327,11 +327,11 @@ public partial class FanSpecForm : System.Windows.Forms.Form
             // 25%". The combo index is the Plan value, so ColumnWidthPercentage needs at least
             // five entries.
             for(int i=0;i<5;i++){
-                StatusIndicatorHost.Items.Add(((char)(ItemTemplate.ParentPart.FirstPlanLetter+i))+" - "+ItemTemplate.ParentPart.ColumnWidthPercentage[i]+"%");
+                StatusIndicatorHost.Items.Add(((char)(ItemTemplate.ParentPart.FirstPlanLetter+i))+" - "+ItemTemplate.ParentPart.PlanCosts[i]+"%");
             }
             ExtraCombo4.Items.Clear();
             for(int i=0;i<5;i++){
-                ExtraCombo4.Items.Add(((char)(ItemTemplate.ParentPart.FirstPlanLetter+i))+" - "+ItemTemplate.ParentPart.ColumnWidthPercentage[i]+"%");
+                ExtraCombo4.Items.Add(((char)(ItemTemplate.ParentPart.FirstPlanLetter+i))+" - "+ItemTemplate.ParentPart.PlanCosts[i]+"%");
             }
             // bind data
             if (!mainForm.useDatabase)
@@ -612,7 +612,7 @@ public partial class FanSpecForm : System.Windows.Forms.Form
         {
             FanSelectionLine line = (FanSelectionLine)this.Tag;
             string format = "0";
-            if (line.ParentPart.Owner.ShowDecimal)
+            if (line.ParentPart.ParentQuote.ShowDecimal)
             {
                 format = "0.00";
             }
@@ -675,10 +675,10 @@ public partial class FanSpecForm : System.Windows.Forms.Form
         Boolean isFound=false;
         // With no proforma sheets the result is false. Any non-zero IsSubmitted counts as
         // submitted.
-        if (((FanSelectionLine)this.Tag).ParentPart.Owner.ProformaSheets != null)
+        if (((FanSelectionLine)this.Tag).ParentPart.ParentQuote.ProformaJobs != null)
         {
-            for(Int32 i=0;i<((FanSelectionLine)this.Tag).ParentPart.Owner.ProformaSheets.Count;i++){
-                ProformaJobSheet sheet = ((FanSelectionLine)this.Tag).ParentPart.Owner.ProformaSheets[i] as ProformaJobSheet;
+            for(Int32 i=0;i<((FanSelectionLine)this.Tag).ParentPart.ParentQuote.ProformaJobs.Count;i++){
+                ProformaJobSheet sheet = ((FanSelectionLine)this.Tag).ParentPart.ParentQuote.ProformaJobs[i] as ProformaJobSheet;
                 if(pjsID==sheet.PjsID && sheet.IsSubmitted!=0){
                     isFound=true;
                 }
@@ -761,9 +761,9 @@ public partial class FanSpecForm : System.Windows.Forms.Form
         MainForm mainForm = (MainForm)this.MdiParent;
         FanSelectionLine line = (FanSelectionLine)this.Tag;
         int quantity = line.Quantity;
-        for(int ai = 0; ai < mainForm.Project.Silencers.Items.Count; ai++)
+        for(int ai = 0; ai < mainForm.Project.Silencers.Parts.Count; ai++)
         {
-	        QuoteItem thisItem = (QuoteItem) mainForm.Project.Silencers.Items[ai];
+	        QuoteItem thisItem = (QuoteItem) mainForm.Project.Silencers.Parts[ai];
             // A fan with the ToGuid("0") id matches no silencers.
             System.Guid guidZero = NumberUtilities.ToGuid("0");
             if(line.Selection.SilencerID != guidZero && line.Selection.SilencerID.Equals(thisItem.Selection.LinkedFanId)){
@@ -784,9 +784,9 @@ public partial class FanSpecForm : System.Windows.Forms.Form
         FanSelectionLine line = (FanSelectionLine)this.Tag;
         Boolean hasAttachedFans = false;
 
-        for(Int32 ai = 0; ai < mainForm.Project.Silencers.Items.Count; ai++)
+        for(Int32 ai = 0; ai < mainForm.Project.Silencers.Parts.Count; ai++)
         {
-            thisItem = (QuoteItem) mainForm.Project.Silencers.Items[ai];    
+            thisItem = (QuoteItem) mainForm.Project.Silencers.Parts[ai];    
             System.Guid guidZero = NumberUtilities.ToGuid("0");
             if(line.Selection.SilencerID != guidZero && line.Selection.SilencerID.Equals(thisItem.Selection.LinkedFanId))
             {    
@@ -808,9 +808,9 @@ public partial class FanSpecForm : System.Windows.Forms.Form
             MessageBoxButtons.YesNoCancel,
             MessageBoxIcon.Question) == DialogResult.Yes)
         {
-            for (i = 0; i < mainForm.Project.Silencers.Items.Count; i++)
+            for (i = 0; i < mainForm.Project.Silencers.Parts.Count; i++)
             {
-                thisItem = (QuoteItem) mainForm.Project.Silencers.Items[i];
+                thisItem = (QuoteItem) mainForm.Project.Silencers.Parts[i];
                 if (line.Selection.SilencerID.Equals(thisItem.Selection.LinkedFanId))
                 {
                     thisItem.Location = DescriptionBox.Text;

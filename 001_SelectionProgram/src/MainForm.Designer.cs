@@ -79,7 +79,7 @@ public class NoteForm : System.Windows.Forms.Form
 
     private System.ComponentModel.IContainer components;
 
-    private QuoteNote note;
+    private QuotePart.QuoteNote note;
 
     public bool upperCaseMode;
 
@@ -87,7 +87,7 @@ public class NoteForm : System.Windows.Forms.Form
 
     public bool titleCaseMode;
 
-    public NoteForm(QuoteNote pageNote)
+    public NoteForm(QuotePart.QuoteNote pageNote)
     {
         bool flag = false;
         try
@@ -390,7 +390,7 @@ public class NoteForm : System.Windows.Forms.Form
         this.PerformLayout();
     }
 
-    public QuoteNote theNote
+    public QuotePart.QuoteNote theNote
     {
         get
         {
@@ -427,7 +427,7 @@ public class NoteForm : System.Windows.Forms.Form
     {
         if (theNote == null)
         {
-            theNote = new QuoteNote();
+            theNote = new QuotePart.QuoteNote();
         }
         theNote.Text = txtNote.Text;
         if (radPageFirst.Checked)
@@ -543,9 +543,9 @@ public class CommentForm : System.Windows.Forms.Form
 
     private System.ComponentModel.Container components;
 
-    private ProjectComment comment;
+    private QuoteProject.ProjectComment comment;
 
-    public CommentForm(ProjectComment pageComment)
+    public CommentForm(QuoteProject.ProjectComment pageComment)
     {
         bool flag = false;
         try
@@ -636,7 +636,7 @@ public class CommentForm : System.Windows.Forms.Form
         this.PerformLayout();
     }
 
-    public ProjectComment theComment
+    public QuoteProject.ProjectComment theComment
     {
         get
         {
@@ -652,7 +652,7 @@ public class CommentForm : System.Windows.Forms.Form
     {
         if (theComment == null)
         {
-            theComment = new ProjectComment();
+            theComment = new QuoteProject.ProjectComment();
         }
         theComment.CommentText = txtComment.Text;
         System.DateTime now = System.DateTime.Now;

@@ -1382,9 +1382,9 @@ public partial class ProformaDialog : Form
                 }
             }
         }
-        for (CPart = 0; CPart <= m_Project.Components.Parts.Count - 1; CPart++)
+        for (CPart = 0; CPart <= m_Project.Silencers.Parts.Count - 1; CPart++)
         {
-            PartItem = (QuoteItem)m_Project.Components.Parts[CPart];
+            PartItem = (QuoteItem)m_Project.Silencers.Parts[CPart];
             if (PartItem.PJSheetID == CurrentProformaSheet.PjsID && CurrentProformaSheet.PjsID != 0)
             {
                 if (!RoundingHelper.Contains(PartItem))
@@ -1761,9 +1761,9 @@ public partial class ProformaDialog : Form
                 var Ancil = (AncillarySelection)RoundingHelper[CPart];
                 QuoteItem CAncilItem = null;
                 string parentDesignation = null;
-                for (CList = 0; CList <= m_Project.Components.Parts.Count - 1; CList++)
+                for (CList = 0; CList <= m_Project.Silencers.Parts.Count - 1; CList++)
                 {
-                    CAncilItem = (QuoteItem)m_Project.Components.Parts[CList];
+                    CAncilItem = (QuoteItem)m_Project.Silencers.Parts[CList];
                     if (CAncilItem.Selection.Ancillaries.Contains(Ancil))
                     {
                         if (string.IsNullOrEmpty(CAncilItem.Designation))
@@ -1945,9 +1945,9 @@ public partial class ProformaDialog : Form
             totalPrice = m_Project.Fans.GetPartCost(true);
         }
 
-        if (m_Project.Components.Status == 1)
+        if (m_Project.Silencers.Status == 1)
         {
-            totalPrice += m_Project.Components.GetPartCost(true);
+            totalPrice += m_Project.Silencers.GetPartCost(true);
         }
 
         if (m_Project.OtherItems.Status == 1)
@@ -2581,14 +2581,14 @@ public partial class ProformaDialog : Form
             }
         }
 
-        if (m_Project.Components.Status == 1 && CurrentProformaSheet.IsSubmitted == 0)
+        if (m_Project.Silencers.Status == 1 && CurrentProformaSheet.IsSubmitted == 0)
         {
             for (OC = 0; OC <= CheckedAncillaries.Count - 1; OC++)
             {
                 category = (AncillaryCategory)CheckedAncillaries[OC];
-                for (CP = 0; CP <= m_Project.Components.Parts.Count - 1; CP++)
+                for (CP = 0; CP <= m_Project.Silencers.Parts.Count - 1; CP++)
                 {
-                    partItem = (QuoteItem)m_Project.Components.Parts[CP];
+                    partItem = (QuoteItem)m_Project.Silencers.Parts[CP];
                     for (OB = 0; OB <= partItem.Selection.Ancillaries.Count - 1; OB++)
                     {
                         barnie = (AncillarySelection)partItem.Selection.Ancillaries[OB];

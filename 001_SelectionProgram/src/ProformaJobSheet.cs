@@ -675,9 +675,9 @@ using System.Windows.Forms;
             y = 482f;
             this.DrawHeader(pdf, false, preview);
             lastDesignation = string.Empty;
-            for (fanIndex = 0; fanIndex < this.m_Project.Fans.d.Count; fanIndex++)
+            for (fanIndex = 0; fanIndex < this.m_Project.Fans.Parts.Count; fanIndex++)
             {
-                fanLine = (FanSelectionLine)this.m_Project.Fans.d[fanIndex];
+                fanLine = (FanSelectionLine)this.m_Project.Fans.Parts[fanIndex];
                 if (fanLine.PJSheetID == this.PjsID)
                 {
                     rowCount++;
@@ -686,7 +686,7 @@ using System.Windows.Forms;
                     // from y 500; both end with a row at y 158.
                     if (rowCount == 20)
                     {
-                        pdf.h();
+                        pdf.NewPage();
                         this.DrawHeader(pdf, false, preview);
                         y = 500f;
                         rowCount = 0;
@@ -767,7 +767,7 @@ using System.Windows.Forms;
                         rowCount++;
                         if (rowCount == 20)
                         {
-                            pdf.h();
+                            pdf.NewPage();
                             this.DrawHeader(pdf, false, preview);
                             y = 500f;
                             rowCount = 0;
@@ -791,7 +791,7 @@ using System.Windows.Forms;
                         pdf.c(439f, y, 465f, y + 18f, 0.5f, ancillaryQuantity.ToString(), fontSize - 1f, false);
                         // The ancillary price is reduced by the percentage found at AncilPlan. A
                         // price of 200 at 15 gives 200 - 30 = 170.
-                        fanAncillaryPrice = fanAncillary.Price - fanAncillary.Price * (fanLine.ParentPart.c[fanLine.AncilPlan] / 100.0);
+                        fanAncillaryPrice = fanAncillary.Price - fanAncillary.Price * (fanLine.ParentPart.PlanCosts[fanLine.AncilPlan] / 100.0);
                         if (!this.m_Project.ShowDecimal)
                         {
                             // With ShowDecimal off, the each price is rounded to a whole amount,
@@ -829,7 +829,7 @@ using System.Windows.Forms;
                             rowCount++;
                             if (rowCount == 20)
                             {
-                                pdf.h();
+                                pdf.NewPage();
                                 this.DrawHeader(pdf, false, preview);
                                 y = 500f;
                                 rowCount = 0;
@@ -856,15 +856,15 @@ using System.Windows.Forms;
             // DoEvents lets queued window messages run between sections so the form keeps
             // responding while the sheet is drawn.
             Application.DoEvents();
-            for (itemIndex = 0; itemIndex < this.m_Project.w.d.Count; itemIndex++)
+            for (itemIndex = 0; itemIndex < this.m_Project.Silencers.Parts.Count; itemIndex++)
             {
-                quoteItem = (QuoteItem)this.m_Project.w.d[itemIndex];
+                quoteItem = (QuoteItem)this.m_Project.Silencers.Parts[itemIndex];
                 if (quoteItem.PJSheetID == this.PjsID)
                 {
                     rowCount++;
                     if (rowCount == 20)
                     {
-                        pdf.h();
+                        pdf.NewPage();
                         this.DrawHeader(pdf, false, preview);
                         y = 500f;
                         rowCount = 0;
@@ -909,7 +909,7 @@ using System.Windows.Forms;
                         rowCount++;
                         if (rowCount == 20)
                         {
-                            pdf.h();
+                            pdf.NewPage();
                             this.DrawHeader(pdf, false, preview);
                             y = 500f;
                             rowCount = 0;
@@ -927,7 +927,7 @@ using System.Windows.Forms;
                         pdf.c(302f, y, 439f, y + 18f, 0.5f, itemAncillary.PJSheetComment, fontSize - 1f, false);
                         int ancillaryQuantity = itemAncillary.Quantity * quoteItem.Quantity;
                         pdf.c(439f, y, 465f, y + 18f, 0.5f, ancillaryQuantity.ToString(), fontSize - 1f, false);
-                        itemAncillaryPrice = itemAncillary.Price - itemAncillary.Price * (quoteItem.ParentPart.c[quoteItem.AncilPlan] / 100.0);
+                        itemAncillaryPrice = itemAncillary.Price - itemAncillary.Price * (quoteItem.ParentPart.PlanCosts[quoteItem.AncilPlan] / 100.0);
                         if (!this.m_Project.ShowDecimal)
                         {
                             itemAncillaryPrice = (int)Math.Round(itemAncillaryPrice, System.MidpointRounding.AwayFromZero);
@@ -958,7 +958,7 @@ using System.Windows.Forms;
                             rowCount++;
                             if (rowCount == 20)
                             {
-                                pdf.h();
+                                pdf.NewPage();
                                 this.DrawHeader(pdf, false, preview);
                                 y = 500f;
                                 rowCount = 0;
@@ -983,15 +983,15 @@ using System.Windows.Forms;
                 }
             }
             Application.DoEvents();
-            for (lineIndex = 0; lineIndex < this.m_Project.OtherItems.d.Count; lineIndex++)
+            for (lineIndex = 0; lineIndex < this.m_Project.OtherItems.Parts.Count; lineIndex++)
             {
-                quoteLine = (QuoteLine)this.m_Project.OtherItems.d[lineIndex];
+                quoteLine = (QuoteLine)this.m_Project.OtherItems.Parts[lineIndex];
                 if (quoteLine.PJSheetID == this.PjsID)
                 {
                     rowCount++;
                     if (rowCount == 20)
                     {
-                        pdf.h();
+                        pdf.NewPage();
                         this.DrawHeader(pdf, false, preview);
                         y = 500f;
                         rowCount = 0;
@@ -1043,7 +1043,7 @@ using System.Windows.Forms;
                     rowCount++;
                     if (rowCount == 20)
                     {
-                        pdf.h();
+                        pdf.NewPage();
                         this.DrawHeader(pdf, false, preview);
                         y = 500f;
                         rowCount = 0;
@@ -1067,7 +1067,7 @@ using System.Windows.Forms;
             // Freight and order value always show two decimals, whatever ShowDecimal says.
             if (pdf.si == pdf.b - 1 || pdf.b == pdf.si)
             {
-                pdf.c("TOTAL: ", 505f, y + 5f, fontSize, true, PdfDocument.TextAlignment.Centre);
+                pdf.DrawText("TOTAL: ", 505f, y + 5f, fontSize, true, PdfDocument.TextAlignment.Centre);
                 if (!this.m_Project.ShowDecimal)
                 {
                     double cents = zero;
@@ -1080,11 +1080,11 @@ using System.Windows.Forms;
                     pdf.c(505f, y, 560f, y + 18f, 0.5f, totalValue.ToString("0.00"), fontSize, true);
                 }
                 y -= 18f;
-                pdf.c("FREIGHT: ", 505f, y + 5f, fontSize, true, PdfDocument.TextAlignment.Centre);
+                pdf.DrawText("FREIGHT: ", 505f, y + 5f, fontSize, true, PdfDocument.TextAlignment.Centre);
                 double freightValue = Freight;
                 pdf.c(505f, y, 560f, y + 18f, 0.5f, freightValue.ToString("0.00"), fontSize, true);
                 y -= 18f;
-                pdf.c("ORDER VALUE: ", 505f, y + 5f, fontSize, true, PdfDocument.TextAlignment.Centre);
+                pdf.DrawText("ORDER VALUE: ", 505f, y + 5f, fontSize, true, PdfDocument.TextAlignment.Centre);
                 // Order value is the running total plus Freight, so 1026 plus 45.5 prints 1071.50.
                 double orderValue = total + Freight;
                 pdf.c(505f, y, 560f, y + 18f, 0.5f, orderValue.ToString("0.00"), fontSize, true);
@@ -1100,7 +1100,7 @@ using System.Windows.Forms;
                 if (rowCount <= 16 && specialLines.Length < 5)
                 {
                     y -= 15f;
-                    pdf.c("SPECIAL INSTRUCTIONS ", 40f, y, 11f, true);
+                    pdf.DrawText("SPECIAL INSTRUCTIONS ", 40f, y, 11f, true);
                     for (specialIndex = 0; specialIndex < specialLines.Length; specialIndex++)
                     {
                         if (!string.IsNullOrEmpty(specialLines[specialIndex]))
@@ -1110,22 +1110,22 @@ using System.Windows.Forms;
                             // lines leave gaps: A, empty, B prints as 1. A and 3. B. The text is
                             // split on newline only, so a trailing carriage return stays in each
                             // line.
-                            pdf.c(specialIndex + 1 + ". " + specialLines[specialIndex], 35f, y, 11f, true);
+                            pdf.DrawText(specialIndex + 1 + ". " + specialLines[specialIndex], 35f, y, 11f, true);
                         }
                     }
                 }
                 else
                 {
-                    pdf.h();
+                    pdf.NewPage();
                     this.DrawHeader(pdf, true, preview);
                     specialY = 500f;
-                    pdf.c("SPECIAL INSTRUCTIONS ", 40f, specialY, 11f, true);
+                    pdf.DrawText("SPECIAL INSTRUCTIONS ", 40f, specialY, 11f, true);
                     for (pageSpecialIndex = 0; pageSpecialIndex < specialLines.Length; pageSpecialIndex++)
                     {
                         if (!string.IsNullOrEmpty(specialLines[pageSpecialIndex]))
                         {
                             specialY -= 20f;
-                            pdf.c(pageSpecialIndex + 1 + ". " + specialLines[pageSpecialIndex], 35f, specialY, 11f, true);
+                            pdf.DrawText(pageSpecialIndex + 1 + ". " + specialLines[pageSpecialIndex], 35f, specialY, 11f, true);
                         }
                     }
                 }
@@ -1148,10 +1148,10 @@ using System.Windows.Forms;
             deliveryLines = null;
             watermark = null;
             Application.DoEvents();
-            pdf.c("PROFORMA JOB SHEET", 35f, 800f, 10f, true);
-            pdf.c("OUR JOB NO:", 250f, 800f, 10f, true, PdfDocument.TextAlignment.Centre);
+            pdf.DrawText("PROFORMA JOB SHEET", 35f, 800f, 10f, true);
+            pdf.DrawText("OUR JOB NO:", 250f, 800f, 10f, true, PdfDocument.TextAlignment.Centre);
             pdf.c(255f, 795f, 335f, 813f, 0.5f, this.JobNo, 10f, true);
-            pdf.c("PAGE " + pdf.si + " OF " + pdf.b, 470f, 800f, 10f, true, PdfDocument.TextAlignment.Centre);
+            pdf.DrawText("PAGE " + pdf.si + " OF " + pdf.b, 470f, 800f, 10f, true, PdfDocument.TextAlignment.Centre);
             // Any PaymentMethod other than 0, including the 2 a new sheet starts with, prints as
             // Account.
             if (this.PaymentMethod == 0)
@@ -1163,14 +1163,14 @@ using System.Windows.Forms;
                 accountText = "Account:" + this.Account;
             }
             pdf.d(35f, 773f, 150f, 790f, 0.5f);
-            pdf.c(accountText, 40f, 778f, 10f, true, PdfDocument.TextAlignment.Left2);
-            pdf.c("PROFORMA DATE:", 250f, 778f, 10f, true, PdfDocument.TextAlignment.Centre);
+            pdf.DrawText(accountText, 40f, 778f, 10f, true, PdfDocument.TextAlignment.Left2);
+            pdf.DrawText("PROFORMA DATE:", 250f, 778f, 10f, true, PdfDocument.TextAlignment.Centre);
             DateTime orderDay = this.Order_Date;
             pdf.c(255f, 773f, 335f, 790f, 0.5f, orderDay.ToShortDateString(), 10f, true);
-            pdf.c("DESPATCH DATE:", 350f, 778f, 10f, true);
+            pdf.DrawText("DESPATCH DATE:", 350f, 778f, 10f, true);
             DateTime despatchDay = this.DespatchDate;
             pdf.c(450f, 773f, 530f, 790f, 0.5f, despatchDay.ToShortDateString(), 10f, true);
-            pdf.c("PROJECT:", 35f, 756f, 10f, true);
+            pdf.DrawText("PROJECT:", 35f, 756f, 10f, true);
             pdf.c(120f, 751f, 560f, 769f, 0.5f, this.m_Project.Name, 10f, true);
             char[] customerSeparator = new char[1];
             customerSeparator[0] = '\n';
@@ -1178,7 +1178,7 @@ using System.Windows.Forms;
             char[] deliverySeparator = new char[1];
             deliverySeparator[0] = '\n';
             deliveryLines = this.DeliveryAddress.Split(deliverySeparator);
-            pdf.c("CUSTOMER NAME/ADDRESS:", 35f, 734f, 10f, true);
+            pdf.DrawText("CUSTOMER NAME/ADDRESS:", 35f, 734f, 10f, true);
             y = 712f;
             float addressTop = 712f;
             pdf.c(35f, y, 280f, y + 18f, 0.5f, this.CustomerName, 10f, true);
@@ -1246,7 +1246,7 @@ using System.Windows.Forms;
             // Both address columns start at 712, so the delivery column sits beside the customer
             // column, not under it.
             y = addressTop;
-            pdf.c("DELIVERY NAME/ADDRESS:", 300f, 734f, 10f, true);
+            pdf.DrawText("DELIVERY NAME/ADDRESS:", 300f, 734f, 10f, true);
             // The delivery column always draws six rows, from y 712 down to 622, leaving y at 604
             // for the contact row. Lines past the sixth do not print.
             if (deliveryLines.Length >= 1)
@@ -1309,10 +1309,10 @@ using System.Windows.Forms;
                 pdf.c(300f, y, 560f, y + 18f, 0.5f, string.Empty, 10f, true);
                 y -= 18f;
             }
-            pdf.c("CONTACT:", 110f, y, 10f, true, PdfDocument.TextAlignment.Centre);
+            pdf.DrawText("CONTACT:", 110f, y, 10f, true, PdfDocument.TextAlignment.Centre);
             y -= 5f;
             pdf.c(120f, y, 280f, y + 18f, 0.5f, this.Contact_Name, 10f, true);
-            pdf.c("DEL METHOD:", 370f, y + 5f, 10f, true, PdfDocument.TextAlignment.Centre);
+            pdf.DrawText("DEL METHOD:", 370f, y + 5f, 10f, true, PdfDocument.TextAlignment.Centre);
             string courierText;
             if (string.IsNullOrEmpty(this.Courier))
             {
@@ -1326,36 +1326,36 @@ using System.Windows.Forms;
             // other value throws IndexOutOfRangeException.
             pdf.c(380f, y, 560f, y + 18f, 0.5f, ProformaJobSheet.DeliveryMethods[this.DeliveryInstructions] + courierText, 10f, true);
             y -= 17f;
-            pdf.c("PHONE:", 110f, y, 10f, true, PdfDocument.TextAlignment.Centre);
+            pdf.DrawText("PHONE:", 110f, y, 10f, true, PdfDocument.TextAlignment.Centre);
             y -= 5f;
             pdf.c(120f, y, 280f, y + 18f, 0.5f, this.Phone, 10f, true);
             y += 5f;
-            pdf.c("CHARGE TO:", 370f, y, 10f, true, PdfDocument.TextAlignment.Centre);
+            pdf.DrawText("CHARGE TO:", 370f, y, 10f, true, PdfDocument.TextAlignment.Centre);
             y -= 5f;
             // DeliveryCharge indexes ChargeToOptions, so it must be 0 or 1.
             pdf.c(380f, y, 560f, y + 18f, 0.5f, ProformaJobSheet.ChargeToOptions[this.DeliveryCharge], 10f, true);
             y -= 4f;
-            pdf.c(35f, y, 560f, y, 0.5f);
+            pdf.DrawLine(35f, y, 560f, y, 0.5f);
             y -= 17f;
-            pdf.c("CUST ORDER NO:", 110f, y, 10f, true, PdfDocument.TextAlignment.Centre);
+            pdf.DrawText("CUST ORDER NO:", 110f, y, 10f, true, PdfDocument.TextAlignment.Centre);
             y -= 5f;
             pdf.c(120f, y, 280f, y + 18f, 0.5f, this.OrderNumber, 10f, true);
             y += 5f;
-            pdf.c("SALESPERSON:", 370f, y, 10f, true, PdfDocument.TextAlignment.Centre);
+            pdf.DrawText("SALESPERSON:", 370f, y, 10f, true, PdfDocument.TextAlignment.Centre);
             y -= 5f;
             pdf.c(380f, y, 560f, y + 18f, 0.5f, this.m_Project.SalesPerson, 10f, true);
             y -= 5f;
-            pdf.c(35f, y, 560f, y, 0.5f);
+            pdf.DrawLine(35f, y, 560f, y, 0.5f);
             y -= 19f;
             if (!instructionsPage)
             {
-                pdf.c("PRODUCT CODE", 40f, y, 10f, true, PdfDocument.TextAlignment.Left2);
-                pdf.c("PA", 150f, y, 10f, true, PdfDocument.TextAlignment.Left2);
-                pdf.c("UNIT MARK", 175f, y, 10f, true, PdfDocument.TextAlignment.Left2);
-                pdf.c("COMMENTS", 312f, y, 10f, true, PdfDocument.TextAlignment.Left2);
-                pdf.c("QTY", 434f, y, 10f, true, PdfDocument.TextAlignment.Left2);
-                pdf.c(this.m_Project.OutputCurrencySymbol + " EACH", 465f, y, 10f, true, PdfDocument.TextAlignment.Left2);
-                pdf.c(this.m_Project.OutputCurrencySymbol + " TOTAL", 510f, y, 10f, true, PdfDocument.TextAlignment.Left2);
+                pdf.DrawText("PRODUCT CODE", 40f, y, 10f, true, PdfDocument.TextAlignment.Left2);
+                pdf.DrawText("PA", 150f, y, 10f, true, PdfDocument.TextAlignment.Left2);
+                pdf.DrawText("UNIT MARK", 175f, y, 10f, true, PdfDocument.TextAlignment.Left2);
+                pdf.DrawText("COMMENTS", 312f, y, 10f, true, PdfDocument.TextAlignment.Left2);
+                pdf.DrawText("QTY", 434f, y, 10f, true, PdfDocument.TextAlignment.Left2);
+                pdf.DrawText(this.m_Project.OutputCurrencySymbol + " EACH", 465f, y, 10f, true, PdfDocument.TextAlignment.Left2);
+                pdf.DrawText(this.m_Project.OutputCurrencySymbol + " TOTAL", 510f, y, 10f, true, PdfDocument.TextAlignment.Left2);
             }
             Application.DoEvents();
             watermark = string.Empty;
@@ -1495,9 +1495,9 @@ using System.Windows.Forms;
                     // BINARY makes the match exact to the byte, so every code is sent upper-cased
                     // to match how the sheet and file show it.
                     sql = "SELECT * FROM distrib_cache.stockitem WHERE BINARY ProductCode=?";
-                    for (fanIndex = 0; fanIndex < this.m_Project.Fans.d.Count; fanIndex++)
+                    for (fanIndex = 0; fanIndex < this.m_Project.Fans.Parts.Count; fanIndex++)
                     {
-                        fanLine = (FanSelectionLine)this.m_Project.Fans.d[fanIndex];
+                        fanLine = (FanSelectionLine)this.m_Project.Fans.Parts[fanIndex];
                         if (fanLine.PJSheetID == this.PjsID)
                         {
                             code = fanLine.ProductCode.ToUpper();
@@ -1545,9 +1545,9 @@ using System.Windows.Forms;
                     }
                     if (allFound)
                     {
-                        for (itemIndex = 0; itemIndex < this.m_Project.w.d.Count; itemIndex++)
+                        for (itemIndex = 0; itemIndex < this.m_Project.Silencers.Parts.Count; itemIndex++)
                         {
-                            quoteItem = (QuoteItem)this.m_Project.w.d[itemIndex];
+                            quoteItem = (QuoteItem)this.m_Project.Silencers.Parts[itemIndex];
                             if (quoteItem.PJSheetID == this.PjsID)
                             {
                                 command = new OdbcCommand(sql, connection);
@@ -1578,9 +1578,9 @@ using System.Windows.Forms;
                     }
                     if (allFound)
                     {
-                        for (lineIndex = 0; lineIndex < this.m_Project.OtherItems.d.Count; lineIndex++)
+                        for (lineIndex = 0; lineIndex < this.m_Project.OtherItems.Parts.Count; lineIndex++)
                         {
-                            quoteLine = (QuoteLine)this.m_Project.OtherItems.d[lineIndex];
+                            quoteLine = (QuoteLine)this.m_Project.OtherItems.Parts[lineIndex];
                             if (quoteLine.PJSheetID == this.PjsID)
                             {
                                 command = new OdbcCommand(sql, connection);
@@ -1784,9 +1784,9 @@ using System.Windows.Forms;
                             }
                         }
                         lastDesignation = string.Empty;
-                        for (fanIndex = 0; fanIndex < this.m_Project.Fans.d.Count; fanIndex++)
+                        for (fanIndex = 0; fanIndex < this.m_Project.Fans.Parts.Count; fanIndex++)
                         {
-                            fanLine = (FanSelectionLine)this.m_Project.Fans.d[fanIndex];
+                            fanLine = (FanSelectionLine)this.m_Project.Fans.Parts[fanIndex];
                             if (fanLine.PJSheetID == this.PjsID)
                             {
                                 productCode = fanLine.ProductCode;
@@ -1884,7 +1884,7 @@ using System.Windows.Forms;
                                     // AncilPlan. For a price of 200 at 15 this gives 170. The
                                     // rounding below matches the PDF, so the file and the sheet
                                     // show the same each price.
-                                    fanAncillaryPrice = fanAncillary.Price - fanAncillary.Price * (fanLine.ParentPart.c[fanLine.AncilPlan] / 100.0);
+                                    fanAncillaryPrice = fanAncillary.Price - fanAncillary.Price * (fanLine.ParentPart.PlanCosts[fanLine.AncilPlan] / 100.0);
                                     if (!this.m_Project.ShowDecimal)
                                     {
                                         fanAncillaryPrice = (int)Math.Round(fanAncillaryPrice, System.MidpointRounding.AwayFromZero);
@@ -1919,9 +1919,9 @@ using System.Windows.Forms;
                                 }
                             }
                         }
-                        for (itemIndex = 0; itemIndex < this.m_Project.w.d.Count; itemIndex++)
+                        for (itemIndex = 0; itemIndex < this.m_Project.Silencers.Parts.Count; itemIndex++)
                         {
-                            quoteItem = (QuoteItem)this.m_Project.w.d[itemIndex];
+                            quoteItem = (QuoteItem)this.m_Project.Silencers.Parts[itemIndex];
                             if (quoteItem.PJSheetID == this.PjsID)
                             {
                                 if (!this.m_Project.ShowDecimal)
@@ -1969,7 +1969,7 @@ using System.Windows.Forms;
                                 itemAncillary = (AncillarySelection)quoteItem.Selection.Ancillaries[itemAncillaryIndex];
                                 if (itemAncillary.PJSheetID == this.PjsID && itemAncillary.Selected)
                                 {
-                                    itemAncillaryPrice = itemAncillary.Price - itemAncillary.Price * (quoteItem.ParentPart.c[quoteItem.AncilPlan] / 100.0);
+                                    itemAncillaryPrice = itemAncillary.Price - itemAncillary.Price * (quoteItem.ParentPart.PlanCosts[quoteItem.AncilPlan] / 100.0);
                                     if (!this.m_Project.ShowDecimal)
                                     {
                                         itemAncillaryPrice = (int)Math.Round(itemAncillaryPrice, System.MidpointRounding.AwayFromZero);
@@ -2001,9 +2001,9 @@ using System.Windows.Forms;
                                 }
                             }
                         }
-                        for (otherIndex = 0; otherIndex < this.m_Project.OtherItems.d.Count; otherIndex++)
+                        for (otherIndex = 0; otherIndex < this.m_Project.OtherItems.Parts.Count; otherIndex++)
                         {
-                            quoteLine = (QuoteLine)this.m_Project.OtherItems.d[otherIndex];
+                            quoteLine = (QuoteLine)this.m_Project.OtherItems.Parts[otherIndex];
                             if (quoteLine.PJSheetID == this.PjsID)
                             {
                                 if (!this.m_Project.ShowDecimal)

@@ -624,7 +624,7 @@ public class QuotationSearchDetails : Form
 
             this.cbProjectType.Items.Clear();
             this.cbProjectType.Items.Add(string.Empty);
-            this.cbProjectType.Items.AddRange(product_selection.Project.arrQuoteTypes.ToArray());
+            this.cbProjectType.Items.AddRange(product_selection.Project.ProjectTypes.ToArray());
 
             this.cboOtherCategory.Items.Clear();
             this.cboOtherCategory.Items.Add(string.Empty);

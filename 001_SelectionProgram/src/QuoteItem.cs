@@ -455,7 +455,7 @@ public class QuoteItem : PricedItem
 				{
 					if(PJSheetID > 0)
 					{
-						row[columnName] = ParentPart.alh.bu(PJSheetID);
+						row[columnName] = ParentPart.ParentQuote.GetProformaJobNumber(PJSheetID);
 					}
 					else
 					{
@@ -467,7 +467,7 @@ public class QuoteItem : PricedItem
 					string date = "-";
 					if(PJSheetID != 0)
 					{
-						date = ParentPart.alh.f(PJSheetID).ToShortDateString();
+						date = ParentPart.ParentQuote.GetProformaDespatchDate(PJSheetID).ToShortDateString();
 						if(date.Equals("01/01/0001"))
 						{
 							date = "-";
@@ -485,7 +485,7 @@ public class QuoteItem : PricedItem
 						{
 							if(ancillary.Selected && ancillary.PJSheetID != 0)
 							{
-								row[columnName] = ParentPart.alh.bu(ancillary.PJSheetID);
+								row[columnName] = ParentPart.ParentQuote.GetProformaJobNumber(ancillary.PJSheetID);
 							}
 							else
 							{
@@ -507,7 +507,7 @@ public class QuoteItem : PricedItem
 						{
 							double price = ancillary.Price - ancillary.Price * (AppContext.c[AncilPlan] / 100d);
 							price = Math.Round(price, 2);
-							if(!ParentPart.alh.ShowDecimal)
+							if(!ParentPart.ParentQuote.ShowDecimal)
 							{
 								price = Math.Round(price, MidpointRounding.AwayFromZero);
 								price = price * ancillary.Quantity;
@@ -533,7 +533,7 @@ public class QuoteItem : PricedItem
 						{
 							double price = ancillary.Price - ancillary.Price * (AppContext.c[AncilPlan] / 100d);
 							price = Math.Round(price, 2);
-							if(!ParentPart.alh.ShowDecimal)
+							if(!ParentPart.ParentQuote.ShowDecimal)
 							{
 								price = Math.Round(price, MidpointRounding.AwayFromZero);
 							}
@@ -555,7 +555,7 @@ public class QuoteItem : PricedItem
 							string date = "-";
 							if(ancillary.PJSheetID != 0)
 							{
-								date = ParentPart.alh.f(ancillary.PJSheetID).ToShortDateString();
+								date = ParentPart.ParentQuote.GetProformaDespatchDate(ancillary.PJSheetID).ToShortDateString();
 								if(date.Equals("01/01/0001"))
 								{
 									date = "-";
@@ -581,18 +581,18 @@ public class QuoteItem : PricedItem
 
 	public override void Reset()
 	{
-		this.Selection.UnitPrice = AppContext.alh.TheFanManager.bi(this.Selection.PriceCode);
+		this.Selection.UnitPrice = AppContext.alh.TheFanManager.GetListPrice(this.Selection.PriceCode);
 		for(int i = 0; i < this.Selection.Ancillaries.Count; i++)
 		{
 			AncillarySelection ancillary = this.Selection.Ancillaries[i] as AncillarySelection;
-			ancillary.Price = AppContext.alh.TheFanManager.bi(ancillary.AncillaryCode);
+			ancillary.Price = AppContext.alh.TheFanManager.GetListPrice(ancillary.AncillaryCode);
 		}
 	}
 
 	public override double GetPriceWithOption(bool includeAncillaries)
 	{
 		ShowAlert = false;
-		double price = AppContext.alh.TheFanManager.bn(this.Selection.PriceCode);
+		double price = AppContext.alh.TheFanManager.GetNetPrice(this.Selection.PriceCode);
 		if(price == 0d)
 		{
 			ShowAlert = true;
@@ -617,7 +617,7 @@ public class QuoteItem : PricedItem
 			AncillarySelection ancillary = this.Selection.Ancillaries[i] as AncillarySelection;
 			if(ancillary.Selected)
 			{
-				double listed = AppContext.alh.TheFanManager.bn(ancillary.AncillaryCode) * ancillary.Quantity;
+				double listed = AppContext.alh.TheFanManager.GetNetPrice(ancillary.AncillaryCode) * ancillary.Quantity;
 				if(listed != 0d)
 				{
 					total = total + listed;

@@ -185,7 +185,7 @@ public class QuoteLine : PricedItem
 			}
 			else if (columnName == "ODiscountedPrice")
 			{
-				if (!ParentPart.Current.ShowDecimal)
+				if (!ParentPart.ParentQuote.ShowDecimal)
 				{
 					row[columnName] = this.GetSellPrice(false).ToString("0") + zeroCents.ToString(".00");
 				}
@@ -199,7 +199,7 @@ public class QuoteLine : PricedItem
 				string despatchText = "-";
 				if (PJSheetID != 0)
 				{
-					System.DateTime despatchDate = ParentPart.Current.GetDespatchDate(PJSheetID);
+					System.DateTime despatchDate = ParentPart.ParentQuote.GetProformaDespatchDate(PJSheetID);
 					if (despatchDate.Date != System.DateTime.MinValue)
 					{
 						despatchText = despatchDate.ToShortDateString();
@@ -211,7 +211,7 @@ public class QuoteLine : PricedItem
 			{
 				if (PJSheetID > 0)
 				{
-					row[columnName] = ParentPart.Current.GetInvoiceNumber(PJSheetID);
+					row[columnName] = ParentPart.ParentQuote.GetProformaJobNumber(PJSheetID);
 				}
 				else
 				{

@@ -3299,6 +3299,23 @@ public partial class QuoteProject : INotifyPropertyChanged
     }
 
     /// <summary>
+    /// Numbers run per month as yyMM-nnn on the server's date, so the third quote of December
+    /// 2025 is 2512-003.
+    /// </summary>
+    public void GenerateQuoteNumber(OdbcConnection er)
+    {
+        string prefix = this.GetServerTime(er).ToString("yyMM") + "-";
+        int last = 0;
+        OdbcCommand command = new OdbcCommand("SELECT MAX(QuoteNumber) FROM quote WHERE QuoteNumber LIKE ?;", er);
+        command.Parameters.AddWithValue("@QuoteNumber", prefix + "%");
+        object highest = command.ExecuteScalar();
+        if (highest != null && highest != DBNull.Value) {
+            int.TryParse(highest.ToString().Substring(prefix.Length), out last);
+        }
+        QuoteNumber = prefix + (last + 1).ToString("000");
+    }
+
+    /// <summary>
     /// Returns the highest Revision by the database's ordering for that column, and an empty string
     /// when there are no rows.
     /// </summary>
@@ -3797,6 +3814,17 @@ public partial class QuoteProject : INotifyPropertyChanged
         }
 
         public ProjectComment() {
+        }
+
+        /// <summary>
+        /// The quote_comments columns the constructor reads back; SaveComment adds QuoteID.
+        /// </summary>
+        public Hashtable ToHashtable() {
+            Hashtable values = new Hashtable();
+            values.Add("Salesman", this.Salesman);
+            values.Add("Comment", this.CommentText);
+            values.Add("DateAdded", ((DateTime)this.DateAdded).ToString("yyyy-MM-dd HH:mm:ss"));
+            return values;
         }
 
         /// <summary>

@@ -674,7 +674,7 @@ public partial class QuoteSearchDialog : Form
 		// sorter.
 		if (lvwResults.ListViewItemSorter == null)
 		{
-			lvwResults.ListViewItemSorter = (IComparer)new ColumnSorter(column);
+			lvwResults.ListViewItemSorter = (IComparer)new ColumnSorter2(column);
 		}
 		else if (((ColumnSorter2)lvwResults.ListViewItemSorter).IsColumn(column))
 		{

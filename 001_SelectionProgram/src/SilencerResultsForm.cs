@@ -167,11 +167,11 @@ public class SilencerResultsForm : System.Windows.Forms.Form {
   public void SortByColumn(int _Index)
   {
     if (lvwResults.ListViewItemSorter == null)
-      lvwResults.ListViewItemSorter = new ColumnSorter(_Index);
-    else if (((ColumnSorter)lvwResults.ListViewItemSorter).a(_Index))
-      ((ColumnSorter)lvwResults.ListViewItemSorter).a();
+      lvwResults.ListViewItemSorter = new ColumnSorter2(_Index);
+    else if (((ColumnSorter2)lvwResults.ListViewItemSorter).IsColumn(_Index))
+      ((ColumnSorter2)lvwResults.ListViewItemSorter).ToggleSortOrder();
     else
-      lvwResults.ListViewItemSorter = new ColumnSorter(_Index);
+      lvwResults.ListViewItemSorter = new ColumnSorter2(_Index);
     lvwResults.Sort();
   }
 

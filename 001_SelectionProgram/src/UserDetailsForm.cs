@@ -470,7 +470,7 @@ using System.Windows.Forms;
 			this.textBoxName.Enabled = false;
 			this.comboBoxUserLevels.Enabled = false;
 
-			this.txtSalesCode.Text = this.session.SALESCODE;
+			this.txtSalesCode.Text = this.session.SalesCode;
 		  }
 		  else if (this._Type.Equals("Edit"))
 		  {

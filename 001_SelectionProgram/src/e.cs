@@ -783,17 +783,17 @@ public class Product
         productDrawingImg = null;
         System.Drawing.Bitmap productDrawingBmp;
         productDrawingBmp = null;
-        lxReport.c("Technical Data for " + this.productCode, 30, 690, 12, true);
-        lxReport.c(30, 680, 560, 680, 1);
-        lxReport.c("Location:", 30, 660, 9, true);
-        lxReport.c(this.location, 100, 660, 9, false);
-        lxReport.c("Designation:", 300, 660, 9, true);
-        lxReport.c(this.designation, 370, 660, 9, false);
-        lxReport.c("Category:", 30, 640, 9, true);
-        lxReport.c("SubCategory :", 30, 625, 9, true);
-        lxReport.c("Sub Type:", 30, 610, 9, true);
-        lxReport.c("Description:", 30, 595, 9, true);
-        lxReport.c(this.ParentRange.RangeCategory.Description, 120, 640, 9, true);
+        lxReport.DrawText("Technical Data for " + this.productCode, 30, 690, 12, true);
+        lxReport.DrawLine(30, 680, 560, 680, 1);
+        lxReport.DrawText("Location:", 30, 660, 9, true);
+        lxReport.DrawText(this.location, 100, 660, 9, false);
+        lxReport.DrawText("Designation:", 300, 660, 9, true);
+        lxReport.DrawText(this.designation, 370, 660, 9, false);
+        lxReport.DrawText("Category:", 30, 640, 9, true);
+        lxReport.DrawText("SubCategory :", 30, 625, 9, true);
+        lxReport.DrawText("Sub Type:", 30, 610, 9, true);
+        lxReport.DrawText("Description:", 30, 595, 9, true);
+        lxReport.DrawText(this.ParentRange.RangeCategory.Description, 120, 640, 9, true);
         string parentRange;
         if (string.IsNullOrEmpty(this.ParentRange.ParentRange))
         {
@@ -805,9 +805,9 @@ public class Product
             parentRange = this.ParentRange.ParentRange;
         }
 
-        lxReport.c(parentRange, 120, 625, 9, false);
-        lxReport.c(this.ParentRange.RangeDescription, 120, 610, 180, 10, 9, false, PdfDocument.TextAlignment.Left2);
-        lxReport.c(this.Description, 120, 595, 180, 10, 9, false, PdfDocument.TextAlignment.Left2);
+        lxReport.DrawText(parentRange, 120, 625, 9, false);
+        lxReport.DrawText(this.ParentRange.RangeDescription, 120, 610, 180, 10, 9, false, PdfDocument.TextAlignment.Left2);
+        lxReport.DrawText(this.Description, 120, 595, 180, 10, 9, false, PdfDocument.TextAlignment.Left2);
         productImageImg = this.LoadProductImage(bmpPath);
         if (productImageImg != default(System.Drawing.Image))
         {
@@ -830,7 +830,7 @@ public class Product
 
             // The horizontal position moves right by the image width, and the vertical position is
             // 660 minus the height. A 70 by 70 image gives 310 and 590.
-            lxReport.c(productImageBmp, (float)(240 + prodImageWidth), (float)(660 - prodImageHeight), prodImageWidth, prodImageHeight, true);
+            lxReport.DrawImage(productImageBmp, (float)(240 + prodImageWidth), (float)(660 - prodImageHeight), prodImageWidth, prodImageHeight, true);
         }
 
         productDrawingImg = this.LoadDrawing(bmpPath);
@@ -840,7 +840,7 @@ public class Product
             // The drawing keeps its natural size, and its vertical position is 575 minus its
             // height in points. For example, 300 pixels at 96 dpi is 225 points, giving 350. A
             // drawing taller than 575 points gives a negative value.
-            lxReport.c(productDrawingBmp, 30, (float)(575 - productDrawingBmp.Height * (72D / productDrawingBmp.VerticalResolution)));
+            lxReport.DrawImage(productDrawingBmp, 30, (float)(575 - productDrawingBmp.Height * (72D / productDrawingBmp.VerticalResolution)));
         }
     }
 

@@ -202,6 +202,13 @@ namespace SelectionUpdater
         {
             UpdateVersion update=null;
 
+            // Mono still raises Shown after Application.Exit in Load (Ignore, Cancel, failed write
+            // test); the form is disposed by then and nothing may be installed.
+            if(IsDisposed)
+            {
+                return;
+            }
+
             this.Cursor=Cursors.WaitCursor;
             // Merging happens before the count and the loop, so the "i / N" label and the loop see
             // the same list.

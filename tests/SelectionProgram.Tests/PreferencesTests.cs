@@ -1,0 +1,101 @@
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+public class PreferencesTests
+{
+	private static MainForm Connected()
+	{
+		MainForm main = new MainForm();
+		Assert.True(main.OpenConnections());
+		return main;
+	}
+
+	[Fact]
+	public void AddedUserLogsInAndIsDeleted()
+	{
+		MainForm admin = Connected();
+		admin.salesUserLevel = 2;
+		UserDetailsForm details = new UserDetailsForm("Add");
+		details.session = admin;
+		details.Show();
+		Ui.Get<TextBox>(details, "textBoxName").Text = "Tess Tester";
+		Ui.Get<ComboBox>(details, "comboBoxUserLevels").SelectedIndex = 0;
+		Ui.Get<TextBox>(details, "textBoxNewPW").Text = "secret";
+		Ui.Get<TextBox>(details, "textBoxReEnterPW").Text = "secrets";
+		var messages = Ui.Answering(() => Ui.Call(details, "buttonOK_Clicked", null, System.EventArgs.Empty));
+		Assert.Equal(new[] { "Both Passwords do not Match" }, messages);
+		Ui.Get<TextBox>(details, "textBoxReEnterPW").Text = "secret";
+		messages = Ui.Answering(() => Ui.Call(details, "buttonOK_Clicked", null, System.EventArgs.Empty));
+		Assert.Empty(messages);
+		Assert.Equal(DialogResult.OK, details.DialogResult);
+		details.Dispose();
+
+		MainForm main = Connected();
+		LoginForm login = new LoginForm(main.connection);
+		login.Owner = main;
+		login.Show();
+		ComboBox users = Ui.Get<ComboBox>(login, "cbSalesEngineers");
+		foreach (ConfigItem item in users.Items)
+		{
+			if (item.propertyItemName == "Tess Tester") users.SelectedItem = item;
+		}
+		Ui.Get<TextBox>(login, "txtPassword").Text = "secret";
+		messages = Ui.Answering(() => Ui.Call(login, "btnOK_Click", null, System.EventArgs.Empty));
+		Assert.Empty(messages);
+		Assert.Equal("Tess Tester", main.salesPerson);
+		Assert.Equal(0, main.salesUserLevel);
+		login.Dispose();
+		main.Dispose();
+
+		EditUsersForm editUsers = new EditUsersForm();
+		editUsers.Session = admin;
+		editUsers.Show();
+		ListBox list = Ui.Get<ListBox>(editUsers, "usersListBox");
+		foreach (ConfigItem item in list.Items)
+		{
+			if (item.propertyItemName == "Tess Tester") list.SelectedItem = item;
+		}
+		Ui.Call(editUsers, "DeleteButton_Click", null, System.EventArgs.Empty);
+		Assert.DoesNotContain("Tess Tester", list.Items.Cast<ConfigItem>().Select(i => i.propertyItemName));
+		editUsers.Dispose();
+		admin.Dispose();
+	}
+
+	[Fact]
+	public void PreferencesAreKeptForTheNextMainForm()
+	{
+		MainForm first = new MainForm();
+		int airflow = first.GetUnitSetting("Airflow");
+		int maxTolerance = first.GetUnitSetting("MaxTolerance");
+		first.SetUnitSetting("Airflow", airflow == 2 ? 1 : 2);
+		first.SetUnitSetting("MaxTolerance", 135);
+		first.SaveRegistrySettings();
+		MainForm second = new MainForm();
+		Assert.Equal(airflow == 2 ? 1 : 2, second.GetUnitSetting("Airflow"));
+		Assert.Equal(135, second.GetUnitSetting("MaxTolerance"));
+		second.SetUnitSetting("Airflow", airflow);
+		second.SetUnitSetting("MaxTolerance", maxTolerance);
+		second.SaveRegistrySettings();
+		first.Dispose();
+		second.Dispose();
+	}
+
+	[Fact]
+	public void AddedContractorIsOfferedToTheQuotes()
+	{
+		MainForm main = Connected();
+		ContractorListForm contractors = new ContractorListForm();
+		contractors.Session = main;
+		contractors.Show();
+		Ui.Get<TextBox>(contractors, "companyTextBox").Text = "Beta Builders";
+		Ui.Call(contractors, "AddButton_Click", null, System.EventArgs.Empty);
+		Assert.Contains("Beta Builders", main.contractors.Cast<ContractorRecord>().Select(c => c.Contractor));
+		ListBox list = Ui.Get<ListBox>(contractors, "contractorsListBox");
+		list.SelectedItem = list.Items.Cast<ContractorRecord>().First(c => c.Contractor == "Beta Builders");
+		Ui.Call(contractors, "DeleteButton_Click", null, System.EventArgs.Empty);
+		Assert.DoesNotContain("Beta Builders", main.contractors.Cast<ContractorRecord>().Select(c => c.Contractor));
+		contractors.Dispose();
+		main.Dispose();
+	}
+}
