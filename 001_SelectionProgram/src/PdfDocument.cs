@@ -156,8 +156,9 @@ public class PdfDocument
     }
 
     /// <summary>
-    /// Wraps the text at spaces into lines no wider than width. Lines go on below y while their
-    /// descenders stay within height below it; the first line is always drawn.
+    /// Wraps the text at spaces into lines no wider than width, from x (Left2) or ending at x
+    /// (Centre). Lines go on below y while a whole line still fits above height below y; the
+    /// first line is always drawn.
     /// </summary>
     public void DrawText(string text, float x, float y, float width, float height, float size, bool bold, TextAlignment alignment)
     {
