@@ -180,6 +180,12 @@ public partial class AcousticAnalysisDialog : Form
 		}
 	}
 
+	/// <summary>
+	/// "Select a Silencer:" starts a silencer selection for the attenuation required (issue 10).
+	/// Still to write: a SearchCriteria with the sheet's AttenuationRequired as the required
+	/// insertion loss per band, the silencer search on it and the SilencerResultsForm with the
+	/// silencers found; no silencer search entry exists yet to hand the criteria to.
+	/// </summary>
 	private void SelectSilencer( object sender, EventArgs e )
 	{
 	}

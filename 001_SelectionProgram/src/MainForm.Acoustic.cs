@@ -77,8 +77,12 @@ public partial class MainForm
 		this.ShowAcousticForm();
 	}
 
-	/// <summary>Closes the quote schedule window before an analysis file is opened.</summary>
+	/// <summary>Closes the quote's schedule window (ImportAcousticFile does so before opening a file).</summary>
 	public void CloseQuoteForm()
 	{
+		if (this.productList != null && !this.productList.IsDisposed)
+		{
+			this.productList.Close();
+		}
 	}
 }
