@@ -507,6 +507,8 @@ public partial class AcousticAnalysisDialog : Form
 		if ( ExportDialog.ShowDialog() == DialogResult.OK )
 		{
 			mainForm = (MainForm)MdiParent;
+			// The fan details boxes have no handlers; i() takes them into the sheet that is printed.
+			i();
 			mainForm.ShowProgress();
 			// Pending messages are pumped so the progress display can paint before PDF generation
 			// blocks the UI thread.
