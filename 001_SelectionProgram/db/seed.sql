@@ -14,7 +14,8 @@ INSERT INTO summarynotes (ID, SummaryText, OrderIndex, DefaultSelected) VALUES
  (1, 'Quotation subject to our standard conditions of sale', 0, 0),
  (2, 'Prices exclude GST', 1, 1);
 INSERT INTO contractors (ContractorID, Contractor, Contact, Fax, EmailAddress, ContractorStatus) VALUES
- (1, 'ACME Mechanical', 'Bob Smith', '', 'bob@example.com', 0);
+ (1, 'ACME Mechanical', 'Bob Smith', '', 'bob@example.com', 0),
+ (2, 'Coastal Air Services', 'Ann Lee', '', 'ann@example.com', 0);
 USE distrib;
 INSERT INTO salespeople (SalesPerson, Name) VALUES ('AB', 'Alice B');
 USE distrib_cache;

@@ -554,7 +554,7 @@ public class AcousticSheet
         bool hasEffects = false;
         if (catalog != null)
         {
-            catalog.aa(pdf);
+            catalog.DrawPortraitHeader(pdf);
         }
         // Rows are laid out by lowering y, so a smaller value sits further down the page.
         float y = 690f;
@@ -779,7 +779,7 @@ public class AcousticSheet
             pdf.NewPage();
             if (catalog != null)
             {
-                catalog.aa(pdf);
+                catalog.DrawPortraitHeader(pdf);
             }
             y = 660f;
             DrawFrequencyHeader(pdf, y);

@@ -29,15 +29,15 @@ public class AirDensityDetails : System.Windows.Forms.Form
 
 			double diRh;
 
-			diTemp = fanSelection.c.ah;
+			diTemp = fanSelection.Criteria.Temperature;
 
 			this.txtTemperature.Text = diTemp.ToString();
 
-			diAlt = fanSelection.c.ai;
+			diAlt = fanSelection.Criteria.Altitude;
 
 			this.txtAltitude.Text = diAlt.ToString();
 
-			diRh = fanSelection.c.aj;
+			diRh = fanSelection.Criteria.Humidity;
 
 			// Temperature and altitude print at full precision, while humidity is rounded to one
 			// decimal.

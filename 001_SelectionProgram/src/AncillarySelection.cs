@@ -232,7 +232,7 @@ public class AncillarySelection
                 }
                 else
                 {
-                    if (model.Range.b(candidate.FanRange))
+                    if (model.Range.MatchesId(candidate.FanRange))
                     {
                         applies = true;
                     }
@@ -287,7 +287,7 @@ public class AncillarySelection
                 }
                 else
                 {
-                    if (product.Range.b(candidate.SilencerRange))
+                    if (product.Range.MatchesId(candidate.SilencerRange))
                     {
                         applies = true;
                     }

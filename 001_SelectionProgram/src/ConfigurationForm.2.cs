@@ -275,7 +275,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.MainTabControl.SelectedIndex = 0;
 		this.MainTabControl.Size = new Size(347, 414);
 		this.MainTabControl.TabIndex = 0;
-		this.MainTabControl.SelectedIndexChanged += new EventHandler(this.Tabs_SelectedIndexChanged);
+		this.MainTabControl.SelectedIndexChanged += new EventHandler(this.MainTabControl_SelectedIndexChanged);
 		// tpgBasic
 		this.GeneralTab.Controls.Add(this.DetailsGroupBox);
 		this.GeneralTab.Controls.Add(this.ConfigGroupBox);
@@ -371,7 +371,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.ElevationUnitCombo.Size = new Size(69, 21);
 		this.ElevationUnitCombo.TabIndex = 6;
 		this.FieldToolTip.SetToolTip(this.ElevationUnitCombo, "Hold Shift to convert Pressure");
-		this.ElevationUnitCombo.SelectedIndexChanged += new EventHandler(this.PressureUnit_SelectedIndexChanged);
+		this.ElevationUnitCombo.SelectedIndexChanged += new EventHandler(this.PressureUnitCombo_SelectedIndexChanged);
 		// txtPressureBasic
 		this.ConfigTextBox.Location = new Point(147, 7);
 		this.ConfigTextBox.Name = "txtPressureBasic";
@@ -415,7 +415,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.LengthBox.Name = "txtSizeWidth";
 		this.LengthBox.Size = new Size(32, 20);
 		this.LengthBox.TabIndex = 11;
-		this.LengthBox.TextChanged += new EventHandler(this.RoomSize_TextChanged);
+		this.LengthBox.TextChanged += new EventHandler(this.VolumeInput_Changed);
 		// label43
 		this.CodeLabelTwo.AutoSize = true;
 		this.CodeLabelTwo.Location = new Point(181, 28);
@@ -435,7 +435,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.BaseBox.Name = "txtAirChanges";
 		this.BaseBox.Size = new Size(58, 20);
 		this.BaseBox.TabIndex = 17;
-		this.BaseBox.TextChanged += new EventHandler(this.AirChanges_TextChanged);
+		this.BaseBox.TextChanged += new EventHandler(this.FlowInput_Changed);
 		// label33
 		this.CodeLabelOne.AutoSize = true;
 		this.CodeLabelOne.Location = new Point(13, 100);
@@ -455,19 +455,19 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.AreaBox.Name = "txtRoomVol";
 		this.AreaBox.Size = new Size(58, 20);
 		this.AreaBox.TabIndex = 15;
-		this.AreaBox.TextChanged += new EventHandler(this.RoomVolume_TextChanged);
+		this.AreaBox.TextChanged += new EventHandler(this.FlowInput_Changed);
 		// txtSizeDepth
 		this.GridTextTwo.Location = new Point(196, 25);
 		this.GridTextTwo.Name = "txtSizeDepth";
 		this.GridTextTwo.Size = new Size(32, 20);
 		this.GridTextTwo.TabIndex = 13;
-		this.GridTextTwo.TextChanged += new EventHandler(this.RoomSize_TextChanged);
+		this.GridTextTwo.TextChanged += new EventHandler(this.VolumeInput_Changed);
 		// txtSizeHeight
 		this.GridTextThree.Location = new Point(146, 25);
 		this.GridTextThree.Name = "txtSizeHeight";
 		this.GridTextThree.Size = new Size(32, 20);
 		this.GridTextThree.TabIndex = 12;
-		this.GridTextThree.TextChanged += new EventHandler(this.RoomSize_TextChanged);
+		this.GridTextThree.TextChanged += new EventHandler(this.VolumeInput_Changed);
 		// cboSizeUOM
 		this.UnitComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 		this.UnitComboBox.FormattingEnabled = true;
@@ -475,7 +475,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.UnitComboBox.Name = "cboSizeUOM";
 		this.UnitComboBox.Size = new Size(56, 21);
 		this.UnitComboBox.TabIndex = 14;
-		this.UnitComboBox.SelectedIndexChanged += new EventHandler(this.SizeUnit_SelectedIndexChanged);
+		this.UnitComboBox.SelectedIndexChanged += new EventHandler(this.VolumeInput_Changed);
 		// label17
 		this.ProgressLabel.AutoSize = true;
 		this.ProgressLabel.Location = new Point(13, 27);
@@ -491,8 +491,8 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.FanTypeCombo.Name = "cboRoomType";
 		this.FanTypeCombo.Size = new Size(178, 21);
 		this.FanTypeCombo.TabIndex = 16;
-		this.FanTypeCombo.SelectedIndexChanged += new EventHandler(this.RoomType_SelectedIndexChanged);
-		this.FanTypeCombo.DropDown += new EventHandler(this.RoomType_DropDown);
+		this.FanTypeCombo.SelectedIndexChanged += new EventHandler(this.FanTypeCombo_SelectedIndexChanged);
+		this.FanTypeCombo.DropDown += new EventHandler(this.ComboBox_DropDown);
 		// label15
 		this.SummaryLabel.AutoSize = true;
 		this.SummaryLabel.Location = new Point(13, 75);
@@ -590,8 +590,8 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.ContextHelpProvider.SetShowHelp(this.ActionComboBox, true);
 		this.ActionComboBox.Size = new Size(200, 21);
 		this.ActionComboBox.TabIndex = 1;
-		this.ActionComboBox.DrawItem += new DrawItemEventHandler(this.ApplicationCombo_DrawItem);
-		this.ActionComboBox.SelectedIndexChanged += new EventHandler(this.ApplicationCombo_SelectedIndexChanged);
+		this.ActionComboBox.DrawItem += new DrawItemEventHandler(this.ActionComboBox_DrawItem);
+		this.ActionComboBox.SelectedIndexChanged += new EventHandler(this.ActionComboBox_SelectionChangeCommitted);
 		// label14
 		this.ActionLabel.AutoSize = true;
 		this.ActionLabel.Location = new Point(137, 89);
@@ -608,7 +608,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.FlowUnitCombo.Size = new Size(69, 21);
 		this.FlowUnitCombo.TabIndex = 4;
 		this.FieldToolTip.SetToolTip(this.FlowUnitCombo, "Hold Shift to convert Air flow");
-		this.FlowUnitCombo.SelectedIndexChanged += new EventHandler(this.AirflowUnit_SelectedIndexChanged);
+		this.FlowUnitCombo.SelectedIndexChanged += new EventHandler(this.FlowUnitCombo_SelectedIndexChanged);
 		// txtAirflowBasic
 		this.FlowRateBox.Location = new Point(147, 87);
 		this.FlowRateBox.Name = "txtAirflowBasic";
@@ -625,7 +625,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.ChoiceComboBox.Name = "cboAirflowTypeBasic";
 		this.ChoiceComboBox.Size = new Size(64, 21);
 		this.ChoiceComboBox.TabIndex = 2;
-		this.ChoiceComboBox.SelectedIndexChanged += new EventHandler(this.AirflowType_SelectedIndexChanged);
+		this.ChoiceComboBox.SelectedIndexChanged += new EventHandler(this.ChoiceComboBox_SelectedIndexChanged);
 		// label13
 		this.ChoiceLabel.AutoSize = true;
 		this.ChoiceLabel.Location = new Point(65, 9);
@@ -686,7 +686,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.OptionsFlowPanel.Padding = new Padding(1);
 		this.OptionsFlowPanel.Size = new Size(339, 388);
 		this.OptionsFlowPanel.TabIndex = 1;
-		this.OptionsFlowPanel.MouseClick += new MouseEventHandler(this.AdvancedPanel_MouseClick);
+		this.OptionsFlowPanel.MouseClick += new MouseEventHandler(this.OptionsFlowPanel_MouseClick);
 		// pnlLocationDesignation
 		this.FooterPanel.AutoSizeMode = AutoSizeMode.GrowAndShrink;
 		this.FooterPanel.Controls.Add(this.SearchHintLabel);
@@ -763,7 +763,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.PressureUnitCombo.Size = new Size(67, 21);
 		this.PressureUnitCombo.TabIndex = 51;
 		this.FieldToolTip.SetToolTip(this.PressureUnitCombo, "F1 for help; hold Shift to convert Pressure");
-		this.PressureUnitCombo.SelectedIndexChanged += new EventHandler(this.PressureUnit_SelectedIndexChanged);
+		this.PressureUnitCombo.SelectedIndexChanged += new EventHandler(this.PressureUnitCombo_SelectedIndexChanged);
 		// cboAirflowUOMAdv
 		this.AirflowUnitCombo.DropDownStyle = ComboBoxStyle.DropDownList;
 		this.AirflowUnitCombo.FormattingEnabled = true;
@@ -773,7 +773,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.AirflowUnitCombo.Size = new Size(67, 21);
 		this.AirflowUnitCombo.TabIndex = 50;
 		this.FieldToolTip.SetToolTip(this.AirflowUnitCombo, "F1 for help; hold Shift to convert Air flow");
-		this.AirflowUnitCombo.SelectedIndexChanged += new EventHandler(this.AirflowUnit_SelectedIndexChanged);
+		this.AirflowUnitCombo.SelectedIndexChanged += new EventHandler(this.FlowUnitCombo_SelectedIndexChanged);
 		// label11
 		this.FooterLabelOne.AutoSize = true;
 		this.FooterLabelOne.Location = new Point(96, 6);
@@ -820,7 +820,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.HeaderLabel.Size = new Size(51, 13);
 		this.HeaderLabel.TabIndex = 47;
 		this.HeaderLabel.Text = "Pressure:";
-		this.HeaderLabel.DoubleClick += new EventHandler(PressureLabel_DoubleClick);
+		this.HeaderLabel.DoubleClick += new EventHandler(this.UnlockOptions_DoubleClick);
 		// cboPressureTypeAdv
 		this.DesignModeBox.DropDownStyle = ComboBoxStyle.DropDownList;
 		this.DesignModeBox.FormattingEnabled = true;
@@ -843,7 +843,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.LeftComboBox.Size = new Size(88, 21);
 		this.LeftComboBox.TabIndex = 39;
 		this.LeftComboBox.TabStop = false;
-		this.LeftComboBox.SelectedIndexChanged += new EventHandler(this.AirflowType_SelectedIndexChanged);
+		this.LeftComboBox.SelectedIndexChanged += new EventHandler(this.ChoiceComboBox_SelectedIndexChanged);
 		// pnlOptions
 		this.RightPanel.AutoSizeMode = AutoSizeMode.GrowAndShrink;
 		this.RightPanel.Controls.Add(this.ExportCaptionLabel);
@@ -943,7 +943,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.FifthPicker.Size = new Size(55, 21);
 		this.FifthPicker.TabIndex = 62;
 		this.FifthPicker.TabStop = false;
-		this.FifthPicker.SelectedIndexChanged += new EventHandler(this.DiameterUnit_SelectedIndexChanged);
+		this.FifthPicker.SelectedIndexChanged += new EventHandler(this.DiameterUnitCombo_SelectedIndexChanged);
 		// cboElectricFreq
 		this.FrequencyBox.DropDownStyle = ComboBoxStyle.DropDownList;
 		this.FrequencyBox.FormattingEnabled = true;
@@ -955,7 +955,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.FrequencyBox.Size = new Size(55, 21);
 		this.FrequencyBox.TabIndex = 52;
 		this.FrequencyBox.TabStop = false;
-		this.FrequencyBox.SelectedIndexChanged += new EventHandler(this.ElectricSupply_SelectedIndexChanged);
+		this.FrequencyBox.SelectedIndexChanged += new EventHandler(this.SupplyFilter_SelectedIndexChanged);
 		// cboDiameterTo
 		this.FilterComboBox.FormattingEnabled = true;
 		this.FilterComboBox.Location = new Point(188, 27);
@@ -984,7 +984,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.DiameterUnitCombo.Size = new Size(55, 21);
 		this.DiameterUnitCombo.TabIndex = 57;
 		this.DiameterUnitCombo.TabStop = false;
-		this.DiameterUnitCombo.SelectedIndexChanged += new EventHandler(this.SpeedUnit_SelectedIndexChanged);
+		this.DiameterUnitCombo.SelectedIndexChanged += new EventHandler(this.SpeedUnitCombo_SelectedIndexChanged);
 		// cboSpeedTo
 		this.MaxDiameterBox.FormattingEnabled = true;
 		this.MaxDiameterBox.Location = new Point(188, 3);
@@ -1029,7 +1029,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.LayoutComboBox.Name = "cboElectricPhase";
 		this.LayoutComboBox.Size = new Size(65, 21);
 		this.LayoutComboBox.TabIndex = 9;
-		this.LayoutComboBox.SelectedIndexChanged += new EventHandler(this.ElectricSupply_SelectedIndexChanged);
+		this.LayoutComboBox.SelectedIndexChanged += new EventHandler(this.SupplyFilter_SelectedIndexChanged);
 		// pnlMivatraOptions
 		this.ContentPanel.Controls.Add(this.ActiveCheckBox);
 		this.ContentPanel.Controls.Add(this.ControlBox);
@@ -1091,7 +1091,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.ModelCombo.Name = "cboSpecialMode";
 		this.ModelCombo.Size = new Size(97, 21);
 		this.ModelCombo.TabIndex = 70;
-		this.ModelCombo.SelectedIndexChanged += new EventHandler(SpecialMode_SelectedIndexChanged);
+		this.ModelCombo.SelectedIndexChanged += new EventHandler(this.ModelCombo_SelectedIndexChanged);
 		// label32
 		this.OverflowCaptionLabel.AutoSize = true;
 		this.OverflowCaptionLabel.Location = new Point(8, 28);
@@ -1109,7 +1109,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.OverflowComboBox.Name = "cboSelectionRange";
 		this.OverflowComboBox.Size = new Size(97, 21);
 		this.OverflowComboBox.TabIndex = 68;
-		this.OverflowComboBox.SelectedIndexChanged += new EventHandler(this.SelectionRange_SelectedIndexChanged);
+		this.OverflowComboBox.SelectedIndexChanged += new EventHandler(this.OverflowComboBox_SelectedIndexChanged);
 		// label18
 		this.OverflowLabel.AutoSize = true;
 		this.OverflowLabel.Location = new Point(8, 3);
@@ -1177,7 +1177,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.DensityBox.Size = new Size(55, 20);
 		this.DensityBox.TabIndex = 78;
 		this.DensityBox.Text = "0";
-		this.DensityBox.TextChanged += new EventHandler(this.AirConditions_TextChanged);
+		this.DensityBox.TextChanged += new EventHandler(this.DensityInput_Changed);
 		// cboAltitudeUOM
 		this.LevelComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 		this.LevelComboBox.FormattingEnabled = true;
@@ -1185,7 +1185,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.LevelComboBox.Name = "cboAltitudeUOM";
 		this.LevelComboBox.Size = new Size(56, 21);
 		this.LevelComboBox.TabIndex = 76;
-		this.LevelComboBox.SelectedIndexChanged += new EventHandler(this.AltitudeUnit_SelectedIndexChanged);
+		this.LevelComboBox.SelectedIndexChanged += new EventHandler(this.DensityInput_Changed);
 		// txtAltitude
 		this.LevelSelector.DefaultText = "0";
 		this.LevelSelector.Font = new Font("Microsoft Sans Serif", 8.25f);
@@ -1194,7 +1194,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.LevelSelector.Size = new Size(55, 20);
 		this.LevelSelector.TabIndex = 75;
 		this.LevelSelector.Text = "0";
-		this.LevelSelector.TextChanged += new EventHandler(this.AirConditions_TextChanged);
+		this.LevelSelector.TextChanged += new EventHandler(this.DensityInput_Changed);
 		// cboTemperatureUOM
 		this.ScopeComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
 		this.ScopeComboBox.FormattingEnabled = true;
@@ -1210,7 +1210,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.ScopeSelector.Size = new Size(55, 20);
 		this.ScopeSelector.TabIndex = 72;
 		this.ScopeSelector.Text = "20";
-		this.ScopeSelector.TextChanged += new EventHandler(this.AirConditions_TextChanged);
+		this.ScopeSelector.TextChanged += new EventHandler(this.DensityInput_Changed);
 		// label5
 		this.HelpLabel.AutoSize = true;
 		this.HelpLabel.Location = new Point(8, 77);
@@ -1677,7 +1677,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.MotorTypeCombo.Name = "cboMotorType";
 		this.MotorTypeCombo.Size = new Size(109, 21);
 		this.MotorTypeCombo.TabIndex = 109;
-		this.MotorTypeCombo.SelectedIndexChanged += new EventHandler(this.MotorType_SelectedIndexChanged);
+		this.MotorTypeCombo.SelectedIndexChanged += new EventHandler(this.MotorTypeCombo_SelectedIndexChanged);
 		// cboImpellerType
 		this.ImpellerTypeBox.DropDownStyle = ComboBoxStyle.DropDownList;
 		this.ImpellerTypeBox.FormattingEnabled = true;
@@ -1685,7 +1685,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.ImpellerTypeBox.Name = "cboImpellerType";
 		this.ImpellerTypeBox.Size = new Size(109, 21);
 		this.ImpellerTypeBox.TabIndex = 106;
-		this.ImpellerTypeBox.SelectedIndexChanged += new EventHandler(this.ImpellerType_SelectedIndexChanged);
+		this.ImpellerTypeBox.SelectedIndexChanged += new EventHandler(this.ImpellerTypeBox_SelectedIndexChanged);
 		// label44
 		this.MotorTypeLabel.AutoSize = true;
 		this.MotorTypeLabel.Location = new Point(4, 70);
@@ -2053,10 +2053,9 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.FanTreeView.ShowRootLines = false;
 		this.FanTreeView.Size = new Size(184, 319);
 		this.FanTreeView.TabIndex = 35;
-		this.FanTreeView.NodeMouseHover += new TreeNodeMouseHoverEventHandler(this.MountingTree_NodeMouseHover);
-		this.FanTreeView.MouseEnter += new EventHandler(this.MountingTree_MouseEnter);
-		this.FanTreeView.MouseMove += new MouseEventHandler(this.MountingTree_MouseMove);
-		this.FanTreeView.MouseLeave += new EventHandler(this.MountingTree_MouseLeave);
+		this.FanTreeView.NodeMouseHover += new TreeNodeMouseHoverEventHandler(this.FanTreeView_NodeMouseHover);
+		this.FanTreeView.MouseMove += new MouseEventHandler(this.FanTreeView_MouseMove);
+		this.FanTreeView.MouseLeave += new EventHandler(this.FanTreeView_MouseLeave);
 		// lblMounting
 		this.PreferencesLabel.AutoSize = true;
 		this.PreferencesLabel.Location = new Point(53, 0);
@@ -2087,11 +2086,11 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.Padding = new Padding(5);
 		this.Text = "Select Fan";
 		this.TransparencyKey = Color.Fuchsia;
-		this.Deactivate += new EventHandler(this.Form_Deactivate);
-		this.Load += new EventHandler(this.Form_Load);
-		this.Shown += new EventHandler(this.Form_Shown);
-		this.FormClosing += new FormClosingEventHandler(this.Form_FormClosing);
-		this.ResizeEnd += new EventHandler(this.Form_ResizeEnd);
+		this.Deactivate += new EventHandler(this.ConfigurationForm_Deactivate);
+		this.Load += new EventHandler(this.ConfigurationForm_Load);
+		this.Shown += new EventHandler(this.ConfigurationForm_Shown);
+		this.FormClosing += new FormClosingEventHandler(this.ConfigurationForm_FormClosing);
+		this.ResizeEnd += new EventHandler(this.ConfigurationForm_Resize);
 		this.MainTabControl.ResumeLayout(false);
 		this.GeneralTab.ResumeLayout(false);
 		this.DetailsGroupBox.ResumeLayout(false);

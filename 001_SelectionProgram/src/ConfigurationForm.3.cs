@@ -412,7 +412,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
         double adjPower = criteria.AdjPower;
         ExportNameTextBox.Text = adjPower.ToString();
 
-        ElectricSupply[] supplies = Catalog.aa(criteria.Phase, criteria.Frequency);
+        ElectricSupply[] supplies = Catalog.GetElectricSupplies(criteria.Phase, criteria.Frequency);
 
         // A supply is selected only when more than one is offered. If several match phase,
         // frequency and voltage, the last one wins.
@@ -711,12 +711,12 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
         }
 
         mode = Catalog.ab(criteria);
-        if (mode == AncillaryCatalog.FanMotorMode.d || mode == AncillaryCatalog.FanMotorMode.c) {
+        if (mode == AncillaryCatalog.FanMotorMode.MotorType || mode == AncillaryCatalog.FanMotorMode.ExplosionProof) {
             SelectFanChooseForm chooseForm = new SelectFanChooseForm(Catalog, criteria, mode);
             chooseForm.StartPosition = FormStartPosition.CenterParent;
             chooseForm.ShowDialog(this);
         }
-        else if (mode == AncillaryCatalog.FanMotorMode.f) {
+        else if (mode == AncillaryCatalog.FanMotorMode.NonStandardDiameter) {
             if (!mainForm.IsAlternateBrand()) {
                 DialogResult result = MessageBox.Show(
                 "Do you wish to include non-standard diameter fans? These should be confirmed with engineering first.",

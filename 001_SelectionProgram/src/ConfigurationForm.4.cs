@@ -172,7 +172,7 @@ public partial class ConfigurationForm : Form
         Impeller[] impellers = this.Catalog.aa("");
         this.ImpellerTypeBox.Items.AddRange(impellers);
         this.ImpellerTypeBox.SelectedIndex = 0;
-        this.AncillaryList.Items.AddRange(this.Catalog.a(AncillaryCategory.mf.b));
+        this.AncillaryList.Items.AddRange(this.Catalog.GetCategories(AncillaryCategory.CategoryGroup.Fan));
         ElectricSupply[] supplies = this.Catalog.av();
         Array.ForEach<ElectricSupply>(supplies, new Action<ElectricSupply>(ElectricSupply.ApplyDetailedFormat));
         this.LanguageComboBox.Items.AddRange(supplies);
@@ -429,7 +429,7 @@ public partial class ConfigurationForm : Form
             phases = 0;
         }
         this.GroupComboBox.Items.Clear();
-        supplies = this.Catalog.aa(phases, frequency);
+        supplies = this.Catalog.GetElectricSupplies(phases, frequency);
         Array.ForEach<ElectricSupply>(supplies, new Action<ElectricSupply>(ElectricSupply.ApplyCompactFormat));
         ElectricSupply enabledSupply = Array.Find<ElectricSupply>(supplies, new Predicate<ElectricSupply>(ElectricSupply.IsEnabled));
         this.GroupComboBox.Items.AddRange(supplies);

@@ -2816,8 +2816,8 @@ public partial class DetailListForm : Form {
 			else {
 				this.insertionAchievedBoxes[j].Text = "-";
 			}
-			if (this.silencerSheet.Requirements.m[j] > 0) {
-				this.insertionRequiredBoxes[j].Text = this.silencerSheet.Requirements.m[j].ToString();
+			if (this.silencerSheet.Requirements.RequiredLoss[j] > 0) {
+				this.insertionRequiredBoxes[j].Text = this.silencerSheet.Requirements.RequiredLoss[j].ToString();
 			}
 			else {
 				this.insertionRequiredBoxes[j].Text = "-";
@@ -2825,7 +2825,7 @@ public partial class DetailListForm : Form {
 			// Insertion loss falls short when the required value is above the achieved one; for
 			// example, 20 required against 15 achieved turns yellow. A band with 0 achieved and
 			// any positive requirement is also flagged.
-			if (this.silencerSheet.Requirements.m[j] > this.silencerProduct.SoundLevels[j]) {
+			if (this.silencerSheet.Requirements.RequiredLoss[j] > this.silencerProduct.SoundLevels[j]) {
 				this.insertionAchievedBoxes[j].BackColor = Color.Yellow;
 			}
 			else {
@@ -2846,16 +2846,16 @@ public partial class DetailListForm : Form {
 				else {
 					this.regenAchievedBoxes[i].Text = "-";
 				}
-				if (this.silencerSheet.Requirements.o[i] > 0) {
-					this.regenRequiredBoxes[i].Text = this.silencerSheet.Requirements.o[i].ToString();
+				if (this.silencerSheet.Requirements.RequiredRegenNoise[i] > 0) {
+					this.regenRequiredBoxes[i].Text = this.silencerSheet.Requirements.RequiredRegenNoise[i].ToString();
 				}
 				else {
 					this.regenRequiredBoxes[i].Text = "-";
 				}
 				// Regenerated noise is worse when higher, so the test is reversed: 45 achieved
 				// against 40 required turns yellow. A requirement of 0 or less never flags.
-				if (this.silencerSheet.Requirements.o[i] < this.silencerSheet.RegenNoise[i]
-							&& this.silencerSheet.Requirements.o[i] > 0) {
+				if (this.silencerSheet.Requirements.RequiredRegenNoise[i] < this.silencerSheet.RegenNoise[i]
+							&& this.silencerSheet.Requirements.RequiredRegenNoise[i] > 0) {
 					this.regenAchievedBoxes[i].BackColor = Color.Yellow;
 				}
 				else {
@@ -2871,8 +2871,8 @@ public partial class DetailListForm : Form {
 	/// </summary>
 	private void PopulateAncillaries(AncillaryCatalog catalog) {
 		MainForm mainForm = (MainForm)this.MdiParent;
-		ArrayList categories = new ArrayList(catalog.a(AncillaryCategory.mf.a));
-		AncillaryCategory newCategory = new AncillaryCategory(AncillaryCategory.mf.a, "NewCategory");
+		ArrayList categories = new ArrayList(catalog.GetCategories(AncillaryCategory.CategoryGroup.Component));
+		AncillaryCategory newCategory = new AncillaryCategory(AncillaryCategory.CategoryGroup.Component, "NewCategory");
 		newCategory.Description = "( Add New Category )";
 		// The remaining categories fill the group combo for the add row; each category already
 		// used by a row is removed from this list below.
@@ -2934,9 +2934,9 @@ public partial class DetailListForm : Form {
 				object entry = this.silencerSheet.Ancillaries[ancillaryIndex];
 				ancillaryIndex++;
 				AncillarySelection selection = entry as AncillarySelection;
-				AncillaryCategory category = catalog.ad(selection.ParentRange.AncilCategory);
+				AncillaryCategory category = catalog.FindAncillaryCategory(selection.ParentRange.AncilCategory);
 				if (category == null) {
-					category = new AncillaryCategory(AncillaryCategory.mf.a, selection.ParentRange.AncilCategory);
+					category = new AncillaryCategory(AncillaryCategory.CategoryGroup.Component, selection.ParentRange.AncilCategory);
 					category.Description = selection.ParentRange.CategoryDescription;
 					if (string.IsNullOrEmpty(selection.ParentRange.CategoryDescription)) {
 						category.Description = selection.ParentRange.Description;
@@ -2962,9 +2962,9 @@ public partial class DetailListForm : Form {
 				this.ancillaryCheckBoxes[i].Checked = selection.Selected;
 				ArrayList availableRanges = new ArrayList();
 				ArrayList unavailableRanges = new ArrayList();
-				if (category.h().Length > 0) {
-					for (int k = 0; k < category.h().Length; k++) {
-						AncillarySelection range = category.h()[k];
+				if (category.GetItems().Length > 0) {
+					for (int k = 0; k < category.GetItems().Length; k++) {
+						AncillarySelection range = category.GetItems()[k];
 						if (range.AncillaryCode != null
 									&& !selection.AncillaryCode.Equals(range.AncillaryCode)
 									&& range.FindSilencerAncillary(this.silencerSheet.Product, ref foundItem) > 0) {
@@ -3340,7 +3340,7 @@ public partial class DetailListForm : Form {
 			}
 			else {
 				this.txtRaDba.Text = NumberUtilities.ComputeCombinedLevel(this.silencerSheet.RegenNoise, 0).ToString();
-				this.txtRrDba.Text = NumberUtilities.ComputeCombinedLevel(this.silencerSheet.Requirements.o, 0).ToString();
+				this.txtRrDba.Text = NumberUtilities.ComputeCombinedLevel(this.silencerSheet.Requirements.RequiredRegenNoise, 0).ToString();
 			}
 		}
 	}
@@ -3517,14 +3517,14 @@ public partial class DetailListForm : Form {
 			int row = int.Parse(this.cboAncilGroup.Tag.ToString());
 			this.ancillaryCombos[row].Items.Clear();
 			if (this.cboAncilGroup.SelectedIndex != -1) {
-				this.ancillaryCombos[row].Items.AddRange((this.cboAncilGroup.SelectedItem as AncillaryCategory).h());
+				this.ancillaryCombos[row].Items.AddRange((this.cboAncilGroup.SelectedItem as AncillaryCategory).GetItems());
 				this.ancillaryCombos[row].Text = "";
 			}
 		}
 		else if (this.cboAncilGroup.SelectedItem != null
 					&& category.Description == "( Add New Category )") {
 			MainForm mainForm = (MainForm)this.MdiParent;
-			AddCategoryForm dialog = new AddCategoryForm(AncillaryCategory.mf.a);
+			AddCategoryForm dialog = new AddCategoryForm(AncillaryCategory.CategoryGroup.Component);
 			dialog.Owner = this;
 			dialog.StartPosition = FormStartPosition.CenterScreen;
 			dialog.ShowDialog();
@@ -3532,10 +3532,10 @@ public partial class DetailListForm : Form {
 			this.NewAncillaryRange = dialog.ancilRange;
 			AncillaryCatalog catalog = mainForm.GetProjectData();
 			if (this.NewAncillaryCategory != null
-						&& !catalog.agg.Contains(this.NewAncillaryCategory)) {
-				catalog.agg.Add(this.NewAncillaryCategory);
-				catalog.eval_g(this.NewAncillaryCategory, catalog.aq, AncillaryCategory.mf.a);
-				catalog.eval_g(this.NewAncillaryCategory, catalog.ao, AncillaryCategory.mf.a);
+						&& !catalog.Categories.Contains(this.NewAncillaryCategory)) {
+				catalog.Categories.Add(this.NewAncillaryCategory);
+				catalog.RegisterCategory(this.NewAncillaryCategory, catalog.CategoryTable, AncillaryCategory.CategoryGroup.Component);
+				catalog.RegisterCategory(this.NewAncillaryCategory, catalog.ItemTable, AncillaryCategory.CategoryGroup.Component);
 				this.PopulateAncillaries(catalog);
 				// Selecting the new category re-enters this handler and fills the add row's
 				// ranges.

@@ -211,7 +211,7 @@ using System.Windows.Forms;
 				  else
 					  item.SubItems.Add(sRT.Pitch.ToString());
 				  
-				  item.SubItems.Add(sRT.Speed.ToString());
+				  item.SubItems.Add(sRT.FanSpeed.ToString());
 				  item.SubItems.Add(sRT.PeakShaftPower.ToString());
 				  item.SubItems.Add(_mRejReasons[i].ToString());
 			  }

@@ -104,7 +104,7 @@ public partial class FanResultsForm : Form
                 }
             }
             // Distance is taken from the first fan only. A value of 0 means unset and becomes 3 m.
-            distance = fan[0].c.ab;
+            distance = fan[0].Criteria.MaxSoundDistance;
             if (distance == 0)
             {
                 distance = 3;
@@ -117,7 +117,7 @@ public partial class FanResultsForm : Form
             // every later value into the wrong column.
             for (int i = 0; i < fan.Length; i++)
             {
-                model = fan[i].a;
+                model = fan[i].Model;
                 ratedModel = fan[i].aj();
                 lvi = new ListViewItem();
                 // Needed for the per-cell colors set below and in lvwResults_ItemActivate. Without
@@ -125,12 +125,12 @@ public partial class FanResultsForm : Form
                 lvi.UseItemStyleForSubItems = false;
                 lvi.Text = model.ProductCodeAndSpeed;
 
-                if (fan[i].a.bo())
+                if (fan[i].Model.bo())
                 {
                     Color blue = System.Drawing.Color.Blue;
                     lvi.ForeColor = blue;
                 }
-                else if (model.Range.m())
+                else if (model.Range.IsAxialSpeed())
                 {
                     Color green = System.Drawing.Color.Green;
                     lvi.ForeColor = green;
@@ -159,7 +159,7 @@ public partial class FanResultsForm : Form
                 }
                 if (selectedOptions[4] == 0)
                 {
-                    value = model.CurrentMotor.af(fan[i].OutletVelocity);
+                    value = model.CurrentMotor.GetPowerAt(fan[i].OutletVelocity);
                     lvi.SubItems.Add(value.ToString());
                 }
                 else if (selectedOptions[4] == 1)
@@ -206,19 +206,19 @@ public partial class FanResultsForm : Form
                 }
                 if (selectedOptions[7] == 1)
                 {
-                    level = model.ae(0);
+                    level = model.GetOTWithDistance(0);
                     lvi.SubItems.Add(level.ToString());
                 }
                 else if (selectedOptions[7] > 1)
                 {
                     // Octave bands follow dBA and dBW in the sound menu. Menu index 2 (63 Hz) maps
                     // to band 0 and index 9 (8 kHz) to band 7.
-                    level = model.ab(selectedOptions[7] - 2);
+                    level = model.GetSoundPowerLevel(selectedOptions[7] - 2);
                     lvi.SubItems.Add(level.ToString());
                 }
                 else
                 {
-                    level = model.ae((double)distance);
+                    level = model.GetOTWithDistance((double)distance);
                     // At the default 3 m, a zero level falls back to the stored 3 m figure.
                     if (distance == 3 && level == 0)
                     {
@@ -228,7 +228,7 @@ public partial class FanResultsForm : Form
                 }
                 // && binds before ||, so this means no price, or no database together with
                 // eval_g() being true. Either way the cost shows "-".
-                if (fan[i].UnitPrice == 0 || !mdi.useDatabase && fan[i].a.eval_g())
+                if (fan[i].UnitPrice == 0 || !mdi.useDatabase && fan[i].Model.eval_g())
                 {
                     lvi.SubItems.Add("-");
                 }
@@ -272,9 +272,9 @@ public partial class FanResultsForm : Form
                     cellColor = System.Drawing.Color.Black;
                     // The column 9 value needs c.i of at least 1. c.x picks which measure and
                     // check are shown, and green marks a pass.
-                    if (fan[i].c.i >= 1)
+                    if (fan[i].Criteria.Airflow >= 1)
                     {
-                        if (fan[i].c.x == 0)
+                        if (fan[i].Criteria.BcaComplianceLevel == 0)
                         {
                             if (fan[i].m())
                             {
@@ -284,9 +284,9 @@ public partial class FanResultsForm : Form
                             value = fan[i].e(false);
                             lvi.SubItems.Add(value.ToString("0.00"), cellColor, backColor, lvwResults.Font);
                         }
-                        else if (fan[i].c.x == 1 || fan[i].c.x == 2)
+                        else if (fan[i].Criteria.BcaComplianceLevel == 1 || fan[i].Criteria.BcaComplianceLevel == 2)
                         {
-                            if (fan[i].acv(fan[i].c.x == 2))
+                            if (fan[i].acv(fan[i].Criteria.BcaComplianceLevel == 2))
                             {
                                 cellColor = System.Drawing.Color.Green;
                             }
@@ -294,9 +294,9 @@ public partial class FanResultsForm : Form
                             value = fan[i].e(true);
                             lvi.SubItems.Add(value.ToString("0.00"), cellColor, backColor, lvwResults.Font);
                         }
-                        else if (fan[i].c.x == 3 || fan[i].c.x == 4)
+                        else if (fan[i].Criteria.BcaComplianceLevel == 3 || fan[i].Criteria.BcaComplianceLevel == 4)
                         {
-                            if (fan[i].t(fan[i].c.x == 4))
+                            if (fan[i].t(fan[i].Criteria.BcaComplianceLevel == 4))
                             {
                                 cellColor = System.Drawing.Color.Green;
                             }
@@ -568,7 +568,7 @@ public partial class FanResultsForm : Form
             if (e.Control && e.KeyCode == Keys.M)
             {
                 fan = lvwResults.SelectedItems[0].Tag as FanSelection;
-                motors = fan.a.CurrentMotor.ao;
+                motors = fan.Model.CurrentMotor.notes;
                 if (motors != null)
                 {
                     msg = "";
@@ -577,7 +577,7 @@ public partial class FanResultsForm : Form
                         msg += motors[i] + "\n";
                         i++;
                     }
-                    MessageBox.Show(msg, "Motor Selection for " + fan.a.ProductCodeOnly);
+                    MessageBox.Show(msg, "Motor Selection for " + fan.Model.ProductCodeOnly);
                 }
             }
         }

@@ -616,9 +616,9 @@ public class FanSelectionLine : PricedItem
             {
                 dzzz = curAncillary.Price;
 
-                if ((AppContext.MyProg.OutputCurrency != AppContext.MyProg.DefaultCurrency) && (AppContext.MyProg.ExchangeRate != 0.0))
+                if ((AppContext.Current.OutputCurrency != AppContext.Current.DefaultCurrency) && (AppContext.Current.ExchangeRate != 0.0))
                 {
-                    dzzz = dzzz * AppContext.MyProg.ExchangeRate;
+                    dzzz = dzzz * AppContext.Current.ExchangeRate;
                 }
 
                 if (IsInProject && AddAncillariesToPrice)
@@ -626,7 +626,7 @@ public class FanSelectionLine : PricedItem
                     dzzz = Math.Round(dzzz - dzzz * ((double)AppContext.ProjectDiscount[AncilPlan] / 100.0), 2);
                 }
 
-                if (!(AppContext.MyProg.ShowDecimal))
+                if (!(AppContext.Current.ShowDecimal))
                 {
                     total = total + (int)Math.Round(dzzz, MidpointRounding.AwayFromZero) * curAncillary.Quantity;
                 }
@@ -1203,7 +1203,7 @@ public class FanSelectionLine : PricedItem
                 tEnum.Dispose();
             }
         }
-        Selection.From(ptable, MyLineItemCounter, iCurRange, drow, currencyName);
+        Selection.FillDataRow(ptable, MyLineItemCounter, iCurRange, drow, currencyName);
     }
 
     public override void Reset()
@@ -1214,14 +1214,14 @@ public class FanSelectionLine : PricedItem
         curAncil = null;
         for (i = 0; i <= 3; i++)
         {
-            Selection.mnSupSpeed[i] = (AppContext.MyProg.TheFanManager.GetFCTotal(Selection.mbSupSpeed[i]) * Selection.Model.Range.NumberOfStages);
+            Selection.mnSupSpeed[i] = (AppContext.Current.TheFanManager.GetListPrice(Selection.mbSupSpeed[i]) * Selection.Model.Range.NumberOfStages);
         }
 
         for (i = 0; i <= Selection.Ancillaries.Count - 1; i++)
         {
             curAncil = Selection.Ancillaries[i] as AncillarySelection;
 
-            double dGP = AppContext.MyProg.TheFanManager.GetFCTotal(curAncil.AncillaryCode);
+            double dGP = AppContext.Current.TheFanManager.GetListPrice(curAncil.AncillaryCode);
 
             if (dGP != 0.0)
             {
@@ -1241,7 +1241,7 @@ public class FanSelectionLine : PricedItem
 
         for (qw = 0; qw <= 3; qw++)
         {
-            cdt = AppContext.MyProg.TheFanManager.GetFCTotalCosting(Selection.mbSupSpeed[qw]) * Selection.Model.Range.NumberOfStages;
+            cdt = AppContext.Current.TheFanManager.GetNetPrice(Selection.mbSupSpeed[qw]) * Selection.Model.Range.NumberOfStages;
 
             if (cdt == 0) // If no fan component then check
             {
@@ -1283,7 +1283,7 @@ public class FanSelectionLine : PricedItem
             curAncillary = Selection.Ancillaries[i] as AncillarySelection;
             if (curAncillary.Selected)
             {
-                var ancilCost = AppContext.MyProg.TheFanManager.GetFCTotalCosting(curAncillary.AncillaryCode) * curAncillary.Quantity;
+                var ancilCost = AppContext.Current.TheFanManager.GetNetPrice(curAncillary.AncillaryCode) * curAncillary.Quantity;
                 if (ancilCost != 0)
                 {
                     total = total + ancilCost;
@@ -1528,11 +1528,11 @@ public class FanSelectionLine : PricedItem
 
         JME.RunPower(Selection.ActualPressure);
 
-        if (!JME.CurrentMotor.CheckIfInputOverwritten() || !JME.CurrentMotor.CheckIfInputNotEmpty())
+        if (!JME.CurrentMotor.HasVoltageIndex() || !JME.CurrentMotor.HasFrequencyIndex())
         {
             if (MySelectCriteria != null)
             {
-                JME.CurrentMotor.InitializeVoltageFrequency(MySelectCriteria.Voltage, MySelectCriteria.Frequency);
+                JME.CurrentMotor.SetOperatingPoint(MySelectCriteria.Voltage, MySelectCriteria.Frequency);
             }
         }
 

@@ -95,13 +95,13 @@ public partial class FanSpecForm : Form
 
 	private void UpdateAirflowPressure(bool lb)
 	{
-		double num = SettingsStoreField.c.i;
-		double num2 = SettingsStoreField.c.l;
+		double num = SettingsStoreField.Criteria.Airflow;
+		double num2 = SettingsStoreField.Criteria.Pressure;
 		// lb switches to the af/ag pair and is also passed on to f.
 		if (lb)
 		{
-			num = SettingsStoreField.c.af;
-			num2 = SettingsStoreField.c.ag;
+			num = SettingsStoreField.Criteria.IncreasedAir;
+			num2 = SettingsStoreField.Criteria.IncreasedPressure;
 		}
 		num = UnitConverter.ConvertFlowRate(num, 0, RowCount);
 		// Values are stored in unit 0 and converted. Flow unit index 3 shows whole numbers, others
@@ -149,14 +149,14 @@ public partial class FanSpecForm : Form
 		Color backColor2;
 		double num5;
 		CentrifugalFan centrifugalFan = null;
-		this.PerformanceBox.Image = DrawingBuilder.i();
-		this.AncillaryOptionCatalog.Image = DrawingBuilder.f();
-		FanSelection.z(SettingsStoreField.ActualPressure);
+		this.PerformanceBox.Image = DrawingBuilder.GetPowerImage();
+		this.AncillaryOptionCatalog.Image = DrawingBuilder.GetPressureImage();
+		FanSelection.RunPower(SettingsStoreField.ActualPressure);
 		this.OnRefreshRequested(this, new EventArgs());
-		if (FanSelection.Range.u())
+		if (FanSelection.Range.IsAxialPitch())
 		{
-			centrifugalFan = (SettingsStoreField.a as CentrifugalFan);
-			int pulleyDiameter = centrifugalFan.e;
+			centrifugalFan = (SettingsStoreField.Model as CentrifugalFan);
+			int pulleyDiameter = centrifugalFan.Pitch;
 			this.FieldBox3.Text = pulleyDiameter.ToString();
 		}
 		if (SettingsStoreField.z() <= 0.0)
@@ -189,14 +189,14 @@ public partial class FanSpecForm : Form
 		// Zero airflow shows "-" without calling x.
 		if (SettingsStoreField.ActualAirflow != 0.0)
 		{
-			double num3 = SettingsStoreField.a.x(SettingsStoreField.ActualAirflow);
+			double num3 = SettingsStoreField.Model.x(SettingsStoreField.ActualAirflow);
 			this.ExtraBox12.Text = num3.ToString("0.00");
 		}
 		else
 		{
 			this.ExtraBox12.Text = "-";
 		}
-		double peakInputPower = SettingsStoreField.a.PeakInputPower;
+		double peakInputPower = SettingsStoreField.Model.PeakInputPower;
 		this.ExtraBox13.Text = peakInputPower.ToString("0.00");
 		double airDensity = FanSelection.AirDensity;
 		this.DetailBox34.Text = airDensity.ToString("0.000");
@@ -254,9 +254,9 @@ public partial class FanSpecForm : Form
 		// Each box array must hold at least 8 entries. Zero or negative frames show "-".
 		for (num = 0; num < 8; num++)
 		{
-			if (FanSelection.ab(num) > 0)
+			if (FanSelection.GetSoundPowerLevel(num) > 0)
 			{
-				int kWFrame = FanSelection.ab(num);
+				int kWFrame = FanSelection.GetSoundPowerLevel(num);
 				this.LowerLimitBoxes[num].Text = kWFrame.ToString();
 			}
 			else
@@ -321,7 +321,7 @@ public partial class FanSpecForm : Form
 		this.DetailBox11.BackColor = backColor2;
 		// The box stays disabled while its text is rewritten and is enabled again only at the end.
 		this.DetailBox55.Enabled = false;
-		if (FanSelection.Range.m())
+		if (FanSelection.Range.IsAxialSpeed())
 		{
 			if (FanSelection.bb())
 			{
@@ -375,7 +375,7 @@ public partial class FanSpecForm : Form
 		if (SettingsStoreField.OutletVelocity > FanSelection.CurrentMotor.AirOverMinVelocity && FanSelection.CurrentMotor.AirOverPower > 0.0)
 		{
 			this.DetailLabel5.Text = "Current \nFL AOM/Start: (A)";
-			this.PowerLabel.Text = "AOM Power: (" + FanSelection.CurrentMotor.FrameTypeUnit + ")";
+			this.MotorPowerLabel.Text = "AOM Power: (" + FanSelection.CurrentMotor.FrameTypeUnit + ")";
 			mdiParentReference.AddBinding(this.DetailBox43, "Text", FanSelection.CurrentMotor, "AirOverPowerDisplay");
 			mdiParentReference.AddBinding(this.DetailBox39, "Text", FanSelection.CurrentMotor, "FullLoadCurrentAO");
 			mdiParentReference.AddBinding(this.DetailBox44, "Text", FanSelection.CurrentMotor, "StartCurrentDOL");
@@ -384,7 +384,7 @@ public partial class FanSpecForm : Form
 		}
 		else
 		{
-			this.PowerLabel.Text = "Power: (" + FanSelection.CurrentMotor.FrameTypeUnit + ")";
+			this.MotorPowerLabel.Text = "Power: (" + FanSelection.CurrentMotor.FrameTypeUnit + ")";
 			this.DetailLabel5.Text = "Current \nFL/Start: (A)";
 			mdiParentReference.AddBinding(this.DetailBox43, "Text", FanSelection.CurrentMotor, "PowerDisplay");
 			mdiParentReference.AddBinding(this.DetailBox39, "Text", FanSelection.CurrentMotor, "FullLoadCurrent");
@@ -422,11 +422,11 @@ public partial class FanSpecForm : Form
 		IsInitialized = true;
 		AncillaryDateCombo1.Items.Clear();
 		// Appended last unless an equal entry is already listed.
-		AncillaryCategory newCategory = new AncillaryCategory(AncillaryCategory.mf.b, "NewCategory")
+		AncillaryCategory newCategory = new AncillaryCategory(AncillaryCategory.CategoryGroup.Fan, "NewCategory")
 		{
 			Description = "( Add New Category )"
 		};
-		ArrayList arrayList = new ArrayList(alternativesfortheproject.a(AncillaryCategory.mf.b));
+		ArrayList arrayList = new ArrayList(alternativesfortheproject.GetCategories(AncillaryCategory.CategoryGroup.Fan));
 		arrayList.Sort();
 		MainForm mdiParentReference = (MainForm)MdiParent;
 		AddAncillaryButton.Visible = true;
@@ -496,10 +496,10 @@ public partial class FanSpecForm : Form
 					object obj = SettingsStoreField.Ancillaries[num2];
 					num2++;
 					AncillarySelection ancillary = obj as AncillarySelection;
-					AncillaryCategory category = alternativesfortheproject.ad(ancillary.ParentRange.AncilCategory);
+					AncillaryCategory category = alternativesfortheproject.FindAncillaryCategory(ancillary.ParentRange.AncilCategory);
 					if (category == null)
 					{
-						category = new AncillaryCategory(AncillaryCategory.mf.b, ancillary.ParentRange.AncilCategory)
+						category = new AncillaryCategory(AncillaryCategory.CategoryGroup.Fan, ancillary.ParentRange.AncilCategory)
 						{
 							Description = ancillary.ParentRange.CategoryDescription
 						};
@@ -544,21 +544,21 @@ public partial class FanSpecForm : Form
 					AncillaryCheckBoxes[num5].Checked = ancillary.Selected;
 					ArrayList arrayList2 = new ArrayList();
 					ArrayList arrayList3 = new ArrayList();
-					if (category.h().Length > 0)
+					if (category.GetItems().Length > 0)
 					{
 						int num6 = 0;
-						while (num6 < category.h().Length)
+						while (num6 < category.GetItems().Length)
 						{
-							AncillarySelection option = category.h()[num6];
+							AncillarySelection option = category.GetItems()[num6];
 							// Options with a positive result, other than the current one, go above
 							// the separator and those with zero go below it. Negative results and
 							// null codes are left out. The current option can still appear below
 							// when its result is zero.
-							if (option.AncillaryCode != null && !ancillary.AncillaryCode.Equals(option.AncillaryCode) && option.FindFanAncillary(SettingsStoreField.a, ref ancillaryItem) > 0)
+							if (option.AncillaryCode != null && !ancillary.AncillaryCode.Equals(option.AncillaryCode) && option.FindFanAncillary(SettingsStoreField.Model, ref ancillaryItem) > 0)
 							{
 								arrayList2.Add(option);
 							}
-							else if (option.AncillaryCode != null && option.FindFanAncillary(SettingsStoreField.a, ref ancillaryItem) == 0)
+							else if (option.AncillaryCode != null && option.FindFanAncillary(SettingsStoreField.Model, ref ancillaryItem) == 0)
 							{
 								arrayList3.Add(option);
 							}
@@ -803,8 +803,8 @@ public partial class FanSpecForm : Form
 	private void OnRecalculateClick(object sender, EventArgs e)
 	{
 		CentrifugalFan centrifugalFan = null;
-		FanSelection = SettingsStoreField.a;
-		if (FanSelection.Range.u())
+		FanSelection = SettingsStoreField.Model;
+		if (FanSelection.Range.IsAxialPitch())
 		{
 			centrifugalFan = (FanSelection as CentrifugalFan);
 			centrifugalFan.f(AncillaryRowArray, SettingsStoreField.ActualPressure);
@@ -853,7 +853,7 @@ public partial class FanSpecForm : Form
 						document.NewPage();
 					}
 					mdiParentReference.SetItemSelected(document, false);
-					SettingsStoreField.d(document, mdiParentReference.GetAppDirectory() + "\\Resources\\Drawings\\");
+					SettingsStoreField.AddDrawing(document, mdiParentReference.GetAppDirectory() + "\\Resources\\Drawings\\");
 					mdiParentReference.AddItem(document);
 				}
 				if (document.SaveToFile(file))
@@ -905,7 +905,7 @@ public partial class FanSpecForm : Form
 			DetailCombo3.Visible = true;
 			// IndexOf gives -1 when the value is not listed, which leaves the combo with no
 			// selection.
-			DetailCombo3.SelectedIndex = DetailCombo3.Items.IndexOf(SettingsStoreField.a.Range.y());
+			DetailCombo3.SelectedIndex = DetailCombo3.Items.IndexOf(SettingsStoreField.Model.Range.GetImpellerTypeName());
 			FieldBox9.Visible = false;
 			DetailCombo4.Visible = true;
 			DetailCombo4.SelectedIndex = DetailCombo4.Items.IndexOf(FanSelection.Impeller.ToString());
@@ -936,12 +936,12 @@ public partial class FanSpecForm : Form
 			int num = FanSelection.CurrentMotor.Voltage;
 			DetailBox59.Text = num.ToString();
 			FieldBox8.DataBindings.Add(new Binding("Text", FanSelection, "FanSpeed"));
-			if (FanSelection.Range.u())
+			if (FanSelection.Range.IsAxialPitch())
 			{
 				DetailLabel44.Visible = true;
 				DetailBox63.Visible = true;
 			}
-			else if (FanSelection.Range.c())
+			else if (FanSelection.Range.IsCentrifugalPitch())
 			{
 				DetailBox61.DataBindings.Clear();
 				DetailBox61.DataBindings.Add(new Binding("Text", FanSelection, "ContructionClass"));
@@ -984,11 +984,11 @@ public partial class FanSpecForm : Form
 		double curveEndX2;
 		// Unparsable or unchanged text leaves the curve alone, so a redraw happens only on a real
 		// change.
-		if (double.TryParse(this.DetailBox46.Text, out curveEndX2) && curveEndX2 != SettingsStoreField.a.CurveEndX2)
+		if (double.TryParse(this.DetailBox46.Text, out curveEndX2) && curveEndX2 != SettingsStoreField.Model.CurveEndX2)
 		{
-			SettingsStoreField.a.CurveEndX2 = curveEndX2;
-			DrawingBuilder.e();
-			this.AncillaryOptionCatalog.Image = DrawingBuilder.f();
+			SettingsStoreField.Model.CurveEndX2 = curveEndX2;
+			DrawingBuilder.RecalculateScales();
+			this.AncillaryOptionCatalog.Image = DrawingBuilder.GetPressureImage();
 		}
 	}
 
@@ -1009,8 +1009,8 @@ public partial class FanSpecForm : Form
 
 	private void OnCurveRedraw(object sender, EventArgs e)
 	{
-		this.PerformanceBox.Image = DrawingBuilder.i();
-		this.AncillaryOptionCatalog.Image = DrawingBuilder.f();
+		this.PerformanceBox.Image = DrawingBuilder.GetPowerImage();
+		this.AncillaryOptionCatalog.Image = DrawingBuilder.GetPressureImage();
 	}
 
 	private void OnWebLinkClick(object sender, EventArgs e)
@@ -1019,7 +1019,7 @@ public partial class FanSpecForm : Form
 		Process process;
 		MainForm mdiParentReference = null;
 		ProcessStartInfo processStartInfo = null;
-		FanSelection = SettingsStoreField.a;
+		FanSelection = SettingsStoreField.Model;
 		if (string.IsNullOrEmpty(FanSelection.WebLink))
 		{
 			return;
@@ -1036,7 +1036,7 @@ public partial class FanSpecForm : Form
 		}
 		// dx and dy are added unescaped in current-culture format. Location and Designation are
 		// escaped, with null sent as empty.
-		text = text + "dx=" + SettingsStoreField.c.i + "&dy=" + SettingsStoreField.c.l + "&Loc=" + Uri.EscapeDataString(SettingsStoreField.Location ?? string.Empty) + "&Des=" + Uri.EscapeDataString(SettingsStoreField.Designation ?? string.Empty);
+		text = text + "dx=" + SettingsStoreField.Criteria.Airflow + "&dy=" + SettingsStoreField.Criteria.Pressure + "&Loc=" + Uri.EscapeDataString(SettingsStoreField.Location ?? string.Empty) + "&Des=" + Uri.EscapeDataString(SettingsStoreField.Designation ?? string.Empty);
 		mdiParentReference = (MainForm)MdiParent;
 		// The project name is sent only for a line whose project has a name.
 		if (Tag.GetType() == typeof(FanSelectionLine) && !string.IsNullOrEmpty(mdiParentReference.Project.Name))

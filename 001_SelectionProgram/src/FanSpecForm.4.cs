@@ -365,7 +365,7 @@ public partial class FanSpecForm : System.Windows.Forms.Form
         // if fan selection
         if(SettingsStoreField != null){
             // get fan details
-            FanSelection = SettingsStoreField.Fan;
+            FanSelection = SettingsStoreField.Model;
             // The web link button is only shown when the fan has a link.
             if(!string.IsNullOrEmpty(FanSelection.WebLink)){
                 CancelButton.Visible=true;
@@ -377,13 +377,13 @@ public partial class FanSpecForm : System.Windows.Forms.Form
             DetailBox54.DataBindings.Add(new Binding("Text",(Object)SettingsStoreField,"Designation"));
             DetailBox62.DataBindings.Add(new Binding("Text",(Object)FanSelection,"ProductCodeOnly"));
             FieldBox12.DataBindings.Add(new Binding("Text",(Object)FanSelection,"RangeDescription"));
-            mainForm.AddBinding(FieldBox11,"Text",(Object)FanSelection,"Diameter");
+            mainForm.AddBinding(DiameterBox,"Text",(Object)FanSelection,"Diameter");
             mainForm.AddBinding(FieldBox5,"Text",(Object)FanSelection,"Weight");
             mainForm.AddBinding(FieldBox7,"Text",(Object)SettingsStoreField,"ActualPower");
             mainForm.AddBinding(FieldBox2,"Text",(Object)SettingsStoreField,"PeakShaftPower");
 
-            int x = this.OuterSplitContainer.Panel1.Width;
-            int y = this.OuterSplitContainer.Panel1.Height;
+            int x = this.PerformanceSplitContainer.Panel1.Width;
+            int y = this.PerformanceSplitContainer.Panel1.Height;
             int vemY = this.InnerSplitContainer.Panel1.Height;
             int vodY = this.ContentSplitter.Panel1.Height;
             // Impeller power is the default. Input power is used for the alternate brand when
@@ -392,7 +392,7 @@ public partial class FanSpecForm : System.Windows.Forms.Form
             if (((MainForm)this.MdiParent).IsAlternateBrand())
             {
                 ExtraGroup2.Visible = true;
-                if (!FanSelection.Range.AreToolTipsShown())
+                if (!FanSelection.Range.IsBeltDriven())
                 {
                     GroupBox1.Visible = false;
                     dt = FanCurveChart.PowerSource.InputPower;
@@ -407,7 +407,7 @@ public partial class FanSpecForm : System.Windows.Forms.Form
             {
                 ExtraGroup2.Visible = true;
                 ExtraCombo2.Visible = true;
-                if (SettingsStoreField.Fan.PowerType == PowerType.AXIAL)
+                if (SettingsStoreField.Model.PowerType == PowerType.AXIAL)
                 {
                     ExtraCombo2.SelectedIndex = 1;
                     dt = FanCurveChart.PowerSource.InputPower;
@@ -464,7 +464,7 @@ public partial class FanSpecForm : System.Windows.Forms.Form
             {
                 CreateBandingPanels();
                 RefreshResults();
-                LogoPictureBox.Image = FanSelection.Range.CreateImage(mainForm.GetAppDirectory() + "\\Resources\\");
+                LogoPictureBox.Image = FanSelection.Range.LoadImage(mainForm.GetAppDirectory() + "\\Resources\\");
 
                 // check has a drawing..
                 try
@@ -523,9 +523,9 @@ public partial class FanSpecForm : System.Windows.Forms.Form
 
         // DriveCodeItem is cleared when the fan has no DriveCode, and set again below from a
         // selected ancillary with a drive efficiency.
-        if (string.IsNullOrEmpty(SettingsStoreField.Fan.DriveCode))
+        if (string.IsNullOrEmpty(SettingsStoreField.Model.DriveCode))
         {
-            SettingsStoreField.Fan.DriveCodeItem = null;
+            SettingsStoreField.Model.DriveCodeItem = null;
         }
         for (int i = 0; i < AncillaryCheckBoxes.Length; i++)
         {
@@ -596,9 +596,9 @@ public partial class FanSpecForm : System.Windows.Forms.Form
                         ai.PJSheetComment = string.Empty;
                         ai.AdditionalInformation = string.Empty;
                     }
-                    if (ai.Selected && ai.DriveEfficiency > 0 && string.IsNullOrEmpty(SettingsStoreField.Fan.DriveCode))
+                    if (ai.Selected && ai.DriveEfficiency > 0 && string.IsNullOrEmpty(SettingsStoreField.Model.DriveCode))
                     {
-                        SettingsStoreField.Fan.DriveCodeItem = ai;
+                        SettingsStoreField.Model.DriveCodeItem = ai;
                     }
                 }
             }
@@ -631,7 +631,7 @@ public partial class FanSpecForm : System.Windows.Forms.Form
                 InputErrorProvider.Clear();
                 if (line.IsMinimumPriceMet())
                 {
-                    InputErrorProvider.SetError(DetailBox29, "Minimum Sell Price: " + line.Selection.Fan.MinimumPrice);
+                    InputErrorProvider.SetError(DetailBox29, "Minimum Sell Price: " + line.Selection.Model.MinimumPrice);
                 }
             }
         }
@@ -641,7 +641,7 @@ public partial class FanSpecForm : System.Windows.Forms.Form
     {
         double dist;
         // Text that is not a number is ignored without a message.
-        if (double.TryParse(this.DistanceBox.Text, out dist))
+        if (double.TryParse(this.SoundDistanceBox.Text, out dist))
         {
             if (dist < 1)
             {
@@ -846,11 +846,11 @@ public partial class FanSpecForm : System.Windows.Forms.Form
                 // The loop stops at the first code with a null AncillaryCode, or once this fan's
                 // current ancillary is found. That ancillary is then listed first, followed by a
                 // separator.
-                if(category.GetAncillaryCodes().Length > 0)
+                if(category.GetItems().Length > 0)
                 {
-                    for(int i=0;i<category.GetAncillaryCodes().Length;i++) 
+                    for(int i=0;i<category.GetItems().Length;i++) 
                     {
-                        ancilTemp = category.GetAncillaryCodes()[i];
+                        ancilTemp = category.GetItems()[i];
                         if(ancilTemp.AncillaryCode!=null && !containsAcode){
                             for(int ncount=0;ncount < SettingsStoreField.Ancillaries.Count; ncount++)
                             {                
@@ -886,9 +886,9 @@ public partial class FanSpecForm : System.Windows.Forms.Form
                     }
                     if (!string.IsNullOrEmpty(ancilCode))
                     {
-                        for (int i = 0; i < (AncillaryDateCombo1.SelectedItem as AncillaryCategory).GetAncillaryCodes().Length; i++)
+                        for (int i = 0; i < (AncillaryDateCombo1.SelectedItem as AncillaryCategory).GetItems().Length; i++)
                         {
-                            AncillarySelection tempAnsi = (AncillaryDateCombo1.SelectedItem as AncillaryCategory).GetAncillaryCodes()[i];
+                            AncillarySelection tempAnsi = (AncillaryDateCombo1.SelectedItem as AncillaryCategory).GetItems()[i];
                             // The remaining codes follow the separator, without repeating the
                             // chosen one.
                             if (!tempAnsi.AncillaryCode.Equals(ancilCode))
@@ -898,14 +898,14 @@ public partial class FanSpecForm : System.Windows.Forms.Form
                         }
                     }else{
                         // With nothing preset, all codes are listed and the text is left blank.
-                        AncillaryComboBoxes[index].Items.AddRange((AncillaryDateCombo1.SelectedItem as AncillaryCategory).GetAncillaryCodes());
+                        AncillaryComboBoxes[index].Items.AddRange((AncillaryDateCombo1.SelectedItem as AncillaryCategory).GetItems());
                         AncillaryComboBoxes[index].Text="";
                     }
                 }
             }
         }else if(AncillaryDateCombo1.SelectedItem != null && category.Description=="( Add New Category )"){
             MainForm cF = (MainForm)this.MdiParent;
-            AddCategoryForm addNew = new AddCategoryForm(AncillaryCategory.CategoryType.Fan);
+            AddCategoryForm addNew = new AddCategoryForm(AncillaryCategory.CategoryGroup.Fan);
             addNew.Owner=this;
             addNew.StartPosition=FormStartPosition.CenterParent;
             addNew.ShowDialog();
@@ -917,8 +917,8 @@ public partial class FanSpecForm : System.Windows.Forms.Form
             if(ConfigHolder!=null && !catalog.Categories.Contains(ConfigHolder))
             {
                 catalog.Categories.Add(ConfigHolder);
-                catalog.RegisterCategory(ConfigHolder,catalog.CategoryTable,AncillaryCategory.CategoryType.Fan);
-                catalog.RegisterCategory(ConfigHolder,catalog.ItemTable,AncillaryCategory.CategoryType.Fan);
+                catalog.RegisterCategory(ConfigHolder,catalog.CategoryTable,AncillaryCategory.CategoryGroup.Fan);
+                catalog.RegisterCategory(ConfigHolder,catalog.ItemTable,AncillaryCategory.CategoryGroup.Fan);
 				LoadAncillaries(catalog);
                 this.AncillaryDateCombo1.SelectedItem = ConfigHolder;
             }

@@ -4,6 +4,7 @@ using System.Resources;
 using System.Runtime.CompilerServices;
 using System.Runtime.Serialization.Formatters.Soap;
 using System.Windows.Forms;
+using SelectionProgram;
 
 public partial class FanSpecForm : System.Windows.Forms.Form
 {
@@ -53,7 +54,7 @@ public partial class FanSpecForm : System.Windows.Forms.Form
 
     private System.Windows.Forms.PictureBox LogoPictureBox;
 
-    private System.Windows.Forms.SplitContainer MiddleSplitContainer;
+    private System.Windows.Forms.SplitContainer PerformanceSplitContainer;
 
     private System.Windows.Forms.SplitContainer InnerSplitContainer;
 
@@ -101,7 +102,7 @@ public partial class FanSpecForm : System.Windows.Forms.Form
 
     private System.Windows.Forms.TextBox FieldBox10;
 
-    private System.Windows.Forms.TextBox FieldBox11;
+    private System.Windows.Forms.TextBox DiameterBox;
 
     private System.Windows.Forms.TextBox FieldBox12;
 
@@ -193,7 +194,7 @@ public partial class FanSpecForm : System.Windows.Forms.Form
 
     private System.Windows.Forms.TextBox DetailBox25;
 
-    private System.Windows.Forms.Label DetailLabel11;
+    private System.Windows.Forms.Label SubTotalLabel;
 
     private System.Windows.Forms.Label DetailLabel12;
 
@@ -259,7 +260,7 @@ public partial class FanSpecForm : System.Windows.Forms.Form
 
     private System.Windows.Forms.TextBox DetailBox44;
 
-    private System.Windows.Forms.TextBox DetailBox45;
+    private System.Windows.Forms.TextBox SoundDistanceBox;
 
     private System.Windows.Forms.Label DetailLabel20;
 
@@ -283,7 +284,7 @@ public partial class FanSpecForm : System.Windows.Forms.Form
 
     private System.Windows.Forms.TextBox AncillaryPriceBox1;
 
-    private System.Windows.Forms.Label AncillaryTimesLabel1;
+    private System.Windows.Forms.Label AncillaryCountLabel1;
 
     private System.Windows.Forms.Label AncillaryQuantityLabel1;
 
@@ -339,13 +340,13 @@ public partial class FanSpecForm : System.Windows.Forms.Form
 
     private System.Windows.Forms.TextBox DescriptionBox;
 
-    private System.Windows.Forms.Label DetailLabel28;
+    private System.Windows.Forms.Label DesignationLabel;
 
-    private System.Windows.Forms.TextBox DetailBox53;
+    private System.Windows.Forms.TextBox DetailBox54;
 
     private System.Windows.Forms.CheckBox DetailCheck1;
 
-    private System.Windows.Forms.Label DetailLabel29;
+    private System.Windows.Forms.Label MotorPowerLabel;
 
     private System.Windows.Forms.TrackBar SpeedTrackBar;
 
@@ -869,11 +870,11 @@ public partial class FanSpecForm : System.Windows.Forms.Form
         AncillaryPriceBoxes[0] = AncillaryPriceBox1;
 
         // Generated rows give AncillaryPriceLabels the text "$" and AncillaryLabels the text "x".
-        // In row 0 those slots hold AncillaryQuantityLabel1 and AncillaryTimesLabel1, whose
+        // In row 0 those slots hold AncillaryQuantityLabel1 and AncillaryCountLabel1, whose
         // positions the generated labels copy.
         AncillaryPriceLabels[0] = AncillaryQuantityLabel1;
 
-        AncillaryLabels[0] = AncillaryTimesLabel1;
+        AncillaryLabels[0] = AncillaryCountLabel1;
 
         AncillaryRemoveButtons[0] = RemoveButton;
 

@@ -141,6 +141,21 @@ public partial class InternalCommentsForm : Form
 	{
 		this.RefreshCommentList();
 	}
+	/// <summary>
+	/// Lists the comments, each row tagged with its comment so Edit and Del. act on it.
+	/// </summary>
+	private void RefreshCommentList()
+	{
+		this.lvwComments.Items.Clear();
+		foreach (QuoteProject.ProjectComment comment in this.comments)
+		{
+			ListViewItem item = new ListViewItem(comment.CommentText);
+			item.SubItems.Add(comment.Salesman);
+			item.SubItems.Add(comment.DateAdded.ToString());
+			item.Tag = comment;
+			this.lvwComments.Items.Add(item);
+		}
+	}
 	private void btnCommentAdd_Click(object sender, EventArgs e)
 	{
 		CommentForm commentForm = null;

@@ -107,6 +107,19 @@ public class MotorDefinition
 		}
 	}
 
+	/// <summary>
+	/// Motor types whose code starts with "1" are single phase; every other type is three phase.
+	/// </summary>
+	public bool IsThreePhase
+	{
+		[return:MarshalAs(UnmanagedType.U1)]
+		get
+		{
+			bool result = !this.MotorType.StartsWith("1");
+			return result;
+		}
+	}
+
 	public static void SetFilter(string motorType)
 	{
 		filter = motorType;

@@ -1445,9 +1445,9 @@ public partial class ProformaDialog : Form
                 // RaiseOnNew) or (RaiseOnNew while the sheet is still new).
                 if (CItem.PJSheetID == CurrentProformaSheet.PjsID && CItem.RaiseOnNew == false || (CItem.RaiseOnNew == true && CurrentProformaSheet.PjsID == 0))
                 {
-                    if (CItem.Selection.Product.Range.IsEPart())
+                    if (CItem.Selection.Model.Range.IsAxialPitch())
                     {
-                        CentrifugalFan fan = CItem.Selection.Product;
+                        CentrifugalFan fan = CItem.Selection.Model as CentrifugalFan;
                         Row.Text = fan.ManufacturingCode;
 
                         if (System.String.IsNullOrEmpty(fan.ManufacturingCode))
@@ -1517,7 +1517,7 @@ public partial class ProformaDialog : Form
                     {
                         lblCommentWarning.Visible = (PjsComment.Length > 32) ? true : false;
                     }
-                    if (CItem.Selection.Product.Range.SpecialType == 'S')
+                    if (CItem.Selection.Model.Range.SpecialType == 'S')
                     {
                         double PanelFlow = UnitConverter.ConvertFlowRate(CItem.Selection.Duty.Flow, 0, 3);
                         double PanelPressure = CItem.Selection.Duty.Pressure;
@@ -2080,6 +2080,71 @@ public partial class ProformaDialog : Form
         return m_CurrentProformaSheet;
     }
 
+    /// <summary>
+    /// Lists the quote's sheets and shows the last one. Items that are on no sheet yet, with their
+    /// ticked ancillaries, are staged on a new sheet instead, as is a quote without sheets.
+    /// </summary>
+    private void NewJobSchedule_Load(object sender, EventArgs e)
+    {
+        int CPart;
+        SmallTextSize = 9;
+        // Bound by index to DeliveryInstructions, so the methods are listed in their stored order.
+        cbDeliveryInstructions.Items.AddRange(ProformaJobSheet.DeliveryMethods);
+        // No warehouse list is kept: with the combo hidden, BindProformaControls takes the import
+        // path from AutoExportPath.
+        cbWareHouses.Visible = false;
+        lblWareHouses.Visible = false;
+        LoadAncillaryCategories();
+        CurrentProformaID = -1;
+        LoadProformaSheets();
+        for (CPart = 0; CPart <= m_Project.Fans.Parts.Count - 1; CPart++)
+        {
+            FanSelectionLine CItem = (FanSelectionLine)m_Project.Fans.Parts[CPart];
+            if (CItem.PJSheetID == 0)
+            {
+                SelectedItems.Add(CItem);
+                foreach (AncillarySelection Accessory in CItem.Selection.Ancillaries)
+                {
+                    if (Accessory.Selected && Accessory.PJSheetID == 0)
+                    { SelectedItems.Add(Accessory); }
+                }
+            }
+        }
+        for (CPart = 0; CPart <= m_Project.Silencers.Parts.Count - 1; CPart++)
+        {
+            QuoteItem PartItem = (QuoteItem)m_Project.Silencers.Parts[CPart];
+            if (PartItem.PJSheetID == 0)
+            {
+                RoundingHelper.Add(PartItem);
+                foreach (AncillarySelection Accessory in PartItem.Selection.Ancillaries)
+                {
+                    if (Accessory.Selected && Accessory.PJSheetID == 0)
+                    { RoundingHelper.Add(Accessory); }
+                }
+            }
+        }
+        for (CPart = 0; CPart <= m_Project.OtherItems.Parts.Count - 1; CPart++)
+        {
+            QuoteLine CEvapItem = (QuoteLine)m_Project.OtherItems.Parts[CPart];
+            if (CEvapItem.PJSheetID == 0)
+            { SelectedEvaluations.Add(CEvapItem); }
+        }
+        if (SelectedItems.Count > 0 || RoundingHelper.Count > 0 || SelectedEvaluations.Count > 0 || cbPJSheets.SelectedItem == null)
+        {
+            CurrentProformaSheet = CreateProformaSheet();
+            CurrentProformaSheet.DespatchDate = GetDate();
+            FillDefaultDetails();
+        }
+        else
+        {
+            CurrentProformaSheet = (ProformaJobSheet)cbPJSheets.SelectedItem;
+        }
+        BindProformaControls();
+        RefreshScheduleItems();
+        cbAutoImport.Visible = connectionMonitor.isDirty && CurrentProformaSheet.IsSubmitted == 0;
+        btnPreview.Visible = CurrentProformaSheet.PjsID != 0 && CurrentProformaSheet.IsSubmitted == 0;
+    }
+
     private void LoadProformaSheets()
     {
         ProformaJobSheet sheet;
@@ -2167,6 +2232,52 @@ public partial class ProformaDialog : Form
         {
             btnPreview.Visible = false;
         }
+    }
+
+    /// <summary>
+    /// Saves the sheet, then submits it: with auto import the import file is written (Submitted
+    /// 2), otherwise the user saves the sheet as a PDF to send on by hand (Submitted 1).
+    /// </summary>
+    private void btnSubmit_Click(object sender, EventArgs e)
+    {
+        int submitted = 1;
+        if (CurrentProformaSheet.IsSubmitted != 0)
+        {
+            System.Windows.Forms.MessageBox.Show("This Proforma has already been submitted", "Product Selection Program", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+            return;
+        }
+        btnSave_Click(sender, e);
+        // A new sheet that failed a save check keeps PjsID 0; a save error hides the dialog.
+        if (CurrentProformaSheet.PjsID == 0 || !this.Visible)
+        {
+            return;
+        }
+        if (cbAutoImport.Visible && cbAutoImport.Checked)
+        {
+            // Only a sheet that passed the distribution database checks is imported.
+            if (WarningShown)
+            {
+                System.Windows.Forms.MessageBox.Show(lblWarning.Text + "\n\nPlease correct the sheet, or clear Auto Import to submit manually.", "Product Selection Program", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            if (!TestIF())
+            {
+                return;
+            }
+            submitted = 2;
+        }
+        else if (!PreviewPJS(false))
+        {
+            return;
+        }
+        CurrentProformaSheet.IsSubmitted = submitted;
+        OdbcCommand cmd = new OdbcCommand("UPDATE proforma_job SET Submitted = ? WHERE ID = ?", ProformaConnection);
+        cmd.Parameters.AddWithValue("@Submitted", submitted);
+        cmd.Parameters.AddWithValue("@ID", CurrentProformaSheet.PjsID);
+        cmd.ExecuteNonQuery();
+        RefreshScheduleItems();
+        cbAutoImport.Visible = false;
+        btnPreview.Visible = false;
     }
 
     private void cbPJSheets_SelectedIndexChanged(object sender, EventArgs e)
@@ -2614,6 +2725,46 @@ public partial class ProformaDialog : Form
     private void btnPreview_Click(object sender, EventArgs e)
     {
         PreviewPJS(true);
+    }
+
+    /// <summary>
+    /// Draws the sheet as a PDF and opens it. A preview carries a watermark and goes to the
+    /// temporary folder; the sheet for a manual submission goes to a file the user picks. False
+    /// when no file was written.
+    /// </summary>
+    private bool PreviewPJS(bool preview)
+    {
+        string fileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Proforma " + m_Project.QuoteNumber + " (" + CurrentProformaSheet.ProformaNumber + ").pdf");
+        if (!preview)
+        {
+            saveFilename.FileName = System.IO.Path.GetFileName(fileName);
+            if (saveFilename.ShowDialog(this) != DialogResult.OK)
+            {
+                return false;
+            }
+            fileName = saveFilename.FileName;
+        }
+        // A first drawing counts the pages, so that each page header can print PAGE n OF m.
+        PdfDocument pageCounter = new PdfDocument();
+        CurrentProformaSheet.DrawItems(pageCounter, SmallTextSize, preview);
+        PdfDocument pdf = new PdfDocument();
+        pdf.b = pageCounter.si;
+        CurrentProformaSheet.DrawItems(pdf, SmallTextSize, preview);
+        if (!pdf.SaveToFile(fileName))
+        {
+            System.Windows.Forms.MessageBox.Show("Could not write " + fileName + ". It may be open in another program.", "Product Selection Program", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            return false;
+        }
+        try
+        {
+            System.Diagnostics.Process.Start(fileName);
+        }
+        catch (Exception)
+        {
+            // Without a PDF viewer the file is only named.
+            System.Windows.Forms.MessageBox.Show("The Proforma Job Sheet was saved as " + fileName, "Product Selection Program", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+        }
+        return true;
     }
 
     private DateTime GetDate()

@@ -692,9 +692,9 @@ using System.Windows.Forms;
                         rowCount = 0;
                     }
                     formText = string.Empty;
-                    if (fanLine.Selection.a.Range.u())
+                    if (fanLine.Selection.Model.Range.IsAxialPitch())
                     {
-                        fan = fanLine.Selection.a as CentrifugalFan;
+                        fan = fanLine.Selection.Model as CentrifugalFan;
                         // A form prints only when SelectedForm is 'A' or later. The separator goes
                         // in only when a comment comes before it, giving for example Spare; FORM:
                         // B.
@@ -713,10 +713,10 @@ using System.Windows.Forms;
                     {
                         pdf.c(35f, y, 140f, y + 18f, 1f, fanLine.ProductCode.ToUpper(), fontSize, true);
                     }
-                    if (fanLine.Selection.a.Range.u())
+                    if (fanLine.Selection.Model.Range.IsAxialPitch())
                     {
-                        pitchFan = fanLine.Selection.a as CentrifugalFan;
-                        int pitch = pitchFan.e;
+                        pitchFan = fanLine.Selection.Model as CentrifugalFan;
+                        int pitch = pitchFan.Pitch;
                         pdf.c(140f, y, 165f, y + 18f, 1f, pitch.ToString(), fontSize, true);
                     }
                     else
@@ -1501,11 +1501,11 @@ using System.Windows.Forms;
                         if (fanLine.PJSheetID == this.PjsID)
                         {
                             code = fanLine.ProductCode.ToUpper();
-                            // Fans whose Range.u() is true are checked by ManufacturingCode when
+                            // Fans whose Range.IsAxialPitch() is true are checked by ManufacturingCode when
                             // one is set, the same code the sheet prints and the file writes.
-                            if (fanLine.Selection.a.Range.u())
+                            if (fanLine.Selection.Model.Range.IsAxialPitch())
                             {
-                                fan = fanLine.Selection.a;
+                                fan = fanLine.Selection.Model as CentrifugalFan;
                                 if (!string.IsNullOrEmpty(fan.ManufacturingCode))
                                 {
                                     code = fan.ManufacturingCode.ToUpper();
@@ -1804,9 +1804,9 @@ using System.Windows.Forms;
                                 }
                                 fanText = "\n" + productCode.ToUpper() + "|" + fanLine.Quantity + "|" + fanPrice;
                                 formText = string.Empty;
-                                if (fanLine.Selection.a.Range.u())
+                                if (fanLine.Selection.Model.Range.IsAxialPitch())
                                 {
-                                    fan = fanLine.Selection.a;
+                                    fan = fanLine.Selection.Model as CentrifugalFan;
                                     if (fan.SelectedForm - 65 >= 0)
                                     {
                                         if (fanLine.PJSheetComment.Length > 0)
@@ -1827,12 +1827,12 @@ using System.Windows.Forms;
                                     // the parent product code.
                                     if (format == 2)
                                     {
-                                        int pitch = fan.e;
+                                        int pitch = fan.Pitch;
                                         fanText += "|||" + fanLine.Designation + "|" + pitch.ToString();
                                     }
                                     else
                                     {
-                                        int pitch = fan.e;
+                                        int pitch = fan.Pitch;
                                         fanText += "\n+PITCH: " + pitch.ToString() + "|0|0.00|" + productCode.ToUpper();
                                     }
                                 }

@@ -628,7 +628,7 @@ public class QuotationSearchDetails : Form
 
             this.cboOtherCategory.Items.Clear();
             this.cboOtherCategory.Items.Add(string.Empty);
-            this.cboOtherCategory.Items.AddRange(product_selection.Project.TheFanManager.arrQuoteOtherCategory.ToArray());
+            this.cboOtherCategory.Items.AddRange(product_selection.Project.TheFanManager.OtherCategories.ToArray());
 
             // A customer connection switches the consultant input from free text to a list.
             // btnSearch_Click branches on the same test.
@@ -1007,7 +1007,7 @@ public class QuotationSearchDetails : Form
                 Category OtherSelected = this.cboOtherCategory.SelectedItem as Category;
                 Guid OtherId = OtherSelected.OtherCategoryID;
 
-                otherOptions = " (quote_other.CategoryID = " + OtherId + ") AND ";
+                otherOptions = " (quote_other.CategoryID = '" + OtherId + "') AND ";
             }
 
             // Every filter above ends in AND, so this active-revision test closes the chain. With

@@ -19,6 +19,15 @@ public class QuoteItem : PricedItem
 	public SilencerDataSheet Selection;
 
 	/// <summary>
+	/// Corrections (factors) a fan's data sheet applies for the supply frequency, the pressure
+	/// and the temperature; 1 means none. SelDistance is the distance (m) its sound is quoted at.
+	/// </summary>
+	public double Conv_FreqCorr = 1.0;
+	public double Conv_PressCorr = 1.0;
+	public double Conv_TempCorr = 1.0;
+	public int SelDistance;
+
+	/// <summary>
 	/// Used to deserialise the silencer from a <b>.PP1</b> binary file stream.
 	/// </summary>
 	/// <param name="reader">object for reading from the stream.</param>
@@ -205,16 +214,16 @@ public class QuoteItem : PricedItem
 			if(ancillary.Selected)
 			{
 				double price = ancillary.Price;
-				if(AppContext.alh.OutputCurrency != AppContext.alh.DefaultCurrency && AppContext.alh.ExchangeRate != 0d)
+				if(AppContext.Current.OutputCurrency != AppContext.Current.DefaultCurrency && AppContext.Current.ExchangeRate != 0d)
 				{
-					price = price * AppContext.alh.ExchangeRate;
+					price = price * AppContext.Current.ExchangeRate;
 				}
 				if(IsInProject && discounted)
 				{
 					price = price - price * (AppContext.c[AncilPlan] / 100d);
 					price = Math.Round(price, 2);
 				}
-				if(!AppContext.alh.ShowDecimal)
+				if(!AppContext.Current.ShowDecimal)
 				{
 					total = total + (int) Math.Round(price, MidpointRounding.AwayFromZero) * ancillary.Quantity;
 				}
@@ -416,7 +425,7 @@ public class QuoteItem : PricedItem
 			for(int i = 0; i < this.Selection.Ancillaries.Count; i++)
 			{
 				AncillarySelection ancillary = this.Selection.Ancillaries[i] as AncillarySelection;
-				AncillaryRange parent = catalog.ab(ancillary.RangeID);
+				AncillaryRange parent = catalog.GetAncillaryByID(ancillary.RangeID);
 				if(parent != null)
 				{
 					ancillary.ParentRange = parent;
@@ -581,18 +590,18 @@ public class QuoteItem : PricedItem
 
 	public override void Reset()
 	{
-		this.Selection.UnitPrice = AppContext.alh.TheFanManager.GetListPrice(this.Selection.PriceCode);
+		this.Selection.UnitPrice = AppContext.Current.TheFanManager.GetListPrice(this.Selection.PriceCode);
 		for(int i = 0; i < this.Selection.Ancillaries.Count; i++)
 		{
 			AncillarySelection ancillary = this.Selection.Ancillaries[i] as AncillarySelection;
-			ancillary.Price = AppContext.alh.TheFanManager.GetListPrice(ancillary.AncillaryCode);
+			ancillary.Price = AppContext.Current.TheFanManager.GetListPrice(ancillary.AncillaryCode);
 		}
 	}
 
 	public override double GetPriceWithOption(bool includeAncillaries)
 	{
 		ShowAlert = false;
-		double price = AppContext.alh.TheFanManager.GetNetPrice(this.Selection.PriceCode);
+		double price = AppContext.Current.TheFanManager.GetNetPrice(this.Selection.PriceCode);
 		if(price == 0d)
 		{
 			ShowAlert = true;
@@ -617,7 +626,7 @@ public class QuoteItem : PricedItem
 			AncillarySelection ancillary = this.Selection.Ancillaries[i] as AncillarySelection;
 			if(ancillary.Selected)
 			{
-				double listed = AppContext.alh.TheFanManager.GetNetPrice(ancillary.AncillaryCode) * ancillary.Quantity;
+				double listed = AppContext.Current.TheFanManager.GetNetPrice(ancillary.AncillaryCode) * ancillary.Quantity;
 				if(listed != 0d)
 				{
 					total = total + listed;

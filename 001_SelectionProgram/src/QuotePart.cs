@@ -355,8 +355,8 @@ public class QuotePart
                     selection.d(operatingPoint);
                     for (int speedIndex = 0; speedIndex < 4; speedIndex++)
                     {
-                        selection.h[speedIndex] = fanData.aj[speedIndex];
-                        selection.i[speedIndex] = selection.h[speedIndex];
+                        selection.mbSupTemp[speedIndex] = fanData.aj[speedIndex];
+                        selection.mnSupSpeed[speedIndex] = selection.mbSupTemp[speedIndex];
                     }
                 }
                 else
@@ -746,7 +746,7 @@ public class QuotePart
         for (int index = 0; index < this.Parts.Count; index++)
         {
             fanPart = this.Parts[index] as FanSelectionLine;
-            if (fanPart.Selection.a.Range.c() && !fanPart.IsAlternative)
+            if (fanPart.Selection.Model.Range.IsCentrifugalPitch() && !fanPart.IsAlternative)
             {
                 sum += fanPart.Quantity;
             }
@@ -764,7 +764,7 @@ public class QuotePart
             for (int index = 0; index < this.Parts.Count; index++)
             {
                 fanPart = this.Parts[index] as FanSelectionLine;
-                if (fanPart.Selection.a.Range.c() && !fanPart.IsAlternative)
+                if (fanPart.Selection.Model.Range.IsCentrifugalPitch() && !fanPart.IsAlternative)
                 {
                     total += fanPart.GetExtendedPrice(addMarkupToPair);
                 }
@@ -773,14 +773,14 @@ public class QuotePart
         else
         {
             // In pairing mode, parts that are not fan lines are skipped. A line must pass
-            // Range.c() to start a pair, while the alternative that replaces it is added without
+            // Range.IsCentrifugalPitch() to start a pair, while the alternative that replaces it is added without
             // that check.
             for (int index = 0; index < this.Parts.Count; index++)
             {
                 if (this.Parts[index].GetType() == typeof(FanSelectionLine))
                 {
                     fanPart = this.Parts[index] as FanSelectionLine;
-                    if (fanPart.Selection.a.Range.c() && !fanPart.IsAlternative)
+                    if (fanPart.Selection.Model.Range.IsCentrifugalPitch() && !fanPart.IsAlternative)
                     {
                         if (index != (this.Parts.Count - 1))
                         {
@@ -820,7 +820,7 @@ public class QuotePart
         for (int index = 0; index < this.Parts.Count; index++)
         {
             fanPart = this.Parts[index] as FanSelectionLine;
-            if (fanPart.Selection.a.Range.d() && !fanPart.IsAlternative)
+            if (fanPart.Selection.Model.Range.IsSelectByThrust() && !fanPart.IsAlternative)
             {
                 sum += fanPart.Quantity;
             }
@@ -838,7 +838,7 @@ public class QuotePart
             for (int index = 0; index < this.Parts.Count; index++)
             {
                 fanPart = this.Parts[index] as FanSelectionLine;
-                if (fanPart.Selection.a.Range.d() && !fanPart.IsAlternative)
+                if (fanPart.Selection.Model.Range.IsSelectByThrust() && !fanPart.IsAlternative)
                 {
                     total += fanPart.GetExtendedPrice(addMarkupToPair);
                 }
@@ -846,13 +846,13 @@ public class QuotePart
         }
         else
         {
-            // Same rules as GetRangeCost, with Range.d().
+            // Same rules as GetRangeCost, with Range.IsSelectByThrust().
             for (int index = 0; index < this.Parts.Count; index++)
             {
                 if (this.Parts[index].GetType() == typeof(FanSelectionLine))
                 {
                     fanPart = this.Parts[index] as FanSelectionLine;
-                    if (fanPart.Selection.a.Range.d() && !fanPart.IsAlternative)
+                    if (fanPart.Selection.Model.Range.IsSelectByThrust() && !fanPart.IsAlternative)
                     {
                         if (index != (this.Parts.Count - 1))
                         {
@@ -1009,7 +1009,7 @@ public class QuotePart
 
     /// <summary>
     /// Gathers custom ancillary categories whose code contains "_" and that have a description,
-    /// keeping the first one seen per code. Those not yet in TheFanManager.agg are added to it.
+    /// keeping the first one seen per code. Those not yet in TheFanManager.Categories are added to it.
     /// Silencer sections use mf.a and Fan2 uses mf.b; Other sections add nothing, and nothing is
     /// added when agg is null.
     /// </summary>
@@ -1026,7 +1026,7 @@ public class QuotePart
                     AncillarySelection ancil = fanObj.Selection.Ancillaries[ancilIndex] as AncillarySelection;
                     if (ancil.ParentRange.IsCustom && ancil.ParentRange.AncilCategory.Contains("_"))
                     {
-                        AncillaryCategory tempRange = new AncillaryCategory(AncillaryCategory.mf.b, ancil.ParentRange.AncilCategory);
+                        AncillaryCategory tempRange = new AncillaryCategory(AncillaryCategory.CategoryGroup.Fan, ancil.ParentRange.AncilCategory);
                         tempRange.Description = ancil.ParentRange.CategoryDescription;
                         if (!hashtable.Contains(ancil.ParentRange.AncilCategory) && !string.IsNullOrEmpty(tempRange.Description))
                         {
@@ -1046,7 +1046,7 @@ public class QuotePart
                     AncillarySelection other = miscenqObj.Selection.Ancillaries[ancilIndex] as AncillarySelection;
                     if (other.ParentRange.IsCustom && other.ParentRange.AncilCategory.Contains("_"))
                     {
-                        AncillaryCategory otherRange = new AncillaryCategory(AncillaryCategory.mf.a, other.ParentRange.AncilCategory);
+                        AncillaryCategory otherRange = new AncillaryCategory(AncillaryCategory.CategoryGroup.Component, other.ParentRange.AncilCategory);
                         otherRange.Description = other.ParentRange.CategoryDescription;
                         if (!hashtable.Contains(other.ParentRange.AncilCategory) && !string.IsNullOrEmpty(otherRange.Description))
                         {
@@ -1059,7 +1059,7 @@ public class QuotePart
         if (hashtable.Count > 0)
         {
             ArrayList existing = new ArrayList();
-            ArrayList categoryList = this.ParentQuote.TheFanManager.agg;
+            ArrayList categoryList = this.ParentQuote.TheFanManager.Categories;
             if (categoryList != null)
             {
                 for (int index = 0; index < categoryList.Count; index++)
@@ -1095,7 +1095,7 @@ public class QuotePart
         // Collected first because removing from agg while enumerating it would throw. Every code
         // with "_" is removed, whichever section added it.
         ArrayList arrayList = new ArrayList();
-        foreach (AncillaryCategory category in this.ParentQuote.TheFanManager.agg)
+        foreach (AncillaryCategory category in this.ParentQuote.TheFanManager.Categories)
         {
             if (category != null && category.CategoryCode.Contains("_"))
             {
@@ -1104,7 +1104,7 @@ public class QuotePart
         }
         foreach (AncillaryCategory category in arrayList)
         {
-            this.ParentQuote.TheFanManager.agg.Remove(category);
+            this.ParentQuote.TheFanManager.Categories.Remove(category);
         }
     }
 

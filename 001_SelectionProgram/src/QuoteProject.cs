@@ -2177,7 +2177,7 @@ public partial class QuoteProject : INotifyPropertyChanged
                 {
                     distance = 3;
                 }
-                int soundLevel = model.GetSoundPressureLevel((double)distance);
+                int soundLevel = model.GetOTWithDistance((double)distance);
                 if (soundLevel == 0)
                 {
                     soundLevel = model.SoundLevelAt3m;
@@ -2306,30 +2306,30 @@ public partial class QuoteProject : INotifyPropertyChanged
                 } else {
                     er.DrawText(ew.Designation.ToString(), designationX, ev, 70, 15, 7, false, PdfDocument.TextAlignment.Left2);
                 }
-                er.DrawText(ew.Selection.Model.ProductCode.ToString(), catalogueX, ev, 60, 15, 7, false, PdfDocument.TextAlignment.Left2);
-                er.DrawText(ew.Selection.Model.Range.Description.ToString(), descriptionX, ev, 130, 15, 7, false, PdfDocument.TextAlignment.Left2);
+                er.DrawText(ew.Selection.Product.ProductCode.ToString(), catalogueX, ev, 60, 15, 7, false, PdfDocument.TextAlignment.Left2);
+                er.DrawText(ew.Selection.Product.Range.Description.ToString(), descriptionX, ev, 130, 15, 7, false, PdfDocument.TextAlignment.Left2);
                 er.DrawText(ew.Quantity.ToString(), quantityX, ev, 7, false, PdfDocument.TextAlignment.Left2);
-                er.DrawText(ew.Selection.Duty.Airflow.ToString("0.00"), volumeX, ev, 7, false, PdfDocument.TextAlignment.Left2);
+                er.DrawText(ew.Selection.Requirements.Airflow.ToString("0.00"), volumeX, ev, 7, false, PdfDocument.TextAlignment.Left2);
                 er.DrawText(ew.Selection.PressureLoss.ToString(), pressureX, ev, 7, false, PdfDocument.TextAlignment.Left2);
                 // For model type 'C', the size goes in the width column and the height shows "-".
                 // Other types print height and size in their own columns.
-                if (ew.Selection.Model.Range.ModelType == 'C')
+                if (ew.Selection.Product.Range.ModelType == 'C')
                 {
-                    er.DrawText(ew.Selection.Model.Size.ToString(), widthX, ev, 7, false, PdfDocument.TextAlignment.Left2);
+                    er.DrawText(ew.Selection.Product.Size.ToString(), widthX, ev, 7, false, PdfDocument.TextAlignment.Left2);
                     er.DrawText("-", heightX, ev, 7, false, PdfDocument.TextAlignment.Left2);
                 }
                 else {
-                    er.DrawText(ew.Selection.Model.Height.ToString(), heightX, ev, 7, false, PdfDocument.TextAlignment.Left2);
-                    er.DrawText(ew.Selection.Model.Size.ToString(), widthX, ev, 7, false, PdfDocument.TextAlignment.Left2);
+                    er.DrawText(ew.Selection.Product.Height.ToString(), heightX, ev, 7, false, PdfDocument.TextAlignment.Left2);
+                    er.DrawText(ew.Selection.Product.Size.ToString(), widthX, ev, 7, false, PdfDocument.TextAlignment.Left2);
                 }
-                er.DrawText(ew.Selection.Model.Length.ToString(), lengthX, ev, 7, false, PdfDocument.TextAlignment.Left2);
+                er.DrawText(ew.Selection.Product.Length.ToString(), lengthX, ev, 7, false, PdfDocument.TextAlignment.Left2);
                 for (int band = 0; band < 8; band++) {
                     // An asterisk marks a band where the required loss exceeds the model's
                     // insertion loss.
-                    if ((ew.Selection.Duty.RequiredLoss[band] > ew.Selection.Model.InsertionLoss[band])) {
-                        er.DrawText("*" + ew.Selection.Model.InsertionLoss[band].ToString(), bandX[band], ev, 7, false, PdfDocument.TextAlignment.Left2);
+                    if ((ew.Selection.Requirements.RequiredLoss[band] > ew.Selection.Product.SoundLevels[band])) {
+                        er.DrawText("*" + ew.Selection.Product.SoundLevels[band].ToString(), bandX[band], ev, 7, false, PdfDocument.TextAlignment.Left2);
                     } else {
-                        er.DrawText(ew.Selection.Model.InsertionLoss[band].ToString(), bandX[band], ev, 7, false, PdfDocument.TextAlignment.Left2);
+                        er.DrawText(ew.Selection.Product.SoundLevels[band].ToString(), bandX[band], ev, 7, false, PdfDocument.TextAlignment.Left2);
                     }
                 }
 
@@ -2847,7 +2847,7 @@ public partial class QuoteProject : INotifyPropertyChanged
                 // points by 72 / dpi, so 300 px at 150 dpi is 144 points. Drawings under 80 points
                 // are counted as 80, matching how they are drawn further down.
                 double requiredHeight = 145;
-                Image drawing = item.Part.GetDrawing(et);
+                Image drawing = item.Part.LoadDrawing(et);
                 if (drawing != null) {
                     Bitmap drawingBitmap = (Bitmap)drawing;
                     float drawingHeight = (float)(drawingBitmap.Height * (72d / drawingBitmap.VerticalResolution));
@@ -2889,7 +2889,7 @@ public partial class QuoteProject : INotifyPropertyChanged
                 y = y - 20;
                 er.DrawText("Category:", 30, y, 9, true);
                 er.DrawText(item.Part.ParentRange.RangeCategory.Description, 120, y, 9, true);
-                Image icon = item.Part.GetIcon(et);
+                Image icon = item.Part.LoadProductImage(et);
                 if (icon != null) {
                     Bitmap iconBitmap = (Bitmap)icon;
                     float iconHeight = (float)(iconBitmap.Height * (72d / iconBitmap.VerticalResolution));
@@ -2912,7 +2912,7 @@ public partial class QuoteProject : INotifyPropertyChanged
                 er.DrawText("Description:", 30, y, 9, true);
                 er.DrawText(item.Part.Description, 120, y, 180, 10, 9, false, PdfDocument.TextAlignment.Left2);
                 y = y - 15;
-                Image picture = item.Part.GetDrawing(et);
+                Image picture = item.Part.LoadDrawing(et);
                 if (picture != null) {
                     Bitmap pictureBitmap = (Bitmap)picture;
                     float pictureHeight = (float)(pictureBitmap.Height * (72d / pictureBitmap.VerticalResolution));
@@ -3143,7 +3143,7 @@ public partial class QuoteProject : INotifyPropertyChanged
                         if (ancillaryCategoryLookup.ContainsKey(ancillary.ParentRange.AncilCategory)) {
                             category = ancillaryCategoryLookup[ancillary.ParentRange.AncilCategory] as AncillaryCategory;
                         } else {
-                            category = new AncillaryCategory(AncillaryCategory.CategoryKind.Custom, ancillary.ParentRange.AncilCategory);
+                            category = new AncillaryCategory(AncillaryCategory.CategoryGroup.Custom, ancillary.ParentRange.AncilCategory);
                             category.Description = ancillary.ParentRange.CategoryDescription;
                             // The description falls back to the range's category description, and
                             // then to the range description.
@@ -3183,7 +3183,7 @@ public partial class QuoteProject : INotifyPropertyChanged
                         if (ancillaryCategoryLookup.ContainsKey(ancillary.ParentRange.AncilCategory)) {
                             category = ancillaryCategoryLookup[ancillary.ParentRange.AncilCategory] as AncillaryCategory;
                         } else {
-                            category = new AncillaryCategory(AncillaryCategory.CategoryKind.Custom, ancillary.ParentRange.AncilCategory);
+                            category = new AncillaryCategory(AncillaryCategory.CategoryGroup.Custom, ancillary.ParentRange.AncilCategory);
                             category.Description = ancillary.ParentRange.CategoryDescription;
                             // For silencers, the fallback description is the category code itself.
                             if (string.IsNullOrEmpty(category.Description)) {

@@ -714,6 +714,46 @@ public partial class QuoteSearchDialog : Form
 		}
 	}
 
+	private void ReportButton_Click(object sender, EventArgs e)
+	{
+		// The file type chosen here decides the workbook ExportToExcel writes.
+		saveFileDialog.Filter = "Excel Workbook (*.xlsx)|*.xlsx|Excel 97-2003 Workbook (*.xls)|*.xls";
+		if (saveFileDialog.ShowDialog(this) != DialogResult.OK)
+		{
+			return;
+		}
+		if (radNone.Checked)
+		{
+			ExportToExcel(lvwResults);
+		}
+		else
+		{
+			try
+			{
+				BuildContractorReport();
+				ExportToExcel(detailResultsList);
+			}
+			catch (Exception ex)
+			{
+				MessageBox.Show("Export failed: " + ex.Message, "Product Selection Program", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+			}
+		}
+	}
+
+	/// <summary>
+	/// Runs the search again with one row per contractor of each quote into detailResultsList.
+	/// The query pieces are the ones the search ran, with the local contractors joined and their
+	/// name added as the Contractor column, so PopulateResults marks the selected one with "* ".
+	/// </summary>
+	public void BuildContractorReport()
+	{
+		OdbcCommand command = new OdbcCommand(projectFilter + ",contractors.Contractor " + salesmanFilter + "LEFT JOIN contractors ON quote_contractors.ContractorID = contractors.ContractorID AND quote_contractors.Source = 0 " + TextValueConverter + statusFilter + ",contractors.Contractor", databaseConnection);
+		OdbcDataReader reader = command.ExecuteReader();
+		detailResultsList = new ResultsListView(components);
+		PopulateResults(reader, detailResultsList);
+		reader.Close();
+	}
+
 	private void CloseButton_Click(object sender, EventArgs e)
 	{
 		Close();

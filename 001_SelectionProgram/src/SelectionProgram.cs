@@ -403,12 +403,12 @@ public partial class FanCurveChart
     }
 
     /// <summary>
-    /// ii.a goes in first, then every entry of ii.b. Curves from an earlier selection stay in the
+    /// ii.Model goes in first, then every entry of ii.b. Curves from an earlier selection stay in the
     /// list.
     /// </summary>
     public void AddOperatingPoint(FanSelection ii)
     {
-        curves.Add(ii.a);
+        curves.Add(ii.Model);
         selection = ii;
         if ((ii.b != null))
         {
@@ -456,8 +456,8 @@ public partial class FanCurveChart
         bool found;
         int pointY;
         int pointX;
-        pointX = ToX(this.selection.c.i);
-        pointY = ToPressureY(this.selection.c.l);
+        pointX = ToX(this.selection.Criteria.Airflow);
+        pointY = ToPressureY(this.selection.Criteria.Pressure);
         if ((X_Pos > pointX - 10 && X_Pos < pointX + 10 && Y_Pos > pointY - 10 && Y_Pos < pointY + 10))
         {
             found = true;
@@ -521,7 +521,7 @@ public partial class FanCurveChart
     {
         get
         {
-            string result = this.selection.a.ProductCodeOnly;
+            string result = this.selection.Model.ProductCodeOnly;
             return result;
         }
     }
@@ -758,8 +758,8 @@ public partial class FanCurveChart
             // still returned.
             try
             {
-                pen_x = ToX(selection.c.i);
-                pen_y = ToPressureY(selection.c.l);
+                pen_x = ToX(selection.Criteria.Airflow);
+                pen_y = ToPressureY(selection.Criteria.Pressure);
                 // Vertical Line
                 graphics.DrawLine(CurvePen, pen_x, 15, pen_x, currentImage.Height - 30);
                 // Horizontal Line
@@ -770,25 +770,25 @@ public partial class FanCurveChart
                 graphics.DrawEllipse(CurvePen, pen_x - 5, pen_y - 5, 10, 10);
 
                 // Add operating point at reference speed
-                if (selection.a.CurrentMotor.o())
+                if (selection.Model.CurrentMotor.IsMultiPole())
                 {
                     // Fan laws: flow scales with the speed ratio and pressure with its square. For
                     // example, 2 m³/s at 500 Pa with ratio 0.8 gives 1.6 m³/s at 320 Pa.
-                    speedRatio = this.selection.a.CurrentMotor.y();
+                    speedRatio = this.selection.Model.CurrentMotor.GetSpeedRatio();
                     pen_x = ToX(this.selection.ActualAirflow * speedRatio);
                     pen_y = ToPressureY(this.selection.ActualPressure * (speedRatio * speedRatio));
                     graphics.DrawEllipse(CurvePen, pen_x - 5, pen_y - 5, 10, 10);
                 }
 
-                if (selection.c.k > 0)
+                if (selection.Criteria.AdditionalAir > 0)
                 {
                     // Add a blue circle to indicate inlet vanes move the point
-                    pen_x = ToX(selection.c.IncreasedAir);
-                    pen_y = ToPressureY(selection.c.IncreasedPressure);
+                    pen_x = ToX(selection.Criteria.IncreasedAir);
+                    pen_y = ToPressureY(selection.Criteria.IncreasedPressure);
                     graphics.DrawEllipse(PenBlue, pen_x - 5, pen_y - 5, 10, 10);
                 }
 
-                if (!this.selection.a.Range.d())
+                if (!this.selection.Model.Range.IsSelectByThrust())
                 {
                     // Pressure that matches a k * Q ^ 2 function through the operating point
                     systemConstant = selection.ActualPressure / System.Math.Pow(selection.ActualAirflow, 2);
@@ -846,12 +846,12 @@ public partial class FanCurveChart
             {
                 // A CentrifugalFan curve is drawn bold only when e is a multiple of 5 and at least
                 // 10. The same test decides whether e is printed beside it with a degree sign.
-                if (fan_test.e % 5 > 0 || fan_test.e < 10)
+                if (fan_test.Pitch % 5 > 0 || fan_test.Pitch < 10)
                 {
                     curve_width = 1f;
                 }
             }
-            if (object.ReferenceEquals(item, this.selection.a))
+            if (object.ReferenceEquals(item, this.selection.Model))
             {
                 p = new System.Drawing.Pen(System.Drawing.Color.Blue, 2);
             }
@@ -859,7 +859,7 @@ public partial class FanCurveChart
             {
                 p = new System.Drawing.Pen(System.Drawing.Color.LightBlue, 2);
             }
-            else if (item.CurrentMotor.Power == 0 || item.CurrentMotor.af(this.selection.OutletVelocity) < item.PeakShaftPower)
+            else if (item.CurrentMotor.Power == 0 || item.CurrentMotor.GetPowerAt(this.selection.OutletVelocity) < item.PeakShaftPower)
             {
                 p = new System.Drawing.Pen(System.Drawing.Color.LightGray, curve_width);
             }
@@ -867,7 +867,7 @@ public partial class FanCurveChart
             {
                 p = new System.Drawing.Pen(System.Drawing.Color.SteelBlue, curve_width);
             }
-            else if (fan_test != null && fan_test.e % 5 > 0)
+            else if (fan_test != null && fan_test.Pitch % 5 > 0)
             {
                 p = new System.Drawing.Pen(System.Drawing.Color.DarkSlateGray, curve_width);
             }
@@ -888,12 +888,12 @@ public partial class FanCurveChart
             convert_x1 = this.ToX(f_x);
             Top_Pen_Y = this.ToPressureY(item.ad(f_x));
 
-            if (fan_test != null && fan_test.e % 5 == 0 && fan_test.e >= 10)
+            if (fan_test != null && fan_test.Pitch % 5 == 0 && fan_test.Pitch >= 10)
             {
                 SingleFont = new System.Drawing.Font(System.Drawing.FontFamily.GenericSansSerif, 7.5f, System.Drawing.FontStyle.Regular);
                 x2 = this.ToX(item.CurveEndX1) - 20;
                 y2 = this.ToPressureY(item.ad(f_x)) - 20;
-                int angle = fan_test.e;
+                int angle = fan_test.Pitch;
                 graphics.DrawString(angle.ToString() + "°", SingleFont, System.Drawing.Brushes.SlateGray, x2, y2);
             }
 
@@ -942,12 +942,12 @@ public partial class FanCurveChart
             {
                 // Only draw if it is bigger then zero
                 curve_width = 2f;
-                if (fan_test != null && fan_test.e % 5 > 0)
+                if (fan_test != null && fan_test.Pitch % 5 > 0)
                 {
                     curve_width = 1f;
                 }
                 // Set the actual color
-                if (object.ReferenceEquals(item, this.selection.a))
+                if (object.ReferenceEquals(item, this.selection.Model))
                 {
                     p = new System.Drawing.Pen(System.Drawing.Color.Blue, 2);
                 }
@@ -955,7 +955,7 @@ public partial class FanCurveChart
                 {
                     p = new System.Drawing.Pen(System.Drawing.Color.LightBlue, 2);
                 }
-                else if (item.CurrentMotor.Power == 0 || item.CurrentMotor.af(this.selection.OutletVelocity) < item.PeakShaftPower)
+                else if (item.CurrentMotor.Power == 0 || item.CurrentMotor.GetPowerAt(this.selection.OutletVelocity) < item.PeakShaftPower)
                 {
                     p = new System.Drawing.Pen(System.Drawing.Color.LightGray, curve_width);
                 }
@@ -963,7 +963,7 @@ public partial class FanCurveChart
                 {
                     p = new System.Drawing.Pen(System.Drawing.Color.SteelBlue, curve_width);
                 }
-                else if (fan_test != null && fan_test.e % 5 > 0)
+                else if (fan_test != null && fan_test.Pitch % 5 > 0)
                 {
                     p = new System.Drawing.Pen(System.Drawing.Color.DarkSlateGray, curve_width);
                 }
@@ -1005,7 +1005,7 @@ public partial class FanCurveChart
         p2 = new System.Drawing.Pen(System.Drawing.Color.Red, 2);
         if (this.selection.ActualAirflow != 0 || this.selection.ActualPressure != 0)
         {
-            double curve_y = this.GetPowerAt(this.selection.a, this.selection.ActualAirflow);
+            double curve_y = this.GetPowerAt(this.selection.Model, this.selection.ActualAirflow);
             convert_x1 = this.ToX(this.selection.ActualAirflow);
             Top_Pen_Y = this.ToPowerY(curve_y);
             // The point is drawn only when the power at the duty airflow is positive.
@@ -1014,9 +1014,9 @@ public partial class FanCurveChart
                 graphics.DrawEllipse(p2, convert_x1 - 5, Top_Pen_Y - 5, 10, 10);
             }
 
-            if (this.selection.a.CurrentMotor.o())
+            if (this.selection.Model.CurrentMotor.IsMultiPole())
             {
-                ls_SpeedRatio = this.selection.a.CurrentMotor.y();
+                ls_SpeedRatio = this.selection.Model.CurrentMotor.GetSpeedRatio();
                 // A ratio of zero or below is not drawn, since it would place the point at zero
                 // flow.
                 if (ls_SpeedRatio > 0)
@@ -1053,12 +1053,12 @@ public partial class FanCurveChart
             {
                 // Only draw if it is bigger then zero
                 curve_width = 2f;
-                if (fan_test != null && fan_test.e % 5 > 0)
+                if (fan_test != null && fan_test.Pitch % 5 > 0)
                 {
                     curve_width = 1f;
                 }
                 // Set the actual color
-                if (object.ReferenceEquals(item, this.selection.a))
+                if (object.ReferenceEquals(item, this.selection.Model))
                 {
                     p = new System.Drawing.Pen(System.Drawing.Color.Blue, 2);
                 }
@@ -1066,7 +1066,7 @@ public partial class FanCurveChart
                 {
                     p = new System.Drawing.Pen(System.Drawing.Color.LightBlue, 2);
                 }
-                else if (item.CurrentMotor.Power == 0 || item.CurrentMotor.af(this.selection.OutletVelocity) < item.PeakShaftPower)
+                else if (item.CurrentMotor.Power == 0 || item.CurrentMotor.GetPowerAt(this.selection.OutletVelocity) < item.PeakShaftPower)
                 {
                     p = new System.Drawing.Pen(System.Drawing.Color.LightGray, curve_width);
                 }
@@ -1074,7 +1074,7 @@ public partial class FanCurveChart
                 {
                     p = new System.Drawing.Pen(System.Drawing.Color.SteelBlue, curve_width);
                 }
-                else if (fan_test != null && fan_test.e % 5 > 0)
+                else if (fan_test != null && fan_test.Pitch % 5 > 0)
                 {
                     p = new System.Drawing.Pen(System.Drawing.Color.DarkSlateGray, curve_width);
                 }
@@ -1122,7 +1122,7 @@ public partial class FanCurveChart
         if (this.selection.ActualAirflow != 0)
         {
             convert_x1 = this.ToX(this.selection.ActualAirflow);
-            Top_Pen_Y = this.ToEfficiencyY(this.GetEfficiencyAt(this.selection.a, this.selection.ActualAirflow));
+            Top_Pen_Y = this.ToEfficiencyY(this.GetEfficiencyAt(this.selection.Model, this.selection.ActualAirflow));
             graphics.DrawEllipse(p2, convert_x1 - 5, Top_Pen_Y - 5, 10, 10);
         }
     }

@@ -16,6 +16,8 @@ public class SilencerDataSheet
 	public SearchCriteria Requirements;
 	private double unitPrice;
 	public Guid Identifier;
+	/// <summary>The fan line this silencer was chosen with (FanSelection.SilencerID).</summary>
+	public Guid LinkedFanId;
 	private ArrayList ancillaries;
 	private double airVelocity;
 	private int pressureLoss;
@@ -24,6 +26,7 @@ public class SilencerDataSheet
 	private bool isNominal;
 	private string priceCode;
 	private int[] regenNoise;
+	private QuoteItem item;
 
 	public SilencerDataSheet(SilencerProduct product, SearchCriteria requirements)
 	{
@@ -326,6 +329,16 @@ public class SilencerDataSheet
 					break;
 				}
 			}
+		}
+	}
+
+	/// <summary>The quote line of this silencer, made on first use.</summary>
+	public QuoteItem Item {
+		get {
+			if ((item == null)) {
+				item = new QuoteItem(this, location, designation);
+			}
+			return item;
 		}
 	}
 

@@ -96,6 +96,48 @@ public class SilencerProduct
 		}
 	}
 
+	/// <summary>
+	/// Restores what ToHashtable writes. Prices and the original size are not kept there, so they
+	/// stay 0 and the restored size counts as the original.
+	/// </summary>
+	public SilencerProduct(Hashtable table)
+	{
+		ProductCode = (string)table["ProductCode"];
+		originalProductCode = ProductCode;
+		Group = (int)NumberUtilities.GetValueOrDefault(table, "Group", 0);
+		RangeID = (ValueType)NumberUtilities.GetValueOrDefault(table, "SilencerRangeID", null);
+		Size = (int)table["Size"];
+		Height = (int)table["Height"];
+		Length = (int)table["Length"];
+		Airway = (int)NumberUtilities.GetValueOrDefault(table, "Airway", 0);
+		this.SoundLevels = (int[])table["SoundLevel"];
+		this.AncillaryLossCalc = (int)NumberUtilities.GetValueOrDefault(table, "AncLossCalc", 0);
+		this.WeightValue = (double)NumberUtilities.GetValueOrDefault(table, "Weight", 0.0);
+		this.SplitterWidth = (int)NumberUtilities.GetValueOrDefault(table, "SplitterWidth", 0);
+		this.ModuleWidth = (int)NumberUtilities.GetValueOrDefault(table, "ModuleWidth", 0);
+		this.MaxWidth = (int)NumberUtilities.GetValueOrDefault(table, "MaxWidth", 0);
+		this.IncrementHeight = (int)NumberUtilities.GetValueOrDefault(table, "IncHeight", 0);
+		this.freeArea = (double)NumberUtilities.GetValueOrDefault(table, "FreeArea", 0.0);
+		this.extDiameter = (int)NumberUtilities.GetValueOrDefault(table, "ExtDia", NumberUtilities.GetValueOrDefault(table, "ExtraDiameter", 0));
+		this.podDiameter = (int)NumberUtilities.GetValueOrDefault(table, "PodDia", 0);
+		this.kFactor = (double)NumberUtilities.GetValueOrDefault(table, "KFactor", 0.0);
+		this.noOfHoles = (int)NumberUtilities.GetValueOrDefault(table, "NoOfHoles", 0);
+		this.holeSize = (string)NumberUtilities.GetValueOrDefault(table, "HoleSize", "");
+		this.pcd = (int)NumberUtilities.GetValueOrDefault(table, "PCD", 0);
+		this.MinimumPriceValue = (double)NumberUtilities.GetValueOrDefault(table, "MinimumPrice", 0.0);
+		// Old binary quotes keep only the range's description and type letter.
+		if (table.Contains("SilencerRange"))
+		{
+			this.ProductRangeValue = new FanModel((Hashtable)table["SilencerRange"]);
+		}
+		else
+		{
+			this.ProductRangeValue = new FanModel((string)table["OldDescription"], (char)(sbyte)table["OldType"]);
+		}
+		originalSize = Size;
+		originalHeight = Height;
+	}
+
 	public SilencerProduct Clone()
 	{
 		SilencerProduct copy = null;

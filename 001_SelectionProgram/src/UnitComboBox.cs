@@ -25,12 +25,13 @@ public class UnitComboBox : ComboBox
 	}
 
 	/// <summary>
-	/// True while Shift is held: the unit change converts the value shown ("Hold Shift to
-	/// convert").
+	/// True when the user changes this box's unit with Shift held: the change converts the value
+	/// shown ("Hold Shift to convert"). A unit box that the form sets to mirror another one (it
+	/// has not the focus) gives false, so the value is converted once.
 	/// </summary>
 	public bool c()
 	{
-		return (Control.ModifierKeys & Keys.Shift) == Keys.Shift;
+		return this.Focused && (Control.ModifierKeys & Keys.Shift) == Keys.Shift;
 	}
 
 	protected override void OnSelectedIndexChanged(EventArgs e)
