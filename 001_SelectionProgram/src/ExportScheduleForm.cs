@@ -1312,6 +1312,181 @@ public partial class ExportScheduleForm : System.Windows.Forms.Form
   #endregion
 
   #region Create and Save Document Methods
+  /// <summary>
+  /// Builds the schedule tables from the chosen fields and the quote's items, then writes them in
+  /// the chosen format.
+  /// </summary>
+  private void btnCreateDocument_Click(object sender, System.EventArgs e)
+  {
+    // Zero or less turns heading repeats off.
+    _IDNumber = NumberUtilities.ParseRoundedInt(txtRepeatHeadings.Text);
+    setupScheduleData();
+    populateScheduleData();
+    if (radExcel.Checked)
+    {
+      ExportData_ExcelFile();
+    }
+    else if (radCSV.Checked)
+    {
+      ExportData_CommaDataFileAlt();
+    }
+    else if (radXML.Checked)
+    {
+      ExportData_XMLFile();
+    }
+    else if (radClipboard.Checked)
+    {
+      ExportData_Clipboard();
+    }
+  }
+  /// <summary>
+  /// Writes the schedule to one sheet with the same headings and layout as the CSV file. The
+  /// extension picks the book: ".xlsx" an XmlBook, any other a BinBook (.xls).
+  /// </summary>
+  private void ExportData_ExcelFile()
+  {
+    libxl.Book excelbook = null;
+    libxl.Sheet excelsheet;
+    libxl.Font cell_font;
+    libxl.Font heading_font;
+    libxl.Font title_font;
+    libxl.Format cell_format;
+    libxl.Format heading_format;
+    libxl.Format title_format;
+    int currentrow = 0;
+    SaveFormatDialog.Filter = "Excel Files (*.xls)|*.xls|Excel 2007 Files (*.xlsx)|*.xlsx";
+    if (SaveFormatDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+    {
+      if (System.IO.Path.GetExtension(SaveFormatDialog.FileName).Equals(".xlsx"))
+      {
+        excelbook = new libxl.XmlBook();
+      }
+      else
+      {
+        excelbook = new libxl.BinBook();
+      }
+      excelbook.setKey("Sample Licensee", "YOUR_LIBXL_LICENSE_KEY");
+      cell_font = excelbook.addFont();
+      cell_font.name = "Arial";
+      cell_font.size = 8;
+      heading_font = excelbook.addFont();
+      heading_font.name = "Arial";
+      heading_font.size = 9;
+      heading_font.bold = true;
+      title_font = excelbook.addFont();
+      title_font.name = "Arial";
+      title_font.size = 12;
+      title_font.bold = true;
+      cell_format = excelbook.addFormat();
+      cell_format.alignH = libxl.AlignH.ALIGNH_CENTER;
+      cell_format.setBorder(libxl.BorderStyle.BORDERSTYLE_THIN);
+      cell_format.setBorderColor(libxl.Color.COLOR_BLACK);
+      cell_format.font = cell_font;
+      heading_format = excelbook.addFormat();
+      heading_format.alignH = libxl.AlignH.ALIGNH_CENTER;
+      heading_format.setBorder(libxl.BorderStyle.BORDERSTYLE_THIN);
+      heading_format.setBorderColor(libxl.Color.COLOR_BLACK);
+      heading_format.font = heading_font;
+      title_format = excelbook.addFormat();
+      title_format.alignH = libxl.AlignH.ALIGNH_LEFT;
+      title_format.font = title_font;
+      excelsheet = excelbook.addSheet("Schedule Data");
+      excelsheet.writeStr(currentrow++, 0, "Schedule Data", title_format);
+      excelsheet.writeStr(currentrow++, 0, "Project :" + (ProjectData.Name ?? string.Empty), null);
+      excelsheet.writeStr(currentrow++, 0, "Engineer :" + (ProjectData.Fans.Consultant ?? string.Empty), null);
+      if (FansScheduleData.Rows.Count > 0)
+      {
+        currentrow++;
+        excelsheet.writeStr(currentrow++, 0, "Fan Data", title_format);
+        currentrow = writeScheduleSheet(excelsheet, currentrow, FansScheduleData, heading_format, cell_format);
+      }
+      if (SilencersScheduleData.Rows.Count > 0)
+      {
+        currentrow++;
+        excelsheet.writeStr(currentrow++, 0, "Silencer Data", title_format);
+        excelsheet.writeStr(currentrow++, 0, "Engineer :" + (ProjectData.Silencers.Consultant ?? string.Empty), null);
+        currentrow = writeScheduleSheet(excelsheet, currentrow, SilencersScheduleData, heading_format, cell_format);
+      }
+      if (Settings.useDatabase && OtherScheduleData.Rows.Count > 0)
+      {
+        currentrow++;
+        excelsheet.writeStr(currentrow++, 0, "Other Data", title_format);
+        excelsheet.writeStr(currentrow++, 0, "Engineer :" + (ProjectData.OtherItems.Consultant ?? string.Empty), null);
+        currentrow = writeScheduleSheet(excelsheet, currentrow, OtherScheduleData, heading_format, cell_format);
+      }
+      excelsheet.setCol(0, 40, 16);
+      try
+      {
+        excelbook.save(SaveFormatDialog.FileName);
+        this.Close();
+        Process.Start(SaveFormatDialog.FileName);
+      }
+      catch (System.Exception ex)
+      {
+        System.Windows.Forms.MessageBox.Show("Could not save the file (" + ex.Message + ")");
+      }
+    }
+  }
+  /// <summary>
+  /// Writes one schedule table from currentrow on and returns the row after it. Horizontal layout
+  /// gives a heading row and one row per item; vertical layout one row per field, its caption
+  /// first, and an empty row for a blank. Headings repeat every _IDNumber items as in the CSV file.
+  /// </summary>
+  private int writeScheduleSheet(libxl.Sheet excelsheet, int currentrow, DataTable scheduleData, libxl.Format heading_format, libxl.Format cell_format)
+  {
+    int currentcol;
+    if (radHorizontal.Checked)
+    {
+      int i = 0;
+      writeScheduleHeadings(excelsheet, currentrow++, scheduleData, heading_format);
+      foreach (DataRow Row in scheduleData.Rows)
+      {
+        if (_IDNumber > 0 && i % _IDNumber == 0 && i > 0)
+        {
+          writeScheduleHeadings(excelsheet, currentrow++, scheduleData, heading_format);
+        }
+        currentcol = 0;
+        foreach (DataColumn Column in scheduleData.Columns)
+        {
+          WriteDataValue(excelsheet, currentrow, currentcol++, cell_format, Column, Row);
+        }
+        currentrow++;
+        i++;
+      }
+    }
+    else if (radVertical.Checked)
+    {
+      foreach (DataColumn Column in scheduleData.Columns)
+      {
+        if (!Column.ColumnName.Contains("Blank"))
+        {
+          currentcol = 0;
+          excelsheet.writeStr(currentrow, currentcol++, Column.Caption, heading_format);
+          for (int iRow = 0; iRow < scheduleData.Rows.Count; iRow++)
+          {
+            if (_IDNumber > 0 && iRow % _IDNumber == 0 && iRow > 0)
+            {
+              excelsheet.writeStr(currentrow, currentcol++, Column.Caption, heading_format);
+            }
+            WriteDataValue(excelsheet, currentrow, currentcol++, cell_format, Column, scheduleData.Rows[iRow]);
+          }
+        }
+        currentrow++;
+      }
+    }
+    return currentrow;
+  }
+  private void writeScheduleHeadings(libxl.Sheet excelsheet, int currentrow, DataTable scheduleData, libxl.Format heading_format)
+  {
+    int currentcol = 0;
+    foreach (DataColumn ColumnHeading in scheduleData.Columns)
+    {
+      if (ColumnHeading.ColumnName.Contains("Blank"))
+        excelsheet.writeStr(currentrow, currentcol++, string.Empty, heading_format);
+      else
+        excelsheet.writeStr(currentrow, currentcol++, ColumnHeading.Caption, heading_format);
+    }
+  }
   private void ExportData_Clipboard()
   {
     string excelstring = null;

@@ -7,14 +7,30 @@ using System.Windows.Forms;
 /// </summary>
 public partial class MainForm
 {
-	/// <summary>The quote being worked on; a new one is started when the main window opens.</summary>
-	public QuoteProject Project = null;
+	private QuoteProject project = null;
 
 	private ProductListForm productList = null;
 	private ToolStripMenuItem mnuNewQuote;
 	private ToolStripMenuItem mnuOpenQuoteFile;
 	private ToolStripMenuItem mnuSaveQuoteFile;
 	private ToolStripMenuItem mnuSaveQuote;
+
+	/// <summary>
+	/// The quote being worked on; a new one is started when the main window opens. It is also
+	/// AppContext.Current, through which the lines price themselves.
+	/// </summary>
+	public QuoteProject Project
+	{
+		get
+		{
+			return this.project;
+		}
+		set
+		{
+			this.project = value;
+			AppContext.Current = value;
+		}
+	}
 
 	/// <summary>Called from InitializeComponent: puts the quote commands at the top of the File menu.</summary>
 	private void AddQuoteCommands()
@@ -48,7 +64,6 @@ public partial class MainForm
 			project.LoadPlanSettings(this.connection);
 			project.LoadProbabilitySetting(this.connection);
 		}
-		project.IsUnsaved = false;
 		return project;
 	}
 

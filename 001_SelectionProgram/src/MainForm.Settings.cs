@@ -46,6 +46,8 @@ public partial class MainForm
 	public string outputCurrencySymbol = "$";
 	#endregion
 
+	private ToolStripMenuItem mnuPreferences;
+
 	#region Lists (loaded at login)
 	public ArrayList salesmen = new ArrayList();
 	public ArrayList contractors = new ArrayList();
@@ -207,9 +209,24 @@ public partial class MainForm
 		}
 	}
 
-	/// <summary>Called from InitializeComponent: keeps the settings when the main window closes.</summary>
+	/// <summary>
+	/// Called from InitializeComponent: puts "Preferences" above Exit in the File menu, loads the
+	/// lists when the main window opens (after the login) and keeps the settings when it closes.
+	/// </summary>
 	private void InitializeSettings()
 	{
+		this.mnuPreferences = new ToolStripMenuItem("&Preferences...", null, new EventHandler(this.mnuPreferences_Click));
+		this.mnuFile.DropDownItems.Insert(this.mnuFile.DropDownItems.IndexOf(this.mnuExit), this.mnuPreferences);
+		this.Load += delegate { this.LoadLists(); };
 		this.FormClosed += delegate { this.SaveRegistrySettings(); };
+	}
+
+	private void mnuPreferences_Click(object sender, EventArgs e)
+	{
+		using (PreferencesForm preferences = new PreferencesForm())
+		{
+			preferences.Owner = this;
+			preferences.ShowDialog();
+		}
 	}
 }

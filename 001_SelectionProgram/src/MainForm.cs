@@ -42,6 +42,7 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.mnuExit = new ToolStripMenuItem("E&xit");
 		this.mnuExit.Click += new EventHandler(this.mnuExit_Click);
 		this.mnuFile.DropDownItems.Add(this.mnuExit);
+		this.AddQuoteCommands();
 		this.mainMenu.Items.Add(this.mnuFile);
 		this.MainMenuStrip = this.mainMenu;
 		this.Controls.Add(this.mainMenu);
@@ -50,6 +51,7 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.StartPosition = FormStartPosition.CenterScreen;
 		this.Text = "Product Selection Program";
 		this.InitializeSettings();
+		this.AddAcousticCommands();
 	}
 
 	/// <summary>

@@ -11,6 +11,7 @@ public class ProductListForm : Form
 {
 	private static readonly string[] PartNames = new string[] { "Fans", "Silencers", "Other Items" };
 
+	private Label lblQuote;
 	private TabControl tabParts;
 	private ListView[] lineLists = new ListView[3];
 	private ListBox[] noteLists = new ListBox[3];
@@ -32,6 +33,7 @@ public class ProductListForm : Form
 
 	private void InitializeComponent()
 	{
+		this.lblQuote = new Label();
 		this.tabParts = new TabControl();
 		this.pnlButtons = new FlowLayoutPanel();
 		this.btnOpen = new Button();
@@ -79,6 +81,9 @@ public class ProductListForm : Form
 			this.totalLabels[i] = total;
 		}
 		this.tabParts.Dock = DockStyle.Fill;
+		this.lblQuote.Dock = DockStyle.Top;
+		this.lblQuote.Height = 22;
+		this.lblQuote.TextAlign = ContentAlignment.MiddleLeft;
 		this.btnOpen.Text = "Open";
 		this.btnOpen.Click += new EventHandler(this.btnOpen_Click);
 		this.btnRemove.Text = "Remove";
@@ -92,10 +97,15 @@ public class ProductListForm : Form
 		this.btnSave.Text = "Save";
 		this.btnSave.Click += new EventHandler(this.btnSave_Click);
 		this.pnlButtons.Controls.AddRange(new Control[] { this.btnOpen, this.btnRemove, this.btnAddNote, this.btnEditNote, this.btnRemoveNote, this.btnSave });
+		foreach (Button button in this.pnlButtons.Controls)
+		{
+			button.AutoSize = true;
+		}
 		this.pnlButtons.Dock = DockStyle.Bottom;
 		this.pnlButtons.Height = 32;
 		this.Controls.Add(this.tabParts);
 		this.Controls.Add(this.pnlButtons);
+		this.Controls.Add(this.lblQuote);
 		this.ClientSize = new Size(720, 420);
 		this.Name = "ProductList";
 		this.Text = "Schedule";
@@ -140,7 +150,7 @@ public class ProductListForm : Form
 		QuoteProject project = this.Project;
 		string format = project.ShowDecimal ? "0.00" : "0";
 		this.isLoading = true;
-		this.Text = "Schedule - " + (project.QuoteNumber.Length > 0 ? project.QuoteNumber + " " : "") + project.Name;
+		this.lblQuote.Text = "Quote " + (project.QuoteNumber.Length > 0 ? project.QuoteNumber : "(not saved)") + "   " + project.Name;
 		for (int i = 0; i < 3; i++)
 		{
 			QuotePart part = this.GetPart(i);
@@ -207,9 +217,9 @@ public class ProductListForm : Form
 		{
 			return;
 		}
-		// The fan line's data sheet (MainForm.ShowScheduleForm) and the silencer line's
-		// (MainForm.ShowDetailList) come with their own issues; until then a line cannot be opened.
-		MessageBox.Show("This line can not be opened here yet.", "Product Selection Program", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+		// NOTE: a fan line opens in its data sheet (MainForm.ShowScheduleForm(line)) and a silencer
+		// line in its own (MainForm.ShowDetailList(line)); those come with their issues and are
+		// called from here once they are in the build.
 	}
 
 	private void btnRemove_Click(object sender, EventArgs e)

@@ -1993,8 +1993,10 @@ public partial class ProformaDialog : Form
         txtContactName.DataBindings.Add("Text", CurrentProformaSheet, "Contact_Name", false, DataSourceUpdateMode.OnPropertyChanged);
         txtPhone.DataBindings.Add("Text", CurrentProformaSheet, "Phone", false, DataSourceUpdateMode.OnPropertyChanged);
         txtDeliveryAddress.DataBindings.Add("Text", CurrentProformaSheet, "DeliveryAddress", false, DataSourceUpdateMode.OnPropertyChanged);
-        dtpDespatchDate.DataBindings.Add("Text", CurrentProformaSheet, "DespatchDate", false, DataSourceUpdateMode.OnPropertyChanged);
-        dtpOrderDate.DataBindings.Add("Text", CurrentProformaSheet, "Order_Date", false, DataSourceUpdateMode.OnPropertyChanged);
+        // The dates are bound by Value: Mono's DateTimePicker reads Text only in its own display
+        // format, so a date pushed as text throws.
+        dtpDespatchDate.DataBindings.Add("Value", CurrentProformaSheet, "DespatchDate", false, DataSourceUpdateMode.OnPropertyChanged);
+        dtpOrderDate.DataBindings.Add("Value", CurrentProformaSheet, "Order_Date", false, DataSourceUpdateMode.OnPropertyChanged);
         // Bound by index, so the order of the combo items must match the stored
         // DeliveryInstructions values.
         cbDeliveryInstructions.DataBindings.Add("SelectedIndex", CurrentProformaSheet, "DeliveryInstructions", false, DataSourceUpdateMode.OnPropertyChanged);

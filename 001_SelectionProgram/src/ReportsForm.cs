@@ -1062,6 +1062,30 @@ public partial class ReportsForm : Form
         }
     }
 
+    /// <summary>
+    /// Exports the listed rows: a ".csv" name writes a CSV file, any other an Excel workbook
+    /// (ExportToExcel writes ".xls" and ".xlsx"). Both exports read Items[0], so an empty list
+    /// exports nothing.
+    /// </summary>
+    private void btnExport_Click(object sender, EventArgs e)
+    {
+        if (this.lvwResults.Items.Count > 0)
+        {
+            this.saveDialog.Filter = "Excel Files (*.xls)|*.xls|Excel 2007 Files (*.xlsx)|*.xlsx|CSV Files (*.csv)|*.csv";
+            if (this.saveDialog.ShowDialog() == DialogResult.OK)
+            {
+                if (Path.GetExtension(this.saveDialog.FileName).Equals(".csv"))
+                {
+                    this.ExportToCsv(this.lvwResults);
+                }
+                else
+                {
+                    this.ExportToExcel(this.lvwResults);
+                }
+            }
+        }
+    }
+
     private void btnCancel_Click(object sender, EventArgs e)
     {
         Close();

@@ -469,6 +469,46 @@ public partial class FanCurveChart
         return found;
     }
 
+    /// <summary>
+    /// Moves the duty to a flow and pressure (unit 0): the fan's operating point is found again
+    /// on its curve, and _Deleted tells the form.
+    /// </summary>
+    public void b(double flow, double pressure)
+    {
+        this.selection.Criteria.Airflow = flow;
+        this.selection.Criteria.Pressure = pressure;
+        this.selection.d(this.selection.Model.f(flow, pressure, 95, int.MaxValue));
+        OnDeleted(this, EventArgs.Empty);
+    }
+
+    /// <summary>
+    /// Drags the duty to a point of the pressure chart. With AllowSelectedChange (Shift held at the
+    /// press) the fan whose curve passes nearest the point becomes the selected one.
+    /// </summary>
+    public void MoveOperatingPoint(int X_Pos, int Y_Pos)
+    {
+        double flow = FromX(X_Pos);
+        double pressure = FromPressureY(Y_Pos);
+        if (flow <= 0 || pressure <= 0)
+        {
+            return;
+        }
+        if (allowSelectedChange)
+        {
+            ProductModel nearest = this.selection.Model;
+            for (int i = 0; i < curves.Count; i++)
+            {
+                ProductModel item = (ProductModel)curves[i];
+                if (flow >= item.CurveEndX1 && flow <= item.CurveEndX2 && System.Math.Abs(item.ad(flow) - pressure) < System.Math.Abs(nearest.ad(flow) - pressure))
+                {
+                    nearest = item;
+                }
+            }
+            this.selection.Model = nearest;
+        }
+        b(flow, pressure);
+    }
+
     public void SetAxisScale(AxisScale New_AxisScale)
     {
         axisScale = New_AxisScale;
@@ -1180,7 +1220,9 @@ public partial class FanCurveChart
         {
             pressureImage = new System.Drawing.Bitmap(Images_Width, FanCurve_Height);
             powerImage = new System.Drawing.Bitmap(Images_Width, PowerCurve_Height);
-            efficiencyImage = new System.Drawing.Bitmap(Images_Width, EfficiencyCurve_Height);
+            // Mono gives the panels of a hidden SplitContainer no height (the data sheet hides its
+            // efficiency chart for the standard brand); a 1 px high image stands in then.
+            efficiencyImage = new System.Drawing.Bitmap(Images_Width, System.Math.Max(EfficiencyCurve_Height, 1));
             PrepareCanvas(null, pressureImage);
             RecalculateScales();
         }

@@ -68,11 +68,22 @@ public class PreferencesTests
 		MainForm first = new MainForm();
 		int airflow = first.GetUnitSetting("Airflow");
 		int maxTolerance = first.GetUnitSetting("MaxTolerance");
-		first.SetUnitSetting("Airflow", airflow == 2 ? 1 : 2);
-		first.SetUnitSetting("MaxTolerance", 135);
-		first.SaveRegistrySettings();
+		int newAirflow = airflow == 2 ? 1 : 2;
+		PreferencesForm preferences = new PreferencesForm();
+		preferences.Owner = first;
+		preferences.Show();
+		Ui.Get<ComboBox>(preferences, "cboAirFlow").SelectedIndex = newAirflow;
+		Ui.Get<TextBox>(preferences, "txtToleranceMin").Text = "100";
+		Ui.Get<TextBox>(preferences, "txtToleranceMax").Text = "90";
+		var messages = Ui.Answering(() => Ui.Call(preferences, "btnSaveDetails_Click", null, System.EventArgs.Empty));
+		Assert.Equal(new[] { "The maximum tolerance cannot be less than minimum tolerance." }, messages);
+		Ui.Get<TextBox>(preferences, "txtToleranceMax").Text = "135";
+		messages = Ui.Answering(() => Ui.Call(preferences, "btnSaveDetails_Click", null, System.EventArgs.Empty));
+		Assert.Empty(messages);
+		Assert.True(preferences.IsDisposed || !preferences.Visible);
+
 		MainForm second = new MainForm();
-		Assert.Equal(airflow == 2 ? 1 : 2, second.GetUnitSetting("Airflow"));
+		Assert.Equal(newAirflow, second.GetUnitSetting("Airflow"));
 		Assert.Equal(135, second.GetUnitSetting("MaxTolerance"));
 		second.SetUnitSetting("Airflow", airflow);
 		second.SetUnitSetting("MaxTolerance", maxTolerance);
