@@ -14,12 +14,21 @@ public partial class FanSpecForm : Form
 
 	/// <summary>
 	/// Fills the panels that follow from the fan's range and duty once the chart exists: the
-	/// required duty, the motor, the range's note, and the efficiency bands the fan meets (the
-	/// NCC/BCA J5.2 years: static efficiency for 2006, total efficiency for 2010, specific fan
-	/// power for 2013, each year's "(with filters)" note shown when only the relaxed limit is met).
+	/// range's construction figures, the required duty, the motor, the range's note, and the
+	/// efficiency bands the fan meets (the NCC/BCA J5.2 years: static efficiency for 2006, total
+	/// efficiency for 2010, specific fan power for 2013, each year's "(with filters)" note shown
+	/// when only the relaxed limit is met).
 	/// </summary>
 	private void CreateBandingPanels()
 	{
+		CentrifugalFan fan = FanSelection as CentrifugalFan;
+		this.DetailBox22.Text = FanSelection.Range.GetImpellerTypeName();
+		this.FieldBox9.Text = FanSelection.Impeller.ToString();
+		this.FieldBox4.Text = FanSelection.HubSize > 0 ? FanSelection.HubSize.ToString() : "-";
+		this.FieldBox10.Text = fan != null && fan.Blades > 0 ? fan.Blades.ToString() : "-";
+		// RefreshResults writes the pitch of an adjustable pitch fan.
+		this.FieldBox3.Text = "-";
+		this.DetailBox63.Text = fan != null ? fan.ManufacturingCode : "";
 		this.OptionLabel2.Text = "Static Pressure: (" + UnitConverter.PressureUnits[ColumnCount] + ")";
 		this.ExtraLabel3.Text = "Pressure, Static: (" + UnitConverter.PressureUnits[ColumnCount] + ")";
 		this.UpdateAirflowPressure(false);

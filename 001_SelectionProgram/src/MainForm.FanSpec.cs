@@ -31,8 +31,17 @@ public partial class MainForm
 	public void AddBinding(Control control, string propertyName, object dataSource, string dataMember)
 	{
 		Binding binding = new Binding(propertyName, dataSource, dataMember, true);
-		binding.FormatString = "0.##";
+		// Through the Format event: Mono's bindings ignore FormatString.
+		binding.Format += new ConvertEventHandler(FormatNumber);
 		control.DataBindings.Add(binding);
+	}
+
+	private static void FormatNumber(object sender, ConvertEventArgs e)
+	{
+		if (e.Value is double)
+		{
+			e.Value = ((double)e.Value).ToString("0.##");
+		}
 	}
 
 	/// <summary>Removes the bindings of a control and of everything in it.</summary>

@@ -50,6 +50,7 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.ClientSize = new System.Drawing.Size(1024, 720);
 		this.StartPosition = FormStartPosition.CenterScreen;
 		this.Text = "Product Selection Program";
+		this.AddReportCommands();
 		this.InitializeSettings();
 		this.AddAcousticCommands();
 	}
