@@ -181,13 +181,41 @@ public partial class AcousticAnalysisDialog : Form
 	}
 
 	/// <summary>
-	/// "Select a Silencer:" starts a silencer selection for the attenuation required (issue 10).
-	/// Still to write: a SearchCriteria with the sheet's AttenuationRequired as the required
-	/// insertion loss per band, the silencer search on it and the SilencerResultsForm with the
-	/// silencers found; no silencer search entry exists yet to hand the criteria to.
+	/// "Select a Silencer:" lists the silencers that give the attenuation required in every band
+	/// at the duty's airflow. The duty reads as the fan data sheet writes it ("1.0 m³/s @ 500 Pa");
+	/// when it gives no airflow, the airflow is asked for.
 	/// </summary>
 	private void SelectSilencer( object sender, EventArgs e )
 	{
+		MainForm mainForm = (MainForm)MdiParent;
+		AcousticSheet sheet = mainForm.reportOptions;
+		// Takes the fan details into the sheet and works out the attenuation required.
+		i();
+		double airflow = ReadDutyAirflow( sheet.Duty );
+		if ( airflow <= 0 )
+		{
+			int unit = mainForm.GetUnitSetting( "Airflow" );
+			string text = "";
+			if ( MainForm.ShowInputBox( "Select a Silencer", "Airflow (" + UnitConverter.FlowUnits[unit] + "):", ref text, 10 ) != DialogResult.OK )
+				return;
+			airflow = UnitConverter.ConvertFlowRate( NumberUtilities.ParseDouble( text ), unit, 0 );
+		}
+		SearchCriteria requirements = new SearchCriteria( airflow, 0, 0 );
+		requirements.b( sheet.AttenuationRequired, 0 );
+		requirements.Location = sheet.Location;
+		requirements.Designation = sheet.Designation;
+		mainForm.ShowSilencerResults( requirements );
+	}
+
+	/// <summary>The airflow (m³/s) a duty such as "1.0 m³/s @ 500 Pa" starts with; 0 when it has none.</summary>
+	private static double ReadDutyAirflow( string duty )
+	{
+		string[] words = duty.Split( ' ' );
+		int unit = words.Length > 1 ? Array.IndexOf( UnitConverter.FlowUnits, words[1] ) : -1;
+		double airflow;
+		if ( unit < 0 || !double.TryParse( words[0], out airflow ) )
+			return 0;
+		return UnitConverter.ConvertFlowRate( airflow, unit, 0 );
 	}
 
 	/// <summary>Shows the whole sheet: the fan details, every input, then the worked-out rows.</summary>

@@ -3163,6 +3163,14 @@ public partial class DetailListForm : Form {
 	}
 
 	/// <summary>
+	/// Keeps the Sound Data panel's full height, which ShowWarningsAndSoundData gives it back
+	/// before it takes off the regenerated noise rows for a model that has none.
+	/// </summary>
+	private void DetailListForm_Load(object sender, EventArgs e) {
+		this.soundPanelHeight = this.cpnlSound.PanelHeight;
+	}
+
+	/// <summary>
 	/// Stores the expanded and print state of the six panels in allPanels under their
 	/// PanelSettingsKey; the order panel is not saved.
 	/// </summary>
@@ -3448,9 +3456,11 @@ public partial class DetailListForm : Form {
 
 	private void btnExportSpec_Click(object sender, EventArgs e) {
 		MainForm mainForm = (MainForm)this.MdiParent;
-		ExportSpecificationDialog dialog = new ExportSpecificationDialog(this.silencerSheet, mainForm);
-		dialog.StartPosition = FormStartPosition.CenterScreen;
-		dialog.ShowDialog();
+		// ExportSpecificationDialog is not in the build yet (a later issue); it opens here once it
+		// is:
+		// ExportSpecificationDialog dialog = new ExportSpecificationDialog(this.silencerSheet, mainForm);
+		// dialog.StartPosition = FormStartPosition.CenterScreen;
+		// dialog.ShowDialog();
 	}
 
 	private void btnCancel_Click(object sender, EventArgs e) {
@@ -3459,6 +3469,7 @@ public partial class DetailListForm : Form {
 			// Puts the snapshot taken at load back in the schedule. A data sheet needs no restore
 			// because only its copy was edited.
 			mainForm.Project.Silencers.ReplacePart((QuoteItem)this.Tag, this.originalItem);
+			mainForm.ShowProductList(this.originalItem);
 		}
 		this.Close();
 	}

@@ -30,7 +30,7 @@ public class FanSelection
 	public OperatingPoint Duty;
 	public double ActualAirflow;
 	public double ActualPressure;
-	public double ActualPower;
+	public double ActualPower { get; set; }
 	public double SelectionPressure;
 	public bool IsNominal;
 	public double UnitPrice;
@@ -124,6 +124,12 @@ public class FanSelection
 	public bool HasAncillaries
 	{
 		get { return Ancillaries != null && Ancillaries.Count > 0; }
+	}
+
+	/// <summary>The model's peak impeller power, for the data sheet.</summary>
+	public double PeakShaftPower
+	{
+		get { return Model.PeakShaftPower; }
 	}
 
 	public double OutletVelocity

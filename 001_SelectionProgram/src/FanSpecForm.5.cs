@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Drawing;
-using System.IO;
 using System.Windows.Forms;
 
 /// <summary>

@@ -47,6 +47,13 @@ public partial class MainForm
 	/// <summary>Removes the bindings of a control and of everything in it.</summary>
 	public void ClearDataBindings(Control control)
 	{
+		// Mono keeps a removed binding writing the control's value back into its old source (a
+		// sheet opened for another fan would rename the first one); one set never to update its
+		// source can't.
+		foreach (Binding binding in control.DataBindings)
+		{
+			binding.DataSourceUpdateMode = DataSourceUpdateMode.Never;
+		}
 		control.DataBindings.Clear();
 		foreach (Control child in control.Controls)
 		{

@@ -46,6 +46,7 @@ public partial class MainForm
 	public string outputCurrencySymbol = "$";
 	#endregion
 
+	private ToolStripMenuItem mnuSummaryInformation;
 	private ToolStripMenuItem mnuPreferences;
 
 	#region Lists (loaded at login)
@@ -210,15 +211,33 @@ public partial class MainForm
 	}
 
 	/// <summary>
-	/// Called from InitializeComponent: puts "Preferences" above Exit in the File menu, loads the
-	/// lists when the main window opens (after the login) and keeps the settings when it closes.
+	/// Called from InitializeComponent: puts "Summary Information" and "Preferences" above Exit in
+	/// the File menu, loads the lists when the main window opens (after the login) and keeps the
+	/// settings when it closes.
 	/// </summary>
 	private void InitializeSettings()
 	{
+		this.mnuSummaryInformation = new ToolStripMenuItem("Summary &Information...", null, new EventHandler(this.mnuSummaryInformation_Click));
 		this.mnuPreferences = new ToolStripMenuItem("&Preferences...", null, new EventHandler(this.mnuPreferences_Click));
+		this.mnuFile.DropDownItems.Insert(this.mnuFile.DropDownItems.IndexOf(this.mnuExit), this.mnuSummaryInformation);
 		this.mnuFile.DropDownItems.Insert(this.mnuFile.DropDownItems.IndexOf(this.mnuExit), this.mnuPreferences);
 		this.Load += delegate { this.LoadLists(); };
 		this.FormClosed += delegate { this.SaveRegistrySettings(); };
+	}
+
+	/// <summary>
+	/// The current quote's summary (addressee, freight, availability, product lines, notes);
+	/// OK and Print apply the changes to the quote.
+	/// </summary>
+	private void mnuSummaryInformation_Click(object sender, EventArgs e)
+	{
+		using (SummaryInformationForm summary = new SummaryInformationForm(this.connection))
+		{
+			summary.CurrentQuote = this.Project;
+			summary.ProjectDetails = this.GetProjectData();
+			summary.CurrentSession = this;
+			summary.ShowDialog(this);
+		}
 	}
 
 	private void mnuPreferences_Click(object sender, EventArgs e)

@@ -53,6 +53,7 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.AddReportCommands();
 		this.InitializeSettings();
 		this.AddAcousticCommands();
+		this.AddSelectionCommands();
 	}
 
 	/// <summary>

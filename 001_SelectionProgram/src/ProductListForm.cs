@@ -217,9 +217,13 @@ public class ProductListForm : Form
 		{
 			return;
 		}
-		// NOTE: a fan line opens in its data sheet (MainForm.ShowScheduleForm(line)) and a silencer
-		// line in its own (MainForm.ShowDetailList(line)); those come with their issues and are
-		// called from here once they are in the build.
+		// A silencer line opens in its data sheet.
+		if (line is QuoteItem)
+		{
+			((MainForm)this.MdiParent).ShowDetailList(line);
+		}
+		// NOTE: a fan line opens in its data sheet (MainForm.ShowScheduleForm(line)); that comes
+		// with its issue and is called from here once it is in the build.
 	}
 
 	private void btnRemove_Click(object sender, EventArgs e)

@@ -11,15 +11,15 @@ using System.Data;
 public class ProductModel
 {
 	public FanRange Range;
-	public string ProductCodeOnly = "";
-	public int Diameter;
+	public string ProductCodeOnly { get; set; } = "";
+	public int Diameter { get; set; }
 	public int HubSize;
-	public double FanSpeed;
+	public double FanSpeed { get; set; }
 	public double FanFrequency = 50.0;
 	public double AirDensity = 1.204;
 	public MotorModel CurrentMotor;
 	public string MotorTypeCode = "";
-	public double Weight;
+	public double Weight { get; set; }
 	public double MinimumPrice;
 	public int SoundLevelAt3m;
 	public char Impeller;
@@ -293,6 +293,15 @@ public class ProductModel
 	{
 		get { return m(d()) / 100.0; }
 	}
+
+	/// <summary>The range's description, for the data sheet's "Type" box.</summary>
+	public string RangeDescription
+	{
+		get { return Range.Description; }
+	}
+
+	/// <summary>The construction class, which a data sheet may set for a non-standard fan.</summary>
+	public string ContructionClass { get; set; } = "";
 
 	public double PeakShaftPower
 	{

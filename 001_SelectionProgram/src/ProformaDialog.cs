@@ -2763,7 +2763,7 @@ public partial class ProformaDialog : Form
         }
         catch (Exception)
         {
-            // Without a PDF viewer the file is only named.
+            // Where no program opens PDF files the file is only named.
             System.Windows.Forms.MessageBox.Show("The Proforma Job Sheet was saved as " + fileName, "Product Selection Program", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
         return true;

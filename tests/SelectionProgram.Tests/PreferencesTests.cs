@@ -109,4 +109,57 @@ public class PreferencesTests
 		contractors.Dispose();
 		main.Dispose();
 	}
+
+	[Fact]
+	public void SummaryAddresseeAndNotesAreSavedWithTheQuote()
+	{
+		MainForm main = Connected();
+		main.salesPerson = "Admin";
+		main.LoadLists();
+		main.NewQuote();
+
+		// the administrator adds a summary note through Edit Summary Notes
+		SummaryNotesForm editNotes = new SummaryNotesForm();
+		editNotes.odbcConnection = main.connection;
+		editNotes.Owner = main;
+		editNotes.Show();
+		Timer answer = new Timer();
+		answer.Interval = 50;
+		answer.Tick += delegate
+		{
+			foreach (Form form in Application.OpenForms.OfType<ChangeCaseNoteForm>().ToList())
+			{
+				Ui.Get<TextBox>(form, "commentTextBox").Text = "Delivery ex works";
+				Ui.Get<Button>(form, "okButton").PerformClick();
+			}
+		};
+		answer.Start();
+		Ui.Call(editNotes, "btnAdd_Click", null, System.EventArgs.Empty);
+		answer.Dispose();
+		Assert.Empty(Ui.Answering(() => Ui.Call(editNotes, "btnSave_Click", null, System.EventArgs.Empty)));
+		editNotes.Dispose();
+
+		SummaryInformationForm summary = new SummaryInformationForm(main.connection);
+		summary.CurrentQuote = main.Project;
+		summary.ProjectDetails = main.GetProjectData();
+		summary.CurrentSession = main;
+		summary.Show();
+		ComboBox company = Ui.Get<ComboBox>(summary, "cbCompany");
+		company.SelectedItem = company.Items.OfType<ContractorRecord>().First(c => c.Contractor == "ACME Mechanical");
+		Assert.Equal("Bob Smith", Ui.Get<TextBox>(summary, "txtContactPerson").Text);
+		Ui.Get<TextBox>(summary, "txtContactPerson").Text = "Jo Bloggs";
+		ListViewItem note = Ui.Get<ListView>(summary, "lvwProjectNotes").Items.Cast<ListViewItem>().First(i => i.Text == "Delivery ex works");
+		Assert.False(note.Checked);
+		note.Checked = true;
+		Ui.Call(summary, "btnSave_Click", null, System.EventArgs.Empty);
+		summary.Dispose();
+
+		Assert.True(main.Project.SaveToDatabase(main.connection), main.Project.LastError);
+		QuoteProject loaded = new QuoteProject(main.GetProjectData());
+		Assert.True(loaded.LoadFromDatabase(main.connection, main.Project.QuoteID), loaded.LastError);
+		Assert.Equal("ACME Mechanical", loaded.ContactContractor.Contractor);
+		Assert.Equal("Jo Bloggs", loaded.ContactContractor.ContactPerson);
+		Assert.Contains(((SummaryNote)note.Tag).Summary_ID, loaded.SummaryNoteIds);
+		main.Dispose();
+	}
 }
