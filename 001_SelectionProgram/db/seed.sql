@@ -16,8 +16,15 @@ INSERT INTO summarynotes (ID, SummaryText, OrderIndex, DefaultSelected) VALUES
 INSERT INTO contractors (ContractorID, Contractor, Contact, Fax, EmailAddress, ContractorStatus) VALUES
  (1, 'ACME Mechanical', 'Bob Smith', '', 'bob@example.com', 0),
  (2, 'Coastal Air Services', 'Ann Lee', '', 'ann@example.com', 0);
+-- The distribution database that the Proforma Job Sheet checks against: Admin's sales code, one
+-- job number already taken, two customer accounts (ACME's found by name for the quote's
+-- contractor) and the stock codes of the fans and silencer the shipped catalogue offers.
+UPDATE salesmen SET SalesCode = 'AB' WHERE SalesID = 1;
 USE distrib;
 INSERT INTO salespeople (SalesPerson, Name) VALUES ('AB', 'Alice B');
+INSERT INTO salesorder (ID) VALUES ('50001');
 USE distrib_cache;
-INSERT INTO customer (CustomerID, CustomerName) VALUES ('000123', 'CONTOSO CONSULTING');
-INSERT INTO stockitem (ProductCode, Description) VALUES ('AX-1', 'Sample fan');
+INSERT INTO customer (CustomerID, CustomerName) VALUES ('000123', 'CONTOSO CONSULTING'), ('000456', 'ACME MECHANICAL');
+INSERT INTO stockitem (ProductCode, Description) VALUES ('AX-1', 'Sample fan'),
+ ('AP630-280-6-25A', 'AP Axial 630 mm, 6 blades at 25 degrees, form A'), ('CI500', 'CI Inline 500 mm'),
+ ('CS0400-0900', 'Circular silencer 400 x 900'), ('FT630', 'Mounting feet 630'), ('IG630', 'Inlet guard 630');

@@ -2736,7 +2736,7 @@ public partial class ProformaDialog : Form
     /// </summary>
     private bool PreviewPJS(bool preview)
     {
-        string fileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Proforma " + m_Project.QuoteNumber + " (" + CurrentProformaSheet.ProformaNumber + ").pdf");
+        string fileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "Proforma " + m_Project.QuoteNumber + "-" + CurrentProformaSheet.PjsID + ".pdf");
         if (!preview)
         {
             saveFilename.FileName = System.IO.Path.GetFileName(fileName);

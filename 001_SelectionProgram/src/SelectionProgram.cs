@@ -178,6 +178,20 @@ public class ElectricSupply
         return er;
     }
 
+    /// <summary>
+    /// Copies of one supply are equal, so a copy selects the catalogue's entry in a list.
+    /// </summary>
+    public override bool Equals(object obj)
+    {
+        ElectricSupply other = obj as ElectricSupply;
+        return other != null && other.Phases == Phases && other.Frequency == Frequency && other.Voltage == Voltage;
+    }
+
+    public override int GetHashCode()
+    {
+        return Phases ^ (Frequency << 4) ^ (Voltage << 12);
+    }
+
     public SupplyFormat ToStringFormat
     {
         get
