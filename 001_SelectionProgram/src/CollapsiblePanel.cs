@@ -162,6 +162,7 @@ public class CollapsiblePanel : Panel
 	protected override void OnSizeChanged(EventArgs e)
 	{
 		base.OnSizeChanged(e);
+		this.pnlHeader.Width = this.ClientSize.Width;
 		// While expanded, a height set from outside (the designer's Size, docking) is the
 		// expanded height.
 		if (this.expanded)

@@ -222,8 +222,11 @@ public class ProductListForm : Form
 		{
 			((MainForm)this.MdiParent).ShowDetailList(line);
 		}
-		// NOTE: a fan line opens in its data sheet (MainForm.ShowScheduleForm(line)); that comes
-		// with its issue and is called from here once it is in the build.
+		// A fan line opens in its data sheet.
+		if (line is FanSelectionLine)
+		{
+			((MainForm)this.MdiParent).ShowScheduleForm(line);
+		}
 	}
 
 	private void btnRemove_Click(object sender, EventArgs e)
