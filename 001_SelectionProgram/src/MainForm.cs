@@ -29,6 +29,8 @@ public partial class MainForm : System.Windows.Forms.Form
 	private MenuStrip mainMenu;
 	private ToolStripMenuItem mnuFile;
 	private ToolStripMenuItem mnuExit;
+	private StatusStrip statusBar;
+	private ToolStripStatusLabel lblUser;
 
 	public MainForm()
 	{
@@ -46,6 +48,10 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.mainMenu.Items.Add(this.mnuFile);
 		this.MainMenuStrip = this.mainMenu;
 		this.Controls.Add(this.mainMenu);
+		this.statusBar = new StatusStrip();
+		this.lblUser = new ToolStripStatusLabel();
+		this.statusBar.Items.Add(this.lblUser);
+		this.Controls.Add(this.statusBar);
 		this.IsMdiContainer = true;
 		this.ClientSize = new System.Drawing.Size(1024, 720);
 		this.StartPosition = FormStartPosition.CenterScreen;
@@ -76,6 +82,7 @@ public partial class MainForm : System.Windows.Forms.Form
 			}
 		}
 		this.Text = "Product Selection Program - " + this.salesPerson;
+		this.lblUser.Text = "Logged in as " + this.salesPerson;
 		return true;
 	}
 

@@ -1467,7 +1467,7 @@ public partial class ProformaDialog : Form
                             SmallTextSize = 7;
                         }
 
-                        int ID = fan.ID;
+                        int ID = fan.Pitch;
                         Row.SubItems.Add(ID.ToString());
 
                         if (fan.SelectedForm - 65 >= 0)
