@@ -4,6 +4,7 @@
 set -euo pipefail
 ROOT="$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)"
 export MONO_IOMAP=all
+mkdir -p /tmp/selection-export
 bash "$ROOT/.ci/setup.sh"
 mariadb-admin --socket=/tmp/selection-mariadb/mysqld.sock -uroot ping >/dev/null 2>&1 || bash "$ROOT/.ci/db.sh"
 dotnet build "$ROOT/001_SelectionProgram/SelectionProgram.csproj" -c Release -nologo -v q
