@@ -56,7 +56,7 @@ public class CentrifugalFan : ProductModel
 			{
 				return ProductCodeOnly;
 			}
-			return code.Replace("%D", Diameter.ToString()).Replace("%H", HubSize.ToString()).Replace("%B", Blades.ToString()).Replace("%P", Pitch.ToString()).Replace("%F", SelectedForm.ToString());
+			return code.Replace("%D", Diameter.ToString()).Replace("%H", HubSize.ToString()).Replace("%B", Blades.ToString()).Replace("%P", Pitch.ToString()).Replace("%F", SelectedForm >= 'A' ? SelectedForm.ToString() : "");
 		}
 	}
 
