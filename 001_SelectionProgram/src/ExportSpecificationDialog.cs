@@ -412,6 +412,45 @@ public partial class ExportSpecificationDialog : Form {
 
    #region Control EventHandlers
    /// <summary>
+   /// Asks for the folder, writes the chosen file format (one file per line, or for the one
+   /// item) and copies the fans' drawings in the chosen drawing format. The files that could not
+   /// be written and the drawings that are not there are listed; the dialog hides once anything
+   /// was exported.
+   /// </summary>
+   private void btnExport_Click(object sender, System.EventArgs e) {
+      if(dlgFolder.ShowDialog(this) != DialogResult.OK)
+         return;
+      anyExported = false;
+      failedFiles = new ArrayList();
+      missingDrawings = new ArrayList();
+      if(!radNoFile.Checked) {
+         CreateDataTable();
+         FillDataTable();
+         if(radXML.Checked)
+            CreateXMLFiles();
+         else if(radCSV.Checked)
+            CreateExcelCSVFiles();
+         else if(radExcelXLS.Checked)
+            CreateExcelFileAsXLS();
+         else if(radExcelXLSX.Checked)
+            CreateExcelFileAsXLSX();
+         else if(radPDF.Checked)
+            CreateHissFiles();
+      }
+      if(!radNoDrawing.Checked)
+         CopyDrawingFiles();
+
+      string message = anyExported ? "The specification data was exported to " + dlgFolder.SelectedPath + "." : "Nothing was exported.";
+      if(failedFiles.Count > 0)
+         message += "\n\nThese files could not be written:\n" + string.Join("\n", (string[])failedFiles.ToArray(typeof(string)));
+      if(missingDrawings.Count > 0)
+         message += "\n\nThese drawings are not available:\n" + string.Join("\n", (string[])missingDrawings.ToArray(typeof(string)));
+      MessageBox.Show(message, "Product Selection Program", MessageBoxButtons.OK, anyExported ? MessageBoxIcon.Asterisk : MessageBoxIcon.Exclamation);
+      if(anyExported)
+         Hide();
+   }
+
+   /// <summary>
    /// The form is hidden rather than closed, so it and its state stay alive. The caller owns
    /// disposal.
    /// </summary>

@@ -57,6 +57,7 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.StartPosition = FormStartPosition.CenterScreen;
 		this.Text = "Product Selection Program";
 		this.AddReportCommands();
+		this.AddPrintCommands();
 		this.AddProformaCommands();
 		this.InitializeSettings();
 		this.AddAcousticCommands();

@@ -115,6 +115,17 @@ public class PdfDocument
     }
 
     /// <summary>
+    /// Turns the page being drawn to A4 landscape (842 by 595 points). What was drawn on it is
+    /// dropped, so callers turn a page before drawing on it; NewPage goes back to portrait.
+    /// </summary>
+    public void SetLandscape()
+    {
+        this.graphics.Dispose();
+        this.page.Orientation = PdfSharp.PageOrientation.Landscape;
+        this.graphics = XGraphics.FromPdfPage(this.page, XGraphicsPdfPageOptions.Replace);
+    }
+
+    /// <summary>
     /// Goes on to a new page that is numbered 1 again.
     /// </summary>
     public void ReindexPages()

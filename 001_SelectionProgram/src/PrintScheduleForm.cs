@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 
 public partial class PrintScheduleForm : Form {
@@ -267,6 +268,47 @@ public partial class PrintScheduleForm : Form {
         set {
             this.separateOtherProductTypes = value;
         }
+    }
+
+    /// <summary>
+    /// Print: the choices are taken and the PDF file to print to is asked for. The caller writes
+    /// the documents there (IsPrinting) once the form has closed; nothing happens when the file
+    /// dialog is cancelled.
+    /// </summary>
+    private void btnPrint_Click(object sender, EventArgs e) {
+        this.TakeChoices();
+        if (saveFileDialog.ShowDialog(this) != DialogResult.OK) {
+            return;
+        }
+        this.OutputFileName = saveFileDialog.FileName;
+        this.IsPrinting = true;
+        this.PrintConfirmed = true;
+        Close();
+    }
+
+    /// <summary>
+    /// Print Preview: the caller writes the documents to a temporary PDF and shows it. In send
+    /// mode (this button is "Send") the caller has already named the file in OutputFileName.
+    /// </summary>
+    private void btnPrintPreview_Click(object sender, EventArgs e) {
+        this.TakeChoices();
+        if (string.IsNullOrEmpty(this.OutputFileName)) {
+            this.OutputFileName = Path.GetTempFileName().Replace(".tmp", ".pdf");
+        }
+        this.IsPrinting = false;
+        this.PrintConfirmed = true;
+        Close();
+    }
+
+    private void TakeChoices() {
+        this.PrintQuote = chkPrintQuote.Checked;
+        this.PrintEquipSchedule = chkPrintSchedule.Checked;
+        this.PrintSpecifications = chkPrintSpecs.Checked;
+        this.CollateByProduct = radCollateProduct.Checked;
+        this.CollateBySpec = radCollateSpec.Checked;
+        this.SuppressPricing = chkSupressPricing.Checked;
+        this.ListAncillarySeparately = chkSeparateAncillaries.Checked;
+        this.SeparateOtherProductTypes = chkSeparateOtherProducts.Checked;
     }
 
     private void btnCancel_Click(object sender, EventArgs e) {

@@ -2024,6 +2024,8 @@ public partial class QuoteProject : INotifyPropertyChanged
                         er.NewPage();
                         ev = 385;
                     }
+                    // The schedule reaches x = 800, so its pages are landscape.
+                    er.SetLandscape();
 
                     if (catalog != null) {
                         catalog.DrawLandscapeHeader(er);
@@ -2217,6 +2219,8 @@ public partial class QuoteProject : INotifyPropertyChanged
                         er.NewPage();
                         ev = 385;
                     }
+                    // The schedule reaches x = 800, so its pages are landscape.
+                    er.SetLandscape();
                     if (catalog != null) {
                         catalog.DrawLandscapeHeader(er);
                     }
@@ -2348,6 +2352,96 @@ public partial class QuoteProject : INotifyPropertyChanged
             }
         }
         return fg;
+    }
+
+    /// <summary>
+    /// The quote's priced pages: the fans (fans) and then the silencers (silencers), each part
+    /// with its own pages in the layout of PrintOtherItems, 22 lines to a page, and its total
+    /// after the last line. printed says whether something is already on the document (each page
+    /// then opens with NewPage) and is returned for the next section. suppressPricing prints "-"
+    /// for the prices and leaves the total out. separateAncillaries prices the lines without
+    /// their ancillaries, which follow in a row of their own.
+    /// </summary>
+    public bool PrintQuoteItems(PdfDocument er, bool printed, bool suppressPricing, bool separateAncillaries, bool fans, bool silencers)
+    {
+        QuotePart[] parts = { fans ? this.Fans : null, silencers ? this.Silencers : null };
+        string[] titles = { "Fans", "Silencers" };
+        float y = 0;
+        for (int p = 0; p < parts.Length; p++) {
+            QuotePart part = parts[p];
+            for (int i = 0; part != null && i < part.Parts.Count; i++) {
+                if (i % 22 == 0) {
+                    if (printed) {
+                        er.NewPage();
+                    }
+                    if (catalog != null) {
+                        catalog.DrawPortraitHeader(er);
+                    }
+                    if (!string.IsNullOrEmpty(this.QuoteNumber)) {
+                        er.DrawText("Quotation " + this.QuoteNumber, 560, 730, 12, true, PdfDocument.TextAlignment.Centre);
+                    }
+                    er.DrawText(titles[p], 560, 715, 12, true, PdfDocument.TextAlignment.Centre);
+                    er.DrawText("Project:", 30, 695, 9, true);
+                    er.DrawText(this.Name, 100, 695, 9, true);
+                    er.DrawText("Date:", 30, 680, 9, true);
+                    er.DrawText(this.QuoteDate.ToString("dd/MM/yyyy"), 100, 680, 9, true);
+                    er.DrawText("Consulting Engineer:", 330, 680, 9, true);
+                    er.DrawText(part.Consultant, 430, 680, 9, false);
+                    er.DrawLine(30, 675, 560, 675, 1);
+                    er.DrawText("Location", 35, 660, 8, true);
+                    er.DrawText("Designation", 115, 660, 8, true);
+                    er.DrawText("Catalogue No.", 195, 660, 8, true);
+                    er.DrawText("Description", 280, 660, 8, true);
+                    er.DrawText("Qty.", 435, 660, 8, true);
+                    er.DrawText("Unit Price", 505, 660, 8, true, PdfDocument.TextAlignment.Centre);
+                    er.DrawText("Total", 560, 660, 8, true, PdfDocument.TextAlignment.Centre);
+                    er.DrawLine(30, 650, 560, 650, 1);
+                    y = 635;
+                    printed = true;
+                }
+                PricedItem line = part.Parts[i] as PricedItem;
+                string description;
+                if (line is FanSelectionLine) {
+                    description = ((FanSelectionLine)line).Selection.Model.Range.Description;
+                } else {
+                    description = ((QuoteItem)line).Selection.Product.Range.Description;
+                }
+                // Alternatives are drawn in italics, as on the other items' pages.
+                er.DrawAlternativeText(line.Location, 35, y, 80, 15, 8, false, line.IsAlternative, PdfDocument.TextAlignment.Left2);
+                er.DrawAlternativeText((line.IsAlternative ? "Alt " : "") + line.Designation, 115, y, 80, 15, 8, false, line.IsAlternative, PdfDocument.TextAlignment.Left2);
+                er.DrawAlternativeText(line.ProductCode, 195, y, 85, 15, 8, false, line.IsAlternative, PdfDocument.TextAlignment.Left2);
+                er.DrawAlternativeText(description, 280, y, 150, 15, 8, false, line.IsAlternative, PdfDocument.TextAlignment.Left2);
+                er.DrawAlternativeText(line.Quantity.ToString(), 435, y, 8, false, line.IsAlternative, PdfDocument.TextAlignment.Left2);
+                er.DrawAlternativeText(suppressPricing ? "-" : this.FormatPrice(line.GetPriceWithFreight(!separateAncillaries)), 505, y, 8, false, line.IsAlternative, PdfDocument.TextAlignment.Centre);
+                er.DrawAlternativeText(suppressPricing ? "-" : this.FormatPrice(line.GetExtendedPrice(!separateAncillaries)), 560, y, 8, false, line.IsAlternative, PdfDocument.TextAlignment.Centre);
+                er.SetColor(0.6f, 0.6f, 0.6f);
+                er.DrawLine(30, y - 12, 560, y - 12, 0.5f);
+                er.SetColor(0, 0, 0);
+                y = y - 25;
+            }
+            if (part == null || part.Parts.Count == 0) {
+                continue;
+            }
+            double total = part.GetPartCost(!separateAncillaries);
+            if (separateAncillaries && part.CountAncillaryItems() > 0) {
+                er.DrawText("Ancillaries", 280, y, 8, false);
+                er.DrawText(part.CountAncillaryItems().ToString(), 435, y, 8, false);
+                er.DrawText(suppressPricing ? "-" : this.FormatPrice(part.GetAncillaryCost()), 560, y, 8, false, PdfDocument.TextAlignment.Centre);
+                total = total + part.GetAncillaryCost();
+                y = y - 25;
+            }
+            if (!suppressPricing) {
+                er.DrawText("Total price for  " + part.GetTotalQuantity() + "  Item(s): " + this.OutputCurrencySymbol, 505, y, 8, true, PdfDocument.TextAlignment.Centre);
+                er.DrawText(this.FormatPrice(total), 560, y, 8, true, PdfDocument.TextAlignment.Centre);
+            }
+        }
+        return printed;
+    }
+
+    /// <summary>Whole prices print with ".00" unless the quote shows decimals, as on the other items' pages.</summary>
+    private string FormatPrice(double price)
+    {
+        return this.ShowDecimal ? price.ToString("0.00") : price.ToString("0") + ".00";
     }
 
     public void PrintOrderAcknowledgement(PdfDocument er, string es)

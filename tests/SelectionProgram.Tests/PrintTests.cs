@@ -1,0 +1,270 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using System.Windows.Forms;
+using System.Xml;
+using PdfSharp.Pdf.IO;
+using SelectionCore.Fan;
+using Xunit;
+
+/// <summary>
+/// Print, Send and Export Specification on a quote of the two fans the shipped catalogue finds
+/// for 2.0 m³/s at 300 Pa (AP630-6-25, CI500) and one silencer, worked as the user does: the
+/// choices ticked on PrintScheduleForm, the file and folder dialogs answered, and the written
+/// files read back.
+/// </summary>
+public class PrintTests
+{
+	private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+	private static MainForm QuoteWithTwoFansAndASilencer()
+	{
+		MainForm main = new MainForm();
+		Assert.True(main.OpenConnections());
+		main.salesPerson = "Admin";
+		main.Show();
+		AncillaryCatalog catalog = main.GetProjectData();
+		FanCriteria criteria = new FanCriteria(2.0, 0, 300.0, 0);
+		criteria.MotorSpec = catalog.az()[0];
+		Assert.True(catalog.ac(criteria));
+		foreach (FanSelection fan in catalog.au())
+		{
+			main.Project.Fans.AddPart(new FanSelectionLine(fan, "Plant room", "EF-" + (main.Project.Fans.Parts.Count + 1)));
+		}
+		SearchCriteria requirements = new SearchCriteria(1.0, 150.0, 0);
+		requirements.b(new[] { 0, 5, 10, 20, 25, 20, 12, 8 }, 0);
+		Assert.True(catalog.FindSilencers(requirements));
+		main.Project.Silencers.AddPart(new QuoteItem(catalog.af()[0], "Plant room", "SA-1"));
+		main.Project.Name = "Print test";
+		main.Project.FreightCharges = 120;
+		return main;
+	}
+
+	/// <summary>Runs the menu command; when its PrintScheduleForm shows, ticks the choices and clicks the button.</summary>
+	private static List<string> Choosing(Action command, Action<PrintScheduleForm> choose)
+	{
+		Timer timer = new Timer();
+		timer.Interval = 50;
+		timer.Tick += delegate
+		{
+			PrintScheduleForm form = Application.OpenForms.OfType<PrintScheduleForm>().FirstOrDefault();
+			// Not while the freight warning of its Load is still up.
+			if (form != null && form.Visible && !Application.OpenForms.Cast<Form>().Any(f => f.GetType().Name.Contains("MessageBox")))
+			{
+				timer.Stop();
+				choose(form);
+			}
+		};
+		timer.Start();
+		try { return Ui.Answering(command); }
+		finally { timer.Stop(); timer.Dispose(); }
+	}
+
+	private static void Tick(PrintScheduleForm form, bool quote, bool schedule, bool specifications, bool suppressPricing)
+	{
+		Ui.Get<CheckBox>(form, "chkPrintQuote").Checked = quote;
+		Ui.Get<CheckBox>(form, "chkPrintSchedule").Checked = schedule;
+		Ui.Get<CheckBox>(form, "chkPrintSpecs").Checked = specifications;
+		Ui.Get<RadioButton>(form, "radCollateProduct").Checked = true;
+		Ui.Get<CheckBox>(form, "chkSupressPricing").Checked = suppressPricing;
+		Ui.Get<CheckBox>(form, "chkSeparateAncillaries").Checked = false;
+		Ui.Get<CheckBox>(form, "cbDoNotPrint").Checked = false;
+	}
+
+	/// <summary>Types the path into Mono's file dialog when it opens and clicks Save.</summary>
+	private static void Saving(FileDialog dialog, string path, Action action)
+	{
+		Timer timer = new Timer();
+		timer.Interval = 50;
+		timer.Tick += delegate
+		{
+			Form form = (Form)typeof(CommonDialog).GetField("form", All).GetValue(dialog);
+			if (form != null && form.Visible)
+			{
+				timer.Stop();
+				((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", All).GetValue(dialog)).Text = path;
+				typeof(FileDialog).GetMethod("OnClickOpenSaveButton", All).Invoke(dialog, new object[] { null, EventArgs.Empty });
+			}
+		};
+		timer.Start();
+		try { action(); }
+		finally { timer.Stop(); timer.Dispose(); }
+	}
+
+	/// <summary>The text each page shows, and the page widths.</summary>
+	private static string[] Pages(string file, out double[] widths)
+	{
+		PdfSharp.Pdf.PdfDocument pdf = PdfReader.Open(file, PdfDocumentOpenMode.Import);
+		widths = pdf.Pages.Cast<PdfSharp.Pdf.PdfPage>().Select(p => p.Width.Point).ToArray();
+		return pdf.Pages.Cast<PdfSharp.Pdf.PdfPage>().Select(p => Encoding.GetEncoding(1252).GetString(p.Contents.CreateSingleContent().Stream.UnfilteredValue)).ToArray();
+	}
+
+	private static string Shown(string text)
+	{
+		return "(" + text + ") Tj";
+	}
+
+	private static string Price(double price)
+	{
+		return Shown(price.ToString("0") + ".00");
+	}
+
+	[Fact]
+	public void PrintWritesTheQuoteWithPricesTheScheduleAndTheDataSheetsToThePickedFile()
+	{
+		using (MainForm main = QuoteWithTwoFansAndASilencer())
+		{
+			string file = Path.Combine(Path.GetTempPath(), "quote-" + Guid.NewGuid().ToString("N") + ".pdf");
+			List<string> messages = Choosing(() => Ui.Call(main, "mnuPrint_Click", null, EventArgs.Empty), form =>
+			{
+				Tick(form, true, true, true, false);
+				Saving(Ui.Get<SaveFileDialog>(form, "saveFileDialog"), file, () => Ui.Call(form, "btnPrint_Click", null, EventArgs.Empty));
+			});
+			Assert.Empty(messages);
+			double[] widths;
+			string[] pages = Pages(file, out widths);
+			File.Delete(file);
+			QuoteProject project = main.Project;
+			// Quote: the fans' page, then the silencers' page, each line with its unit price and total.
+			Assert.Contains(Shown("Fans"), pages[0]);
+			foreach (FanSelectionLine line in project.Fans.Parts)
+			{
+				Assert.Contains(Shown(line.Designation), pages[0]);
+				Assert.Contains(Shown(line.ProductCode), pages[0]);
+				Assert.Contains(Price(line.GetPriceWithFreight(true)), pages[0]);
+			}
+			Assert.Contains("(Total price for  2  Item\\(s\\): " + project.OutputCurrencySymbol + ") Tj", pages[0]);
+			Assert.Contains(Price(project.Fans.GetPartCost(true)), pages[0]);
+			QuoteItem silencer = (QuoteItem)project.Silencers.Parts[0];
+			Assert.Contains(Shown("SA-1"), pages[1]);
+			Assert.Contains(Price(silencer.GetExtendedPrice(true)), pages[1]);
+			// Equipment schedule: landscape, fans then silencers.
+			Assert.Equal(842, widths[2], 0);
+			Assert.Contains(Shown("AP630-6-25"), pages[2]);
+			Assert.Contains(Shown("CI500"), pages[2]);
+			Assert.Equal(842, widths[3], 0);
+			Assert.Contains(Shown(silencer.ProductCode), pages[3]);
+			// Specifications by product: the AP fan's data sheet and drawing, the CI fan's data
+			// sheet (it has no drawing), the silencer's data sheet; all portrait.
+			Assert.Contains(Shown("Technical Data for Fan Model - AP630-6-25"), pages[4]);
+			Assert.Contains(Shown("Unit price:"), pages[4]);
+			Assert.Contains(Shown("Drawing for Fan Model - AP630-6-25"), pages[5]);
+			Assert.Contains(Shown("Technical Data for Fan Model - CI500"), pages[6]);
+			Assert.Contains(Shown("Technical Data for Silencer Model " + silencer.ProductCode), pages[7]);
+			Assert.Equal(8, pages.Length);
+			Assert.Equal(595, widths[7], 0);
+		}
+	}
+
+	[Fact]
+	public void SendWithSuppressedPricingWritesTheQuoteWithoutPrices()
+	{
+		using (MainForm main = QuoteWithTwoFansAndASilencer())
+		{
+			string file = null;
+			List<string> messages = Choosing(() => Ui.Call(main, "mnuSend_Click", null, EventArgs.Empty), form =>
+			{
+				Tick(form, true, false, true, true);
+				file = form.OutputFileName;
+				Ui.Call(form, "btnPrintPreview_Click", null, EventArgs.Empty);
+			});
+			Assert.Equal(new[] { "The quote is ready to send in " + file }, messages);
+			double[] widths;
+			string all = string.Join("\n", Pages(file, out widths));
+			File.Delete(file);
+			foreach (PricedItem line in main.Project.Fans.Parts.Cast<PricedItem>().Concat(main.Project.Silencers.Parts.Cast<PricedItem>()))
+			{
+				Assert.Contains(Shown(line.Designation), all);
+				Assert.DoesNotContain(Price(line.GetPriceWithFreight(true)), all);
+			}
+			Assert.Contains(Shown("-"), all);
+			Assert.DoesNotContain("Total price for", all);
+			Assert.DoesNotContain(Shown("Unit price:"), all);
+		}
+	}
+
+	[Fact]
+	public void PrintingAQuoteWithoutFreightWarnsOnce()
+	{
+		using (MainForm main = QuoteWithTwoFansAndASilencer())
+		{
+			main.Project.FreightCharges = 0;
+			List<string> messages = Choosing(() => Ui.Call(main, "mnuPrint_Click", null, EventArgs.Empty), form => form.Close());
+			Assert.Equal(new[] { "No freight charge has been entered; please check before printing" }, messages);
+			Assert.Empty(Choosing(() => Ui.Call(main, "mnuPrint_Click", null, EventArgs.Empty), form => form.Close()));
+		}
+	}
+
+	[Fact]
+	public void ExportSpecificationWritesAnXmlFilePerLineAndTheFanDrawing()
+	{
+		using (MainForm main = QuoteWithTwoFansAndASilencer())
+		{
+			string folder = Path.Combine(Path.GetTempPath(), "spec-" + Guid.NewGuid().ToString("N"));
+			Directory.CreateDirectory(folder);
+			ExportSpecificationDialog dialog = new ExportSpecificationDialog(main.Project, main);
+			dialog.Show();
+			Ui.Get<RadioButton>(dialog, "radXML").Checked = true;
+			Ui.Get<RadioButton>(dialog, "radDXF").Checked = true;
+			FolderBrowserDialog folderDialog = Ui.Get<FolderBrowserDialog>(dialog, "dlgFolder");
+			Timer timer = new Timer();
+			timer.Interval = 50;
+			timer.Tick += delegate
+			{
+				Form form = (Form)typeof(CommonDialog).GetField("form", All).GetValue(folderDialog);
+				if (form != null && form.Visible)
+				{
+					timer.Stop();
+					typeof(FolderBrowserDialog).GetField("selectedPath", All).SetValue(folderDialog, folder);
+					typeof(FolderBrowserDialog).GetMethod("OnClickOKButton", All).Invoke(folderDialog, new object[] { null, EventArgs.Empty });
+				}
+			};
+			timer.Start();
+			List<string> messages = Ui.Answering(() => Ui.Call(dialog, "btnExport_Click", null, EventArgs.Empty));
+			timer.Dispose();
+			Assert.Single(messages);
+			Assert.StartsWith("The specification data was exported to " + folder + ".", messages[0]);
+
+			XmlDocument xml = new XmlDocument();
+			xml.Load(Path.Combine(folder, "Plant roomEF-1AP630-6-25 Specification.xml"));
+			Assert.Equal("AP630-6-25", xml.SelectSingleNode("/FAN_SPECIFICATION_DATA/FAN_MODEL").InnerText);
+			XmlElement pressure = (XmlElement)xml.SelectSingleNode("/FAN_SPECIFICATION_DATA/*[@Unit='Pa']");
+			Assert.Equal("300", pressure.InnerText);
+			string silencerCode = ((QuoteItem)main.Project.Silencers.Parts[0]).ProductCode;
+			xml.Load(Path.Combine(folder, "Plant roomSA-1" + silencerCode + " Specification.xml"));
+			Assert.Equal(silencerCode, xml.SelectSingleNode("/SILENCER_SPECIFICATION_DATA/SILENCER_MODEL").InnerText);
+			Assert.True(File.Exists(Path.Combine(folder, "Plant roomEF-2CI500 Specification.xml")));
+			Assert.Equal(File.ReadAllBytes(Path.Combine(main.GetAppDirectory(), "Resources", "Drawings", "FR-AX1.fdx")),
+				File.ReadAllBytes(Path.Combine(folder, "AP630-6-25 Drawing.dxf")));
+			Assert.False(dialog.Visible);
+			dialog.Dispose();
+			Directory.Delete(folder, true);
+		}
+	}
+
+	[Fact]
+	public void PrintPreviewWritesATemporaryPdfAndSaysSoWhenNoViewerTakesIt()
+	{
+		using (MainForm main = QuoteWithTwoFansAndASilencer())
+		{
+			string file = null;
+			List<string> messages = Choosing(() => Ui.Call(main, "mnuPrint_Click", null, EventArgs.Empty), form =>
+			{
+				Tick(form, false, true, false, false);
+				Ui.Call(form, "btnPrintPreview_Click", null, EventArgs.Empty);
+				file = form.OutputFileName;
+			});
+			// No PDF viewer is installed here: xdg-open finds none and ends with an error code.
+			Assert.Equal(new[] { "Could not open file: " + file + "; make sure you have a PDF reader installed." }, messages);
+			Assert.StartsWith(Path.GetTempPath(), file);
+			double[] widths;
+			string[] pages = Pages(file, out widths);
+			File.Delete(file);
+			Assert.Contains(Shown("AP630-6-25"), pages[0]);
+			Assert.Equal(842, widths[0], 0);
+		}
+	}
+}
