@@ -544,9 +544,13 @@ public class AncillaryCatalog
 		}
 	}
 
+	/// <summary>
+	/// The page's title at the right margin above the header line, where the quote's pages put
+	/// theirs, clear of the heading that the page's content starts with at 690.
+	/// </summary>
 	public void DrawPortraitTitle(PdfDocument document, string title)
 	{
-		document.DrawText(title, 295f, 690f, 12f, true, PdfDocument.TextAlignment.Centre);
+		document.DrawText(title, 560f, 715f, 12f, true, PdfDocument.TextAlignment.Centre);
 	}
 
 	/// <summary>The office block (and agent logo) at the top of a landscape page.</summary>

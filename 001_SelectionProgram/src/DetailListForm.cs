@@ -3456,11 +3456,9 @@ public partial class DetailListForm : Form {
 
 	private void btnExportSpec_Click(object sender, EventArgs e) {
 		MainForm mainForm = (MainForm)this.MdiParent;
-		// ExportSpecificationDialog is not in the build yet (a later issue); it opens here once it
-		// is:
-		// ExportSpecificationDialog dialog = new ExportSpecificationDialog(this.silencerSheet, mainForm);
-		// dialog.StartPosition = FormStartPosition.CenterScreen;
-		// dialog.ShowDialog();
+		ExportSpecificationDialog dialog = new ExportSpecificationDialog(this.silencerSheet, mainForm);
+		dialog.StartPosition = FormStartPosition.CenterScreen;
+		dialog.ShowDialog();
 	}
 
 	private void btnCancel_Click(object sender, EventArgs e) {

@@ -80,9 +80,7 @@ public partial class FanSpecForm : Form
 	/// <summary>"Export Data": the export dialog for this fan.</summary>
 	private void OpenOptions(object sender, EventArgs e)
 	{
-		// ExportSpecificationDialog(FanSelection, MainForm) is not in the build yet (a later
-		// issue); it opens here once it is:
-		// new ExportSpecificationDialog(SettingsStoreField, (MainForm)this.MdiParent).ShowDialog();
+		new ExportSpecificationDialog(SettingsStoreField, (MainForm)this.MdiParent).ShowDialog();
 	}
 
 	/// <summary>"Acoustic Analysis": the fan's sound power and duty go into the analysis, which is shown.</summary>

@@ -91,7 +91,7 @@ public partial class MainForm
 		bool printed = false;
 		if (choices.PrintQuote)
 		{
-			printed = project.PrintCoverPage(document);
+			printed = project.PrintCoverPage(document, choices.SuppressPricing);
 			printed = project.PrintQuoteItems(document, printed, choices.SuppressPricing, choices.ListAncillarySeparately, fans, silencers);
 			printed = project.PrintOtherItems(document, printed, choices.SuppressPricing, choices.SeparateOtherProductTypes, others);
 		}
@@ -125,8 +125,7 @@ public partial class MainForm
 				this.AddItem(document);
 				printed = true;
 			}
-			// No page title: DrawPortraitTitle would put it on the line of the first item's heading (y 690).
-			printed = project.PrintTechnicalData(document, printed, this.GetAppDirectory() + "\\Resources\\", others, string.Empty);
+			printed = project.PrintTechnicalData(document, printed, this.GetAppDirectory() + "\\Resources\\", others, "Other Items");
 			for (int i = 0; fans && !choices.CollateByProduct && i < project.Fans.Parts.Count; i++)
 			{
 				printed = this.PrintItem(document, printed, ((FanSelectionLine)project.Fans.Parts[i]).Selection, drawings, false);

@@ -227,7 +227,8 @@ public partial class MainForm
 
 	/// <summary>
 	/// The current quote's summary (addressee, freight, availability, product lines, notes);
-	/// OK and Print apply the changes to the quote.
+	/// OK and Print apply the changes to the quote, and OK and Print then prints it as File > Print
+	/// does.
 	/// </summary>
 	private void mnuSummaryInformation_Click(object sender, EventArgs e)
 	{
@@ -236,7 +237,10 @@ public partial class MainForm
 			summary.CurrentQuote = this.Project;
 			summary.ProjectDetails = this.GetProjectData();
 			summary.CurrentSession = this;
-			summary.ShowDialog(this);
+			if (summary.ShowDialog(this) == DialogResult.Yes)
+			{
+				this.mnuPrint_Click(sender, e);
+			}
 		}
 	}
 

@@ -45,6 +45,7 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.mnuExit.Click += new EventHandler(this.mnuExit_Click);
 		this.mnuFile.DropDownItems.Add(this.mnuExit);
 		this.AddQuoteCommands();
+		this.AddSearchCommands();
 		this.mainMenu.Items.Add(this.mnuFile);
 		this.MainMenuStrip = this.mainMenu;
 		this.Controls.Add(this.mainMenu);

@@ -1991,11 +1991,156 @@ public partial class QuoteProject : INotifyPropertyChanged
         return true;
     }
 
+    /// <summary>
+    /// The quote's summary page, from what Summary Information keeps: the addressee, the project,
+    /// a priced row for the fans, the silencers, each category of other items, each product line
+    /// and the freight, then the total (and tax, when shown), the availability and the summary
+    /// notes. A second price column under the alternative heading appears when the quote has
+    /// alternatives. es hides the prices as the item pages do: "-" in the rows and no totals.
+    /// Drawn on the current page.
+    /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    public bool PrintCoverPage(PdfDocument er)
+    public bool PrintCoverPage(PdfDocument er, [MarshalAs(UnmanagedType.U1)] bool es)
     {
-        bool es = false;
-        return es;
+        if (catalog != null) {
+            catalog.DrawPortraitHeader(er);
+        }
+        if (!string.IsNullOrEmpty(this.QuoteNumber)) {
+            er.DrawText("Quotation " + this.QuoteNumber, 560, 730, 12, true, PdfDocument.TextAlignment.Centre);
+        }
+        er.DrawText("Summary", 560, 715, 12, true, PdfDocument.TextAlignment.Centre);
+
+        // The addressee is the contact chosen in Summary Information, else the quote's contractor.
+        ContractorRecord contact = (this.ContactContractor != null) ? this.ContactContractor : this.PrimaryContractor;
+        er.DrawText("To:", 30, 690, 9, true);
+        er.DrawText("Company:", 30, 676, 9, true);
+        er.DrawText("Fax:", 30, 662, 9, true);
+        er.DrawText("Email:", 30, 648, 9, true);
+        if (contact != null) {
+            er.DrawText(contact.ContactPerson, 100, 690, 9, false);
+            er.DrawText(contact.Contractor, 100, 676, 9, false);
+            er.DrawText(contact.Fax, 100, 662, 9, false);
+            er.DrawText(contact.EmailAddress, 100, 648, 9, false);
+        }
+        er.DrawText("From:", 330, 690, 9, true);
+        er.DrawText(this.SalesPerson, 400, 690, 9, false);
+        er.DrawText("Date:", 330, 676, 9, true);
+        er.DrawText(this.QuoteDate.ToString("dd/MM/yyyy"), 400, 676, 9, false);
+        if (!string.IsNullOrEmpty(this.Revision)) {
+            er.DrawText("Revision:", 330, 662, 9, true);
+            er.DrawText(this.Revision, 400, 662, 9, false);
+        }
+        er.DrawLine(30, 638, 560, 638, 1);
+        er.DrawText("Project:", 30, 622, 9, true);
+        er.DrawText(this.Name, 100, 622, 460, 20, 9, true, PdfDocument.TextAlignment.Left2);
+        er.DrawLine(30, 600, 560, 600, 1);
+
+        // Prices in the default currency are converted, as GetProductLinesBaseTotal does.
+        double rate = (DefaultCurrency != OutputCurrency && ExchangeRate != 0) ? ExchangeRate : 1;
+        bool alternatives = this.Fans.HasAlternatives() || this.Silencers.HasAlternatives() || this.OtherItems.HasAlternatives() || this.HasAlternativeProductLines();
+        float priceX = alternatives ? 440 : 560;
+        SectionHeader primary = (this.PrimaryHeading != null) ? this.PrimaryHeading : BaseHeadings[0];
+        SectionHeader secondary = (this.SecondaryHeading != null) ? this.SecondaryHeading : AlternativeHeadings[0];
+        er.DrawText("Qty.", 35, 585, 9, true);
+        er.DrawText("Description", 80, 585, 9, true);
+        er.DrawText(primary.HeadingName, priceX, 585, 9, true, PdfDocument.TextAlignment.Centre);
+        er.DrawText(primary.HeadingDescription, priceX, 575, 7, false, PdfDocument.TextAlignment.Centre);
+        if (alternatives) {
+            er.DrawText(secondary.HeadingName, 560, 585, 9, true, PdfDocument.TextAlignment.Centre);
+            er.DrawText(secondary.HeadingDescription, 560, 575, 7, false, PdfDocument.TextAlignment.Centre);
+        }
+        er.DrawLine(30, 568, 560, 568, 1);
+        float y = 553;
+        if (this.Fans.Parts.Count > 0) {
+            this.PrintCoverRow(er, y, this.Fans.GetTotalQuantity().ToString(), "Fans", this.Fans.GetPartCost(true), this.Fans.GetCostWithAlternates(true), alternatives, es);
+            y = y - 15;
+        }
+        if (this.Silencers.Parts.Count > 0) {
+            this.PrintCoverRow(er, y, this.Silencers.GetTotalQuantity().ToString(), "Silencers", this.Silencers.GetPartCost(true), this.Silencers.GetCostWithAlternates(true), alternatives, es);
+            y = y - 15;
+        }
+        // One row per category of other items, in the order the items come.
+        ArrayList categories = new ArrayList();
+        for (int i = 0; i < this.OtherItems.Parts.Count; i++) {
+            Category category = ((QuoteLine)this.OtherItems.Parts[i]).Part.ParentRange.RangeCategory;
+            if (!categories.Contains(category.OtherCategoryID)) {
+                categories.Add(category.OtherCategoryID);
+                this.PrintCoverRow(er, y, this.GetCategoryQuantity(category.OtherCategoryID).ToString(), category.Description, this.GetCategoryTotal(category.OtherCategoryID), this.GetCategoryTotalWithAlternates(category.OtherCategoryID), alternatives, es);
+                y = y - 15;
+            }
+        }
+        for (int i = 0; i < this.ProductLines.Count; i++) {
+            ProductLine line = this.ProductLines[i] as ProductLine;
+            if (!string.IsNullOrEmpty(line.ProductName)) {
+                this.PrintCoverRow(er, y, line.ProductQuantity.ToString(), line.ProductName, line.ProductBaseprice * rate, line.ProductAlternativePrice * rate, alternatives, es);
+                y = y - 15;
+            }
+        }
+        double freight = this.FreightCharges * rate;
+        this.PrintCoverRow(er, y, string.Empty, string.IsNullOrEmpty(this.FreightLabel) ? "Freight" : this.FreightLabel, freight, freight, alternatives, es);
+        y = y - 8;
+        er.DrawLine(30, y, 560, y, 0.5f);
+        y = y - 15;
+
+        // The totals as the order acknowledgement adds them up.
+        if (!es) {
+            double total = this.Fans.GetPartCost(true) + this.Silencers.GetPartCost(true) + this.GetProductLinesBaseTotal() + this.OtherItems.GetPartCost(false) + freight;
+            double alternativeTotal = this.Fans.GetCostWithAlternates(true) + this.Silencers.GetCostWithAlternates(true) + this.GetProductLinesAlternativeTotal() + this.OtherItems.GetCostWithAlternates(false) + freight;
+            er.DrawText("Total price: " + this.OutputCurrencySymbol, 80, y, 9, true);
+            this.PrintCoverRow(er, y, string.Empty, string.Empty, total, alternativeTotal, alternatives, false);
+            y = y - 15;
+            if (this.ShowTax) {
+                double tax = this.GetProductLinesBaseTax() + this.Fans.GetListPrice() + this.Silencers.GetListPrice() + this.OtherItems.GetListPrice();
+                double alternativeTax = this.GetProductLinesAlternativeTax() + this.Fans.GetListPriceWithAlternates() + this.Silencers.GetListPriceWithAlternates() + this.OtherItems.GetListPriceWithAlternates();
+                er.DrawText("Total " + this.TaxName + ": " + this.OutputCurrencySymbol, 80, y, 9, true);
+                this.PrintCoverRow(er, y, string.Empty, string.Empty, tax, alternativeTax, alternatives, false);
+                y = y - 15;
+                er.DrawText("Total (inc " + this.TaxName + "): " + this.OutputCurrencySymbol, 80, y, 9, true);
+                this.PrintCoverRow(er, y, string.Empty, string.Empty, total + tax, alternativeTotal + alternativeTax, alternatives, false);
+                y = y - 15;
+            }
+            er.DrawLine(30, y + 7, 560, y + 7, 0.5f);
+            er.DrawLine(30, y + 5, 560, y + 5, 0.5f);
+        }
+
+        // Availability as entered for each label; "0" is what an empty box is saved as.
+        y = y - 20;
+        bool availability = false;
+        for (int i = 0; this.ItemLabels != null && this.ItemValues != null && i < this.ItemLabels.Length && i < this.ItemValues.Length; i++) {
+            if (!string.IsNullOrEmpty(this.ItemLabels[i]) && !string.IsNullOrEmpty(this.ItemValues[i]) && this.ItemValues[i] != "0") {
+                if (!availability) {
+                    er.DrawText("Item Availability", 30, y, 9, true);
+                    y = y - 15;
+                    availability = true;
+                }
+                er.DrawText(this.ItemLabels[i] + ":", 35, y, 9, false);
+                er.DrawText(this.ItemValues[i], 130, y, 9, false);
+                y = y - 13;
+            }
+        }
+        if (availability) {
+            y = y - 10;
+        }
+        if (this.SummaryNoteTexts != null && this.SummaryNoteTexts.Length > 0) {
+            er.DrawText("Notes:", 30, y, 9, true);
+            y = y - 15;
+            for (int i = 0; i < this.SummaryNoteTexts.Length; i++) {
+                er.DrawText(this.SummaryNoteTexts[i], 35, y, 8, false);
+                y = y - 12;
+            }
+        }
+        return true;
+    }
+
+    /// <summary>A row of the summary page: quantity, description, and the price (and alternative price) or "-".</summary>
+    private void PrintCoverRow(PdfDocument er, float y, string quantity, string description, double price, double alternativePrice, bool alternatives, bool suppressPricing)
+    {
+        er.DrawText(quantity, 35, y, 9, false);
+        er.DrawText(description, 80, y, 9, false);
+        er.DrawText(suppressPricing ? "-" : this.FormatPrice(price), alternatives ? 440 : 560, y, 9, false, PdfDocument.TextAlignment.Centre);
+        if (alternatives) {
+            er.DrawText(suppressPricing ? "-" : this.FormatPrice(alternativePrice), 560, y, 9, false, PdfDocument.TextAlignment.Centre);
+        }
     }
 
     [return: MarshalAs(UnmanagedType.U1)]

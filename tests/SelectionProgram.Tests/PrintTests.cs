@@ -112,50 +112,83 @@ public class PrintTests
 		return Shown(price.ToString("0") + ".00");
 	}
 
+	/// <summary>
+	/// Summary Information's "OK and Print" keeps the addressee and a product line typed into the
+	/// summary, then prints as File > Print does: the summary page first.
+	/// </summary>
 	[Fact]
-	public void PrintWritesTheQuoteWithPricesTheScheduleAndTheDataSheetsToThePickedFile()
+	public void SummaryPrintWritesTheSummaryThePricedItemsTheScheduleAndTheDataSheetsToThePickedFile()
 	{
 		using (MainForm main = QuoteWithTwoFansAndASilencer())
 		{
 			string file = Path.Combine(Path.GetTempPath(), "quote-" + Guid.NewGuid().ToString("N") + ".pdf");
-			List<string> messages = Choosing(() => Ui.Call(main, "mnuPrint_Click", null, EventArgs.Empty), form =>
+			Timer summaryTimer = new Timer();
+			summaryTimer.Interval = 50;
+			summaryTimer.Tick += delegate
+			{
+				SummaryInformationForm summary = Application.OpenForms.OfType<SummaryInformationForm>().FirstOrDefault();
+				if (summary != null && summary.Visible)
+				{
+					summaryTimer.Stop();
+					ComboBox company = Ui.Get<ComboBox>(summary, "cbCompany");
+					company.SelectedItem = company.Items.OfType<ContractorRecord>().First(c => c.Contractor == "ACME Mechanical");
+					Ui.Get<TextBox>(summary, "txtQuantity1").Text = "1";
+					Ui.Get<TextBox>(summary, "txtItem1").Text = "Commissioning";
+					Ui.Get<TextBox>(summary, "txtBasePrice1").Text = "450";
+					Ui.Call(summary, "btnPrint_Click", null, EventArgs.Empty);
+				}
+			};
+			summaryTimer.Start();
+			List<string> messages = Choosing(() => Ui.Call(main, "mnuSummaryInformation_Click", null, EventArgs.Empty), form =>
 			{
 				Tick(form, true, true, true, false);
 				Saving(Ui.Get<SaveFileDialog>(form, "saveFileDialog"), file, () => Ui.Call(form, "btnPrint_Click", null, EventArgs.Empty));
 			});
+			summaryTimer.Dispose();
 			Assert.Empty(messages);
 			double[] widths;
 			string[] pages = Pages(file, out widths);
 			File.Delete(file);
 			QuoteProject project = main.Project;
-			// Quote: the fans' page, then the silencers' page, each line with its unit price and total.
+			// Summary: the addressee, a row per part and per product line, freight, the total and the notes.
+			Assert.Contains(Shown("Summary"), pages[0]);
+			Assert.Contains(Shown("Bob Smith"), pages[0]);
 			Assert.Contains(Shown("Fans"), pages[0]);
+			Assert.Contains(Price(project.Fans.GetPartCost(true)), pages[0]);
+			Assert.Contains(Price(project.Silencers.GetPartCost(true)), pages[0]);
+			Assert.Contains(Shown("Commissioning"), pages[0]);
+			Assert.Contains(Price(450), pages[0]);
+			Assert.Contains(Price(120), pages[0]);
+			Assert.Contains(Price(project.Fans.GetPartCost(true) + project.Silencers.GetPartCost(true) + 450 + 120), pages[0]);
+			Assert.Contains(Shown("Prices exclude GST"), pages[0]);
+			// Quote: the fans' page, then the silencers' page, each line with its unit price and total.
+			Assert.Contains(Shown("Fans"), pages[1]);
 			foreach (FanSelectionLine line in project.Fans.Parts)
 			{
-				Assert.Contains(Shown(line.Designation), pages[0]);
-				Assert.Contains(Shown(line.ProductCode), pages[0]);
-				Assert.Contains(Price(line.GetPriceWithFreight(true)), pages[0]);
+				Assert.Contains(Shown(line.Designation), pages[1]);
+				Assert.Contains(Shown(line.ProductCode), pages[1]);
+				Assert.Contains(Price(line.GetPriceWithFreight(true)), pages[1]);
 			}
-			Assert.Contains("(Total price for  2  Item\\(s\\): " + project.OutputCurrencySymbol + ") Tj", pages[0]);
-			Assert.Contains(Price(project.Fans.GetPartCost(true)), pages[0]);
+			Assert.Contains("(Total price for  2  Item\\(s\\): " + project.OutputCurrencySymbol + ") Tj", pages[1]);
+			Assert.Contains(Price(project.Fans.GetPartCost(true)), pages[1]);
 			QuoteItem silencer = (QuoteItem)project.Silencers.Parts[0];
-			Assert.Contains(Shown("SA-1"), pages[1]);
-			Assert.Contains(Price(silencer.GetExtendedPrice(true)), pages[1]);
+			Assert.Contains(Shown("SA-1"), pages[2]);
+			Assert.Contains(Price(silencer.GetExtendedPrice(true)), pages[2]);
 			// Equipment schedule: landscape, fans then silencers.
-			Assert.Equal(842, widths[2], 0);
-			Assert.Contains(Shown("AP630-6-25"), pages[2]);
-			Assert.Contains(Shown("CI500"), pages[2]);
 			Assert.Equal(842, widths[3], 0);
-			Assert.Contains(Shown(silencer.ProductCode), pages[3]);
+			Assert.Contains(Shown("AP630-6-25"), pages[3]);
+			Assert.Contains(Shown("CI500"), pages[3]);
+			Assert.Equal(842, widths[4], 0);
+			Assert.Contains(Shown(silencer.ProductCode), pages[4]);
 			// Specifications by product: the AP fan's data sheet and drawing, the CI fan's data
 			// sheet (it has no drawing), the silencer's data sheet; all portrait.
-			Assert.Contains(Shown("Technical Data for Fan Model - AP630-6-25"), pages[4]);
-			Assert.Contains(Shown("Unit price:"), pages[4]);
-			Assert.Contains(Shown("Drawing for Fan Model - AP630-6-25"), pages[5]);
-			Assert.Contains(Shown("Technical Data for Fan Model - CI500"), pages[6]);
-			Assert.Contains(Shown("Technical Data for Silencer Model " + silencer.ProductCode), pages[7]);
-			Assert.Equal(8, pages.Length);
-			Assert.Equal(595, widths[7], 0);
+			Assert.Contains(Shown("Technical Data for Fan Model - AP630-6-25"), pages[5]);
+			Assert.Contains(Shown("Unit price:"), pages[5]);
+			Assert.Contains(Shown("Drawing for Fan Model - AP630-6-25"), pages[6]);
+			Assert.Contains(Shown("Technical Data for Fan Model - CI500"), pages[7]);
+			Assert.Contains(Shown("Technical Data for Silencer Model " + silencer.ProductCode), pages[8]);
+			Assert.Equal(9, pages.Length);
+			Assert.Equal(595, widths[8], 0);
 		}
 	}
 
@@ -180,8 +213,13 @@ public class PrintTests
 				Assert.Contains(Shown(line.Designation), all);
 				Assert.DoesNotContain(Price(line.GetPriceWithFreight(true)), all);
 			}
+			// The summary page lists the parts with "-" for their prices, and no totals.
+			Assert.Contains(Shown("Summary"), all);
+			Assert.Contains(Shown("Silencers"), all);
+			Assert.DoesNotContain(Price(main.Project.Fans.GetPartCost(true)), all);
+			Assert.DoesNotContain(Price(120), all);
 			Assert.Contains(Shown("-"), all);
-			Assert.DoesNotContain("Total price for", all);
+			Assert.DoesNotContain("Total price", all);
 			Assert.DoesNotContain(Shown("Unit price:"), all);
 		}
 	}
