@@ -246,7 +246,6 @@ public class QuotationSearchDetails : Form
         // 
         // btnSearch
         // 
-        this.btnSearch.DialogResult = System.Windows.Forms.DialogResult.OK;
         this.btnSearch.Location = new System.Drawing.Point(38, 601);
         this.btnSearch.Name = "btnSearch";
         this.btnSearch.Size = new System.Drawing.Size(85, 24);
@@ -1081,8 +1080,9 @@ public class QuotationSearchDetails : Form
 
             if (confirmAllSearch && MessageBox.Show("Are you sure you wish to search ALL quotes?", "Product Selection Program", MessageBoxButtons.YesNoCancel) != DialogResult.Yes)
             {
-                // The Search button carries DialogResult.OK, so the form would close on return.
-                // Resetting to None keeps it open.
+                // The form stays open; only a quote chosen from the results sets DialogResult.OK.
+                // (The Search button carries no DialogResult: under Mono a modal form starts
+                // closing as soon as the button sets one, and resetting it to None comes too late.)
                 DialogResult = DialogResult.None;
 
                 return;

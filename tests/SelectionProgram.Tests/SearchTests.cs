@@ -4,6 +4,11 @@ using System.Linq;
 using System.Windows.Forms;
 using Xunit;
 
+/// <summary>
+/// Finding and reopening saved quotes: the search (QuotationSearchDetails) and its results
+/// (QuoteSearchDialog) behind File > Open Quote, the contractor report, internal comments and
+/// File > Quote History.
+/// </summary>
 public class SearchTests
 {
 	private static MainForm Connected()
@@ -25,20 +30,22 @@ public class SearchTests
 	}
 
 	/// <summary>
-	/// Runs action; the first window of type T it shows is handed to onShown once ready says it
-	/// has loaded.
+	/// Runs action; while it shows a window of type T (ready once ready says it has loaded), the
+	/// steps are done on it one after another, each after the window had its turn again.
 	/// </summary>
-	private static void WhenShown<T>(Action action, Action<T> onShown, Func<T, bool> ready = null) where T : Form
+	private static void WhenShown<T>(Action action, Func<T, bool> ready, params Action<T>[] steps) where T : Form
 	{
+		int next = 0;
 		Timer timer = new Timer();
 		timer.Interval = 50;
 		timer.Tick += delegate
 		{
 			T form = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (ready == null || ready(f)));
-			if (form != null)
+			if (form != null && next < steps.Length)
 			{
 				timer.Stop();
-				onShown(form);
+				steps[next++](form);
+				timer.Start();
 			}
 		};
 		timer.Start();
@@ -47,14 +54,13 @@ public class SearchTests
 	}
 
 	/// <summary>
-	/// Searches the quotes by project name in the search window; the results window is handed to
-	/// onResults. Returns the message box texts.
+	/// Clicks Search for the project name; the results window is handed to onResults once its
+	/// list is filled (the headings are set last). Returns the message box texts.
 	/// </summary>
 	private static List<string> SearchProject(QuotationSearchDetails search, string project, Action<QuoteSearchDialog> onResults)
 	{
 		Ui.Get<TextBox>(search, "txtProjectName").Text = project;
-		// The results are listed when the window has been shown; the headings are set last.
-		return Ui.Answering(() => WhenShown<QuoteSearchDialog>(() => Ui.Call(search, "btnSearch_Click", null, EventArgs.Empty), onResults, r => Ui.Get<string[]>(r, "columnHeadings") != null));
+		return Ui.Answering(() => WhenShown<QuoteSearchDialog>(() => Ui.Get<Button>(search, "btnSearch").PerformClick(), r => Ui.Get<string[]>(r, "columnHeadings") != null, onResults));
 	}
 
 	private static QuotationSearchDetails ShowSearch(MainForm main)
@@ -65,46 +71,40 @@ public class SearchTests
 		return search;
 	}
 
+	private static List<ListViewItem> Rows(ListView list, int quoteId)
+	{
+		return list.Items.Cast<ListViewItem>().Where(i => (string)i.Tag == quoteId.ToString()).ToList();
+	}
+
 	private static ListView Results(QuoteSearchDialog results)
 	{
 		return Ui.Get<ResultsListView>(results, "lvwResults");
 	}
 
 	[Fact]
-	public void SearchByProjectNameListsOnlyThatQuoteAndOkLoadsIt()
+	public void OpenQuoteFindsTheQuoteByProjectNameAndLoadsIt()
 	{
 		MainForm main = Connected();
 		int north = SaveQuote(main, "North Tower");
 		int south = SaveQuote(main, "South Hall");
-		QuotationSearchDetails search = ShowSearch(main);
+		main.NewQuote();
+		List<string> noMatch = null;
 		List<string> found = null;
-		var messages = SearchProject(search, "North", results =>
-		{
-			found = Results(results).Items.Cast<ListViewItem>().Select(i => (string)i.Tag).Distinct().ToList();
-			Results(results).Items.Cast<ListViewItem>().First(i => (string)i.Tag == north.ToString()).Selected = true;
-			Ui.Call(results, "OkButton_Click", null, EventArgs.Empty);
-		});
-		Assert.Empty(messages);
+		WhenShown<QuotationSearchDetails>(() => Ui.Call(main, "mnuOpenQuote_Click", null, EventArgs.Empty), null,
+			search => noMatch = SearchProject(search, "No Such Project " + Guid.NewGuid(), results => results.Close()),
+			search => SearchProject(search, "North", results =>
+			{
+				found = Results(results).Items.Cast<ListViewItem>().Select(i => (string)i.Tag).Distinct().ToList();
+				Rows(Results(results), north)[0].Selected = true;
+				Ui.Call(results, "OkButton_Click", null, EventArgs.Empty);
+			}));
+		// The search window stays open after a search that finds nothing.
+		Assert.Equal(new[] { "No Quotes Match your specified search pattern" }, noMatch);
+		Assert.NotNull(found);
 		Assert.Contains(north.ToString(), found);
 		Assert.DoesNotContain(south.ToString(), found);
-		Assert.Equal(DialogResult.OK, search.DialogResult);
-		Assert.Equal(north, search.SelectedQuoteId);
-		search.Dispose();
-
-		Assert.True(main.OpenQuote(north));
+		Assert.Equal(north, main.Project.QuoteID);
 		Assert.Equal("North Tower", main.Project.Name);
-		main.Dispose();
-	}
-
-	[Fact]
-	public void SearchThatFindsNothingSaysSo()
-	{
-		MainForm main = Connected();
-		QuotationSearchDetails search = ShowSearch(main);
-		var messages = SearchProject(search, "No Such Project " + Guid.NewGuid(), results => results.Close());
-		Assert.Equal(new[] { "No Quotes Match your specified search pattern" }, messages);
-		Assert.Equal(DialogResult.None, search.DialogResult);
-		search.Dispose();
 		main.Dispose();
 	}
 
@@ -125,9 +125,9 @@ public class SearchTests
 		List<ListViewItem> report = null;
 		SearchProject(search, "East Wing", results =>
 		{
-			listed = Results(results).Items.Cast<ListViewItem>().Where(i => (string)i.Tag == east.ToString()).ToList();
+			listed = Rows(Results(results), east);
 			results.BuildContractorReport();
-			report = results.detailResultsList.Items.Cast<ListViewItem>().Where(i => (string)i.Tag == east.ToString()).ToList();
+			report = Rows(results.detailResultsList, east);
 			results.Close();
 		});
 		Assert.Equal(2 * listed.Count, report.Count);
@@ -146,19 +146,18 @@ public class SearchTests
 		List<string> reread = null;
 		SearchProject(search, "North", results =>
 		{
-			Results(results).Items.Cast<ListViewItem>().First(i => (string)i.Tag == north.ToString()).Selected = true;
-			WhenShown<InternalCommentsForm>(() => Ui.Call(results, "CommentsButton_Click", null, EventArgs.Empty), comments =>
+			Rows(Results(results), north)[0].Selected = true;
+			WhenShown<InternalCommentsForm>(() => Ui.Call(results, "CommentsButton_Click", null, EventArgs.Empty), null, comments =>
 			{
-				WhenShown<CommentForm>(() => Ui.Call(comments, "btnCommentAdd_Click", null, EventArgs.Empty), comment =>
+				WhenShown<CommentForm>(() => Ui.Call(comments, "btnCommentAdd_Click", null, EventArgs.Empty), null, comment =>
 				{
 					Ui.Get<TextBox>(comment, "txtComment").Text = "Call back Monday";
-					Ui.Call(comment, "BtnOK_Click", null, EventArgs.Empty);
-					comment.DialogResult = DialogResult.OK;
+					Ui.Get<Button>(comment, "_btnOK").PerformClick();
 				});
 				saveMessages = Ui.Answering(() => Ui.Call(comments, "btnSave_Click", null, EventArgs.Empty));
 				comments.Close();
 			});
-			WhenShown<InternalCommentsForm>(() => Ui.Call(results, "CommentsButton_Click", null, EventArgs.Empty), comments =>
+			WhenShown<InternalCommentsForm>(() => Ui.Call(results, "CommentsButton_Click", null, EventArgs.Empty), null, comments =>
 			{
 				reread = Ui.Get<ListView>(comments, "lvwComments").Items.Cast<ListViewItem>().Select(i => i.Text + "|" + i.SubItems[1].Text).ToList();
 				comments.Close();
@@ -180,14 +179,13 @@ public class SearchTests
 		Assert.True(main.Project.SaveToDatabase(main.connection), main.Project.LastError);
 		Assert.True(main.Project.HasHistory);
 		List<string> revisions = null;
-		WhenShown<QuoteHistoryForm>(() => Ui.Call(main, "mnuQuoteHistory_Click", null, EventArgs.Empty), history =>
+		WhenShown<QuoteHistoryForm>(() => Ui.Call(main, "mnuQuoteHistory_Click", null, EventArgs.Empty), h => Ui.Get<ResultsListView>(h, "_lvwResults").Items.Count > 0, history =>
 		{
 			ListView list = Ui.Get<ResultsListView>(history, "_lvwResults");
 			revisions = list.Items.Cast<ListViewItem>().Select(i => i.Text).ToList();
-			list.Items.Cast<ListViewItem>().First(i => (string)i.Tag == first.ToString()).Selected = true;
-			Ui.Call(history, "BtnLoadSelected_Click", null, EventArgs.Empty);
-			history.DialogResult = DialogResult.OK;
-		}, h => Ui.Get<ResultsListView>(h, "_lvwResults").Items.Count > 0);
+			Rows(list, first)[0].Selected = true;
+			Ui.Get<Button>(history, "_btnOK").PerformClick();
+		});
 		Assert.Equal(2, revisions.Count);
 		Assert.Contains("B *", revisions);
 		Assert.Equal(first, main.Project.QuoteID);
