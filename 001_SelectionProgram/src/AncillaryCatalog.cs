@@ -769,7 +769,7 @@ public class AncillaryCatalog
 		FanSelection.OperatingPoint point = (FanSelection.OperatingPoint)found;
 		point.Pressure *= densityRatio;
 		point.Power *= densityRatio;
-		FanSelection selection = new FanSelection(model, criteria);
+		FanSelection selection = new FanSelection(model, criteria.Clone());
 		selection.d(point);
 		string figures = "Operating point " + point.Flow.ToString("0.000") + " m³/s at " + point.Pressure.ToString("0") + " Pa, " + point.Power.ToString("0.00") + " kW";
 		if (criteria.MinEfficiency > 0 && ((criteria.EfficiencyType == 0 && selection.t() > criteria.MinEfficiency) || (criteria.EfficiencyType == 1 && selection.z() * 100 < criteria.MinEfficiency) || (criteria.EfficiencyType == 2 && selection.ab() * 100 < criteria.MinEfficiency)))

@@ -142,8 +142,9 @@ public class ProductListForm : Form
 	}
 
 	/// <summary>
-	/// Fills the lists from the current quote. A given line is selected on its part's page and so
-	/// becomes that part's CurrentPart; otherwise each part keeps its CurrentPart.
+	/// Fills the lists from the current quote. A given line is shown on its part's page and becomes
+	/// that part's CurrentPart when the part was editing a line; otherwise each part keeps its
+	/// CurrentPart.
 	/// </summary>
 	public void LoadSchedule(PricedItem item)
 	{
@@ -156,7 +157,11 @@ public class ProductListForm : Form
 			QuotePart part = this.GetPart(i);
 			if (item != null && part.Parts.Contains(item))
 			{
-				part.CurrentPart = item;
+				// A line just added stays new: only a line being edited stays the current one.
+				if (part.CurrentPart != null)
+				{
+					part.CurrentPart = item;
+				}
 				this.tabParts.SelectedIndex = i;
 			}
 			ListView lines = this.lineLists[i];

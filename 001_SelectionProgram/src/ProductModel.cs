@@ -475,33 +475,22 @@ public class ProductModel
 		return NumberUtilities.ComputeCombinedLevel(soundPower, distance);
 	}
 
-	private static readonly int[] AWeighting = new int[] { -26, -16, -9, -3, 0, 1, 1, -1 };
-
-	private int CombineLevels(bool weighted, double distance)
-	{
-		double sum = 0.0;
-		for (int band = 0; band < 8; band++)
-		{
-			sum += Math.Pow(10.0, (soundPower[band] + (weighted ? AWeighting[band] : 0)) / 10.0);
-		}
-		double total = 10.0 * Math.Log10(sum);
-		if (distance > 0)
-		{
-			total -= 20.0 * Math.Log10(distance) + 11.0;
-		}
-		return total <= 1.0 ? 0 : (int)(total + 0.5);
-	}
-
-	/// <summary>Unweighted level: sound power at distance 0, sound pressure at a distance.</summary>
+	/// <summary>Outlet level: sound power at distance 0, A-weighted sound pressure at a distance.</summary>
 	public int GetDecibelsWithDistance(double distance)
 	{
-		return CombineLevels(false, distance);
+		return NumberUtilities.ComputeCombinedLevel(outletSoundPower, distance);
 	}
 
-	/// <summary>A-weighted level: sound power at distance 0, sound pressure at a distance.</summary>
+	/// <summary>Breakout level (the inlet and outlet bands together): sound power at distance 0,
+	/// A-weighted sound pressure at a distance.</summary>
 	public int GetDBAWithDistance(double distance)
 	{
-		return CombineLevels(true, distance);
+		int[] breakout = new int[8];
+		for (int band = 0; band < 8; band++)
+		{
+			breakout[band] = this[band];
+		}
+		return NumberUtilities.ComputeCombinedLevel(breakout, distance);
 	}
 
 	public string ProductCodeAndSpeed
