@@ -27,4 +27,5 @@ USE distrib_cache;
 INSERT INTO customer (CustomerID, CustomerName) VALUES ('000123', 'CONTOSO CONSULTING'), ('000456', 'ACME MECHANICAL');
 INSERT INTO stockitem (ProductCode, Description) VALUES ('AX-1', 'Sample fan'),
  ('AP630-280-6-25A', 'AP Axial 630 mm, 6 blades at 25 degrees, form A'), ('CI500', 'CI Inline 500 mm'),
- ('CS0400-0900', 'Circular silencer 400 x 900'), ('FT630', 'Mounting feet 630'), ('IG630', 'Inlet guard 630');
+ ('CS0400-0900', 'Circular silencer 400 x 900'), ('CS0400-1800', 'Circular silencer 400 x 1800'),
+ ('AP630-280-6-25', 'AP Axial 630 mm, 6 blades at 25 degrees'), ('FT630', 'Mounting feet 630'), ('IG630', 'Inlet guard 630');
