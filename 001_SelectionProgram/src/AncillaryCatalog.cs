@@ -923,6 +923,7 @@ public class AncillaryCatalog
 			sheet.AirVelocity = product.ComputeAirVelocity(requirements.Airflow);
 			sheet.PressureLoss = loss;
 			SetRegeneratedNoise(sheet);
+			sheet.SetAncillaries(new ArrayList(GetCategories(AncillaryCategory.CategoryGroup.Component)));
 			sheet.PriceCode = product.ResolveUnitCostCode();
 			sheet.UnitPrice = GetListPrice(sheet.PriceCode);
 			if (sheet.UnitPrice == 0)
