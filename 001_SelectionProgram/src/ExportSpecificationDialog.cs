@@ -447,15 +447,15 @@ public partial class ExportSpecificationDialog : Form {
          message += "\n\nThese drawings are not available:\n" + string.Join("\n", (string[])missingDrawings.ToArray(typeof(string)));
       MessageBox.Show(message, "Product Selection Program", MessageBoxButtons.OK, anyExported ? MessageBoxIcon.Asterisk : MessageBoxIcon.Exclamation);
       if(anyExported)
-         Hide();
+         DialogResult = DialogResult.OK;
    }
 
    /// <summary>
-   /// The form is hidden rather than closed, so it and its state stay alive. The caller owns
-   /// disposal.
+   /// The result ends the dialog: the form is hidden rather than disposed, so it and its state
+   /// stay alive. The caller owns disposal.
    /// </summary>
    private void btnCancel_Click(object sender, System.EventArgs e) {
-      Hide();
+      DialogResult = DialogResult.Cancel;
    }
    #endregion
 

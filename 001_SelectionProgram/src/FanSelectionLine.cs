@@ -1498,6 +1498,8 @@ public class FanSelectionLine : PricedItem
                 {
                     Selection.mnSupSpeed[j % 4] = Double.Parse(strarr[j], MyNumStyle, MyDefaultCI);
                 }
+                // The fan's own list price, as the search set it.
+                Selection.UnitPrice = Selection.mnSupSpeed[0];
             }
         }
 

@@ -227,7 +227,6 @@ public class SetProbabilityForm : Form
         this.btnCancel.Text = "Cancel";
         this.btnCancel.UseVisualStyleBackColor = true;
         this.btnCancel.Click += new EventHandler(this.BtnCancel_Click);
-        this.btnSet.DialogResult = DialogResult.OK;
         this.btnSet.Location = new Point(0x90, 110);
         this.btnSet.Name = "btnSet";
         this.btnSet.Size = new Size(0x4b, 0x17);

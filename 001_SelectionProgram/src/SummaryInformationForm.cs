@@ -1445,11 +1445,12 @@ public class SummaryInformationForm : Form
 	}
 
 	/// <summary>
-	/// Nothing is written to CurrentQuote. The form is hidden, not closed or disposed.
+	/// Nothing is written to CurrentQuote. The result ends the dialog: the form is hidden, not
+	/// disposed.
 	/// </summary>
 	private void btnCancel_Click(object sender, System.EventArgs e)
 	{
-		this.Hide();
+		base.DialogResult = DialogResult.Cancel;
 	}
 
 	/// <summary>

@@ -277,7 +277,7 @@ public class PrintTests
 			Assert.True(File.Exists(Path.Combine(folder, "Plant roomEF-2CI500 Specification.xml")));
 			Assert.Equal(File.ReadAllBytes(Path.Combine(main.GetAppDirectory(), "Resources", "Drawings", "FR-AX1.fdx")),
 				File.ReadAllBytes(Path.Combine(folder, "AP630-6-25 Drawing.dxf")));
-			Assert.False(dialog.Visible);
+			Assert.Equal(DialogResult.OK, dialog.DialogResult);
 			dialog.Dispose();
 			Directory.Delete(folder, true);
 		}
