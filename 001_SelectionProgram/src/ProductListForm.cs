@@ -10,8 +10,16 @@ using System.Windows.Forms;
 public class ProductListForm : Form
 {
 	private static readonly string[] PartNames = new string[] { "Fans", "Silencers", "Other Items" };
+	/// <summary>The part status names; the index is the status code (as in ReportsForm and QuotationSearchDetails).</summary>
+	private static readonly string[] StatusNames = new string[] { "Open", "Accepted", "Ignore", "Dead", "Lost", "Negotiating", "Under Const." };
 
+	private FlowLayoutPanel pnlQuote;
 	private Label lblQuote;
+	private Label lblProject;
+	private TextBox txtProject;
+	private Label lblRevision;
+	private TextBox txtRevision;
+	private ComboBox[] statusLists = new ComboBox[3];
 	private TabControl tabParts;
 	private ListView[] lineLists = new ListView[3];
 	private ListBox[] noteLists = new ListBox[3];
@@ -25,6 +33,9 @@ public class ProductListForm : Form
 	private Button btnSave;
 	/// <summary>Set while the lists are refilled, so their selection events leave CurrentPart alone.</summary>
 	private bool isLoading;
+	/// <summary>The quote shown and its revision as loaded or last saved; another Revision typed is saved as a new revision.</summary>
+	private QuoteProject shownProject;
+	private string savedRevision;
 
 	public ProductListForm()
 	{
@@ -33,7 +44,12 @@ public class ProductListForm : Form
 
 	private void InitializeComponent()
 	{
+		this.pnlQuote = new FlowLayoutPanel();
 		this.lblQuote = new Label();
+		this.lblProject = new Label();
+		this.txtProject = new TextBox();
+		this.lblRevision = new Label();
+		this.txtRevision = new TextBox();
 		this.tabParts = new TabControl();
 		this.pnlButtons = new FlowLayoutPanel();
 		this.btnOpen = new Button();
@@ -64,6 +80,19 @@ public class ProductListForm : Form
 			total.Dock = DockStyle.Bottom;
 			total.Height = 20;
 			total.TextAlign = ContentAlignment.MiddleRight;
+			FlowLayoutPanel pnlStatus = new FlowLayoutPanel();
+			pnlStatus.Dock = DockStyle.Top;
+			pnlStatus.Height = 28;
+			Label lblStatus = new Label();
+			lblStatus.Text = "Status:";
+			lblStatus.AutoSize = true;
+			lblStatus.Margin = new Padding(3, 6, 3, 0);
+			ComboBox status = new ComboBox();
+			status.DropDownStyle = ComboBoxStyle.DropDownList;
+			status.Items.AddRange(StatusNames);
+			status.SelectedIndexChanged += new EventHandler(this.cboStatus_SelectedIndexChanged);
+			pnlStatus.Controls.Add(lblStatus);
+			pnlStatus.Controls.Add(status);
 			GroupBox grpNotes = new GroupBox();
 			grpNotes.Text = "Notes";
 			grpNotes.Dock = DockStyle.Bottom;
@@ -75,15 +104,29 @@ public class ProductListForm : Form
 			page.Controls.Add(lines);
 			page.Controls.Add(total);
 			page.Controls.Add(grpNotes);
+			page.Controls.Add(pnlStatus);
 			this.tabParts.TabPages.Add(page);
 			this.lineLists[i] = lines;
 			this.noteLists[i] = notes;
 			this.totalLabels[i] = total;
+			this.statusLists[i] = status;
 		}
 		this.tabParts.Dock = DockStyle.Fill;
-		this.lblQuote.Dock = DockStyle.Top;
-		this.lblQuote.Height = 22;
-		this.lblQuote.TextAlign = ContentAlignment.MiddleLeft;
+		this.lblQuote.AutoSize = true;
+		this.lblQuote.Margin = new Padding(3, 6, 12, 0);
+		this.lblProject.Text = "Project:";
+		this.lblProject.AutoSize = true;
+		this.lblProject.Margin = new Padding(3, 6, 3, 0);
+		this.txtProject.Width = 220;
+		this.txtProject.TextChanged += new EventHandler(this.txtProject_TextChanged);
+		this.lblRevision.Text = "Revision:";
+		this.lblRevision.AutoSize = true;
+		this.lblRevision.Margin = new Padding(3, 6, 3, 0);
+		this.txtRevision.Width = 50;
+		this.txtRevision.TextChanged += new EventHandler(this.txtRevision_TextChanged);
+		this.pnlQuote.Controls.AddRange(new Control[] { this.lblQuote, this.lblProject, this.txtProject, this.lblRevision, this.txtRevision });
+		this.pnlQuote.Dock = DockStyle.Top;
+		this.pnlQuote.Height = 28;
 		this.btnOpen.Text = "Open";
 		this.btnOpen.Click += new EventHandler(this.btnOpen_Click);
 		this.btnRemove.Text = "Remove";
@@ -105,7 +148,7 @@ public class ProductListForm : Form
 		this.pnlButtons.Height = 32;
 		this.Controls.Add(this.tabParts);
 		this.Controls.Add(this.pnlButtons);
-		this.Controls.Add(this.lblQuote);
+		this.Controls.Add(this.pnlQuote);
 		this.ClientSize = new Size(720, 420);
 		this.Name = "ProductList";
 		this.Text = "Schedule";
@@ -151,7 +194,14 @@ public class ProductListForm : Form
 		QuoteProject project = this.Project;
 		string format = project.ShowDecimal ? "0.00" : "0";
 		this.isLoading = true;
-		this.lblQuote.Text = "Quote " + (project.QuoteNumber.Length > 0 ? project.QuoteNumber : "(not saved)") + "   " + project.Name;
+		if (project != this.shownProject)
+		{
+			this.shownProject = project;
+			this.savedRevision = project.Revision;
+		}
+		this.lblQuote.Text = "Quote " + (project.QuoteNumber.Length > 0 ? project.QuoteNumber : "(not saved)");
+		this.txtProject.Text = project.Name;
+		this.txtRevision.Text = project.Revision;
 		for (int i = 0; i < 3; i++)
 		{
 			QuotePart part = this.GetPart(i);
@@ -184,6 +234,7 @@ public class ProductListForm : Form
 				}
 			}
 			lines.EndUpdate();
+			this.statusLists[i].SelectedIndex = part.Status;
 			this.totalLabels[i].Text = "Total: " + project.OutputCurrencySymbol + part.GetPartCost(true).ToString(format);
 			this.noteLists[i].Items.Clear();
 			foreach (QuotePart.QuoteNote note in part.Notes)
@@ -203,6 +254,30 @@ public class ProductListForm : Form
 		ListView lines = (ListView)sender;
 		QuotePart part = this.GetPart(Array.IndexOf(this.lineLists, lines));
 		part.CurrentPart = lines.SelectedItems.Count > 0 ? (PricedItem)lines.SelectedItems[0].Tag : null;
+	}
+
+	private void txtProject_TextChanged(object sender, EventArgs e)
+	{
+		if (!this.isLoading)
+		{
+			this.Project.Name = this.txtProject.Text;
+		}
+	}
+
+	private void txtRevision_TextChanged(object sender, EventArgs e)
+	{
+		if (!this.isLoading)
+		{
+			this.Project.Revision = this.txtRevision.Text;
+		}
+	}
+
+	private void cboStatus_SelectedIndexChanged(object sender, EventArgs e)
+	{
+		if (!this.isLoading)
+		{
+			this.GetPart(Array.IndexOf(this.statusLists, sender)).Status = ((ComboBox)sender).SelectedIndex;
+		}
 	}
 
 	private PricedItem SelectedLine
@@ -300,12 +375,19 @@ public class ProductListForm : Form
 
 	/// <summary>
 	/// Saves the quote to the database. While the probability is not set (the "Probability"
-	/// setting asks for it), SetProbabilityForm comes first and Cancel there saves nothing.
+	/// setting asks for it), SetProbabilityForm comes first and Cancel there saves nothing. A
+	/// Revision other than the one loaded is saved as a new revision of the quote number, unless
+	/// that revision is saved already.
 	/// </summary>
 	public void SaveSchedule()
 	{
 		MainForm mainForm = (MainForm)this.MdiParent;
 		QuoteProject project = this.Project;
+		if (project.Revision != this.savedRevision && project.RevisionExists(mainForm.connection, project.Revision))
+		{
+			MessageBox.Show("Revision " + project.Revision + " of quote " + project.QuoteNumber + " is already saved (the latest is " + project.GetLatestRevision(mainForm.connection) + ").", "Product Selection Program", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			return;
+		}
 		if (!project.IsProbabilitySet)
 		{
 			using (SetProbabilityForm probabilityForm = new SetProbabilityForm())
@@ -322,6 +404,10 @@ public class ProductListForm : Form
 		if (!project.SaveToDatabase(mainForm.connection))
 		{
 			MessageBox.Show(project.LastError, "Product Selection Program", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+		}
+		else
+		{
+			this.savedRevision = project.Revision;
 		}
 		this.LoadSchedule(null);
 	}

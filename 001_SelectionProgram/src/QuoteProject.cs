@@ -2533,15 +2533,17 @@ public partial class QuoteProject : INotifyPropertyChanged
                     er.DrawText("Consulting Engineer:", 330, 680, 9, true);
                     er.DrawText(part.Consultant, 430, 680, 9, false);
                     er.DrawLine(30, 675, 560, 675, 1);
-                    er.DrawText("Location", 35, 660, 8, true);
-                    er.DrawText("Designation", 115, 660, 8, true);
-                    er.DrawText("Catalogue No.", 195, 660, 8, true);
-                    er.DrawText("Description", 280, 660, 8, true);
-                    er.DrawText("Qty.", 435, 660, 8, true);
-                    er.DrawText("Unit Price", 505, 660, 8, true, PdfDocument.TextAlignment.Centre);
-                    er.DrawText("Total", 560, 660, 8, true, PdfDocument.TextAlignment.Centre);
-                    er.DrawLine(30, 650, 560, 650, 1);
-                    y = 635;
+                    // The part's notes go under the header as on the other items' pages.
+                    y = this.PrintNotes(er, part, true, i < 22, i / 22 == (part.Parts.Count - 1) / 22, 665) - 5;
+                    er.DrawText("Location", 35, y, 8, true);
+                    er.DrawText("Designation", 115, y, 8, true);
+                    er.DrawText("Catalogue No.", 195, y, 8, true);
+                    er.DrawText("Description", 280, y, 8, true);
+                    er.DrawText("Qty.", 435, y, 8, true);
+                    er.DrawText("Unit Price", 505, y, 8, true, PdfDocument.TextAlignment.Centre);
+                    er.DrawText("Total", 560, y, 8, true, PdfDocument.TextAlignment.Centre);
+                    er.DrawLine(30, y - 10, 560, y - 10, 1);
+                    y = y - 25;
                     printed = true;
                 }
                 PricedItem line = part.Parts[i] as PricedItem;
@@ -2563,6 +2565,10 @@ public partial class QuoteProject : INotifyPropertyChanged
                 er.DrawLine(30, y - 12, 560, y - 12, 0.5f);
                 er.SetColor(0, 0, 0);
                 y = y - 25;
+                // A full page that is not the last gets the footer notes.
+                if (i % 22 == 21 && i < part.Parts.Count - 1) {
+                    this.PrintNotes(er, part, false, i < 22, false, y);
+                }
             }
             if (part == null || part.Parts.Count == 0) {
                 continue;
@@ -2579,6 +2585,7 @@ public partial class QuoteProject : INotifyPropertyChanged
                 er.DrawText("Total price for  " + part.GetTotalQuantity() + "  Item(s): " + this.OutputCurrencySymbol, 505, y, 8, true, PdfDocument.TextAlignment.Centre);
                 er.DrawText(this.FormatPrice(total), 560, y, 8, true, PdfDocument.TextAlignment.Centre);
             }
+            this.PrintNotes(er, part, false, part.Parts.Count <= 22, true, y - 25);
         }
         return printed;
     }
@@ -2587,6 +2594,27 @@ public partial class QuoteProject : INotifyPropertyChanged
     private string FormatPrice(double price)
     {
         return this.ShowDecimal ? price.ToString("0.00") : price.ToString("0") + ".00";
+    }
+
+    /// <summary>
+    /// Draws the part's header notes (Position 0) at x 65 with a "Notes:" label, or its footer
+    /// notes (Position not 0) at x 30, from y down 10 points each, and returns the y below them.
+    /// Page 0 notes appear only on the first page, Page 1 notes on every page, and Page above 1
+    /// notes only on the last page.
+    /// </summary>
+    private float PrintNotes(PdfDocument er, QuotePart part, bool header, bool firstPage, bool lastPage, float y)
+    {
+        float top = y;
+        foreach (QuotePart.QuoteNote note in part.Notes) {
+            if ((note.Position == 0) == header && ((note.Page == 0 && firstPage) || note.Page == 1 || (note.Page > 1 && lastPage))) {
+                er.DrawText(note.Text, header ? 65 : 30, y, 8, false);
+                y = y - 10;
+            }
+        }
+        if (header && y != top) {
+            er.DrawText("Notes:", 30, top, 8, true);
+        }
+        return y;
     }
 
     public void PrintOrderAcknowledgement(PdfDocument er, string es)
@@ -2684,7 +2712,6 @@ public partial class QuoteProject : INotifyPropertyChanged
         int itemsPrinted = 0;
         bool pageStarted = false;
         bool firstPage = true;
-        bool notesPrinted = false;
         // printed starts as the caller's flag. When it is true, every page including the first
         // opens with NewPage. It is returned for the next section.
         bool printed = es;
@@ -2751,34 +2778,7 @@ public partial class QuoteProject : INotifyPropertyChanged
                     }
                     er.DrawText("Consulting Engineer:", (float)(330 - consultantOffset), dateY, 9, true);
                     er.DrawText(this.OtherItems.Consultant, (float)(430 - consultantOffset), dateY, 9, false);
-                    float notesY = 665;
-                    notesPrinted = false;
-                    for (int n = 0; n < this.OtherItems.Notes.Count; n++) {
-                        QuotePart.QuoteNote note = (QuotePart.QuoteNote)this.OtherItems.Notes[n];
-
-                        // Notes with Position 0 go in the page header. Page 0 notes appear only on
-                        // the first page, Page 1 notes on every page, and Page above 1 notes only
-                        // on the last page. The "Notes:" label is drawn only when at least one
-                        // note was placed.
-                        if (note.Page == 0 && note.Position == 0 && firstPage)
-                        {
-                            er.DrawText(note.Text, 65, notesY, 8, false);
-                            notesY = (notesY - 10);
-                            notesPrinted = true;
-                        }
-                        else if (note.Page == 1 && note.Position == 0) {
-                            er.DrawText(note.Text, 65, notesY, 8, false);
-                            notesY = (notesY - 10);
-                            notesPrinted = true;
-                        } else if (note.Page > 1 && note.Position == 0 && pageCount == currentPage) {
-                            er.DrawText(note.Text, 65, notesY, 8, false);
-                            notesPrinted = true;
-                            notesY = (notesY - 10);
-                        }
-                    }
-                    if ((notesPrinted)) {
-                        er.DrawText("Notes:", 30, 665, 8, true);
-                    }
+                    float notesY = this.PrintNotes(er, this.OtherItems, true, firstPage, pageCount == currentPage, 665);
                     notesY = (notesY - 5);
                     float headerY = notesY;
                     er.DrawLine(30, headerY, 560, headerY, 1);
@@ -2940,17 +2940,7 @@ public partial class QuoteProject : INotifyPropertyChanged
                 // notes appear only while still on the first page, and Page 1 notes on every such
                 // page. firstPage is cleared after the first full page.
                 if ((pageCount != currentPage && rowsOnPage == 18)) {
-                    for (int n = 0; n < this.OtherItems.Notes.Count; n++) {
-                        QuotePart.QuoteNote note = (QuotePart.QuoteNote)this.OtherItems.Notes[n];
-                        if (note.Page == 0 && note.Position != 0 && firstPage) {
-                            er.DrawText(note.Text, 30, hT, 8, false);
-                            hT = (hT - 10);
-                        } else if (note.Page == 1 && note.Position != 0) {
-                            er.DrawText(note.Text, 30, hT, 8, false);
-                            hT = (hT - 10);
-                        }
-                    }
-
+                    hT = this.PrintNotes(er, this.OtherItems, false, firstPage, false, hT);
                     firstPage = false;
 
                 } else if ((pageCount == currentPage && itemsPrinted == this.OtherItems.Parts.Count)) {
@@ -3051,17 +3041,7 @@ public partial class QuoteProject : INotifyPropertyChanged
                     }
                     // On the last page, every footer note with Page above 0 is printed. Page 0
                     // notes are added only when the first page is also the last.
-                    for (int n = 0; n < this.OtherItems.Notes.Count; n++) {
-                        QuotePart.QuoteNote note = (QuotePart.QuoteNote)this.OtherItems.Notes[n];
-                        if (note.Page == 0 && note.Position != 0 && firstPage) {
-                            er.DrawText(note.Text, 30, hT, 8, false);
-                            hT = (hT - 10);
-                        } else if (note.Page > 0 && note.Position != 0) {
-                            er.DrawText(note.Text, 30, hT, 8, false);
-                            hT = (hT - 10);
-                        }
-                    }
-
+                    hT = this.PrintNotes(er, this.OtherItems, false, firstPage, true, hT);
                 }
 
                 // After 18 rows, the next item starts a new page with fresh headers.

@@ -122,6 +122,11 @@ public class PrintTests
 		using (MainForm main = QuoteWithTwoFansAndASilencer())
 		{
 			string file = Path.Combine(Path.GetTempPath(), "quote-" + Guid.NewGuid().ToString("N") + ".pdf");
+			// A note on every page of the fans, added as the schedule window adds it.
+			QuotePart.QuoteNote note = new QuotePart.QuoteNote();
+			note.Text = "Delivery to site in March";
+			note.Page = 1;
+			main.Project.Fans.Notes.Add(note);
 			Timer summaryTimer = new Timer();
 			summaryTimer.Interval = 50;
 			summaryTimer.Tick += delegate
@@ -171,6 +176,7 @@ public class PrintTests
 			}
 			Assert.Contains("(Total price for  2  Item\\(s\\): " + project.OutputCurrencySymbol + ") Tj", pages[1]);
 			Assert.Contains(Price(project.Fans.GetPartCost(true)), pages[1]);
+			Assert.Contains(Shown("Delivery to site in March"), pages[1]);
 			QuoteItem silencer = (QuoteItem)project.Silencers.Parts[0];
 			Assert.Contains(Shown("SA-1"), pages[2]);
 			Assert.Contains(Price(silencer.GetExtendedPrice(true)), pages[2]);

@@ -20,12 +20,22 @@ public class SearchTests
 		return main;
 	}
 
-	/// <summary>Saves a new quote for the project as MainForm starts one; returns its ID.</summary>
+	/// <summary>Types the project name and revision into the schedule window and clicks Save; returns the message box texts.</summary>
+	private static List<string> SaveSchedule(MainForm main, string project, string revision)
+	{
+		main.ShowProductList(null);
+		ProductListForm schedule = Ui.Get<ProductListForm>(main, "productList");
+		Ui.Get<TextBox>(schedule, "txtProject").Text = project;
+		Ui.Get<TextBox>(schedule, "txtRevision").Text = revision;
+		main.Project.IsProbabilitySet = true;
+		return Ui.Answering(schedule.SaveSchedule);
+	}
+
+	/// <summary>Saves a new quote for the project through the schedule window; returns its ID.</summary>
 	private static int SaveQuote(MainForm main, string project)
 	{
 		main.NewQuote();
-		main.Project.Name = project;
-		Assert.True(main.Project.SaveToDatabase(main.connection), main.Project.LastError);
+		Assert.Empty(SaveSchedule(main, project, ""));
 		return main.Project.QuoteID;
 	}
 
@@ -174,9 +184,10 @@ public class SearchTests
 	public void QuoteHistoryLoadsTheEarlierRevision()
 	{
 		MainForm main = Connected();
-		int first = SaveQuote(main, "North Tower");
-		main.Project.Revision = "B";
-		Assert.True(main.Project.SaveToDatabase(main.connection), main.Project.LastError);
+		main.NewQuote();
+		Assert.Empty(SaveSchedule(main, "North Tower", "A"));
+		int first = main.Project.QuoteID;
+		Assert.Empty(SaveSchedule(main, "North Tower", "B"));
 		Assert.True(main.Project.HasHistory);
 		List<string> revisions = null;
 		WhenShown<QuoteHistoryForm>(() => Ui.Call(main, "mnuQuoteHistory_Click", null, EventArgs.Empty), h => Ui.Get<ResultsListView>(h, "_lvwResults").Items.Count > 0, history =>
@@ -189,6 +200,19 @@ public class SearchTests
 		Assert.Equal(2, revisions.Count);
 		Assert.Contains("B *", revisions);
 		Assert.Equal(first, main.Project.QuoteID);
+		main.Dispose();
+	}
+
+	[Fact]
+	public void ARevisionAlreadySavedIsNotSavedAgain()
+	{
+		MainForm main = Connected();
+		Assert.Empty(SaveSchedule(main, "North Tower", "A"));
+		Assert.Empty(SaveSchedule(main, "North Tower", "B"));
+		int latest = main.Project.QuoteID;
+		List<string> messages = SaveSchedule(main, "North Tower", "A");
+		Assert.Equal(new[] { "Revision A of quote " + main.Project.QuoteNumber + " is already saved (the latest is B)." }, messages);
+		Assert.Equal(latest, main.Project.QuoteID);
 		main.Dispose();
 	}
 }

@@ -144,11 +144,14 @@ public class SpreadsheetTests
 			Assert.True(main.OpenConnections());
 			QuoteProject project = TwoFansAndASilencer(main.GetProjectData());
 			project.SalesPerson = "User";
-			project.LoggedInUser = "User";
-			Assert.True(project.SaveToDatabase(main.connection), project.LastError);
-			project.Fans.Status = 3;
-			Assert.True(project.SaveToDatabase(main.connection), project.LastError);
+			project.IsProbabilitySet = true;
+			main.salesPerson = "User";
 			main.Project = project;
+			main.ShowProductList(null);
+			ProductListForm schedule = Ui.Get<ProductListForm>(main, "productList");
+			Assert.Empty(Ui.Answering(schedule.SaveSchedule));
+			Ui.Get<ComboBox[]>(schedule, "statusLists")[0].SelectedItem = "Dead";
+			Assert.Empty(Ui.Answering(schedule.SaveSchedule));
 			ReportsForm reports = new ReportsForm();
 			reports.projectData = project;
 			reports.connection = main.connection;
