@@ -163,32 +163,15 @@ public partial class MainForm : System.Windows.Forms.Form
 	/// <summary>Asks for one line of text of at most maxLength characters.</summary>
 	public static DialogResult ShowInputBox(string title, string prompt, ref string value, int maxLength)
 	{
-		using (Form box = new Form())
+		Label label = new Label();
+		TextBox input = new TextBox();
+		label.Text = prompt;
+		label.SetBounds(9, 10, 372, 20);
+		input.Text = value;
+		input.MaxLength = maxLength;
+		input.SetBounds(12, 34, 372, 20);
+		using (Form box = InputDialog(title, 64, label, input))
 		{
-			Label label = new Label();
-			TextBox input = new TextBox();
-			Button ok = new Button();
-			Button cancel = new Button();
-			box.Text = title;
-			label.Text = prompt;
-			label.SetBounds(9, 10, 372, 20);
-			input.Text = value;
-			input.MaxLength = maxLength;
-			input.SetBounds(12, 34, 372, 20);
-			ok.Text = "OK";
-			ok.DialogResult = DialogResult.OK;
-			ok.SetBounds(228, 64, 75, 23);
-			cancel.Text = "Cancel";
-			cancel.DialogResult = DialogResult.Cancel;
-			cancel.SetBounds(309, 64, 75, 23);
-			box.ClientSize = new System.Drawing.Size(396, 97);
-			box.Controls.AddRange(new Control[] { label, input, ok, cancel });
-			box.FormBorderStyle = FormBorderStyle.FixedDialog;
-			box.StartPosition = FormStartPosition.CenterScreen;
-			box.MinimizeBox = false;
-			box.MaximizeBox = false;
-			box.AcceptButton = ok;
-			box.CancelButton = cancel;
 			DialogResult result = box.ShowDialog();
 			value = input.Text;
 			return result;
@@ -198,33 +181,41 @@ public partial class MainForm : System.Windows.Forms.Form
 	/// <summary>Asks a yes/no question with a check box; OK keeps the answer in value.</summary>
 	public static DialogResult ShowYesNoDialog(string title, string prompt, ref bool value)
 	{
-		using (Form box = new Form())
+		CheckBox answer = new CheckBox();
+		answer.Text = prompt;
+		answer.Checked = value;
+		answer.SetBounds(12, 12, 372, 24);
+		using (Form box = InputDialog(title, 44, answer))
 		{
-			CheckBox answer = new CheckBox();
-			Button ok = new Button();
-			Button cancel = new Button();
-			box.Text = title;
-			answer.Text = prompt;
-			answer.Checked = value;
-			answer.SetBounds(12, 12, 372, 24);
-			ok.Text = "OK";
-			ok.DialogResult = DialogResult.OK;
-			ok.SetBounds(228, 44, 75, 23);
-			cancel.Text = "Cancel";
-			cancel.DialogResult = DialogResult.Cancel;
-			cancel.SetBounds(309, 44, 75, 23);
-			box.ClientSize = new System.Drawing.Size(396, 77);
-			box.Controls.AddRange(new Control[] { answer, ok, cancel });
-			box.FormBorderStyle = FormBorderStyle.FixedDialog;
-			box.StartPosition = FormStartPosition.CenterScreen;
-			box.MinimizeBox = false;
-			box.MaximizeBox = false;
-			box.AcceptButton = ok;
-			box.CancelButton = cancel;
 			DialogResult result = box.ShowDialog();
 			value = answer.Checked;
 			return result;
 		}
+	}
+
+	/// <summary>A small fixed dialog: the given controls above OK and Cancel at buttonTop.</summary>
+	private static Form InputDialog(string title, int buttonTop, params Control[] controls)
+	{
+		Form box = new Form();
+		Button ok = new Button();
+		Button cancel = new Button();
+		box.Text = title;
+		ok.Text = "OK";
+		ok.DialogResult = DialogResult.OK;
+		ok.SetBounds(228, buttonTop, 75, 23);
+		cancel.Text = "Cancel";
+		cancel.DialogResult = DialogResult.Cancel;
+		cancel.SetBounds(309, buttonTop, 75, 23);
+		box.ClientSize = new System.Drawing.Size(396, buttonTop + 33);
+		box.Controls.AddRange(controls);
+		box.Controls.AddRange(new Control[] { ok, cancel });
+		box.FormBorderStyle = FormBorderStyle.FixedDialog;
+		box.StartPosition = FormStartPosition.CenterScreen;
+		box.MinimizeBox = false;
+		box.MaximizeBox = false;
+		box.AcceptButton = ok;
+		box.CancelButton = cancel;
+		return box;
 	}
 
 	/// <summary>True when the form's focused control is a text entry the user is typing in.</summary>
