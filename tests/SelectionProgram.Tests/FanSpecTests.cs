@@ -12,11 +12,7 @@ public class FanSpecTests
 {
 	private static FanSelection Found(MainForm main, string productCode)
 	{
-		AncillaryCatalog catalog = main.GetProjectData();
-		FanCriteria criteria = new FanCriteria(2.0, 0, 300.0, 0);
-		criteria.MotorSpec = catalog.az()[0];
-		Assert.True(catalog.ac(criteria));
-		return catalog.au().Single(f => f.Model.ProductCodeOnly == productCode);
+		return Ui.FansFound(main.GetProjectData()).Single(f => f.Model.ProductCodeOnly == productCode);
 	}
 
 	private static FanSpecForm Sheet(MainForm main)

@@ -27,10 +27,7 @@ public class PrintTests
 		main.salesPerson = "Admin";
 		main.Show();
 		AncillaryCatalog catalog = main.GetProjectData();
-		FanCriteria criteria = new FanCriteria(2.0, 0, 300.0, 0);
-		criteria.MotorSpec = catalog.az()[0];
-		Assert.True(catalog.ac(criteria));
-		foreach (FanSelection fan in catalog.au())
+		foreach (FanSelection fan in Ui.FansFound(catalog))
 		{
 			main.Project.Fans.AddPart(new FanSelectionLine(fan, "Plant room", "EF-" + (main.Project.Fans.Parts.Count + 1)));
 		}

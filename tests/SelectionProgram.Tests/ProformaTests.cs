@@ -17,20 +17,13 @@ public class ProformaTests
 	/// <summary>A saved quote of the two fans the shipped catalogue finds for 2.0 m³/s at 300 Pa, the pitch fan run in form A.</summary>
 	private static MainForm SavedQuoteOfTwoFans()
 	{
-		MainForm main = new MainForm();
-		Assert.True(main.OpenConnections());
-		main.salesPerson = "Admin";
-		main.Show();
-		Ui.Call(main, "mnuNewQuote_Click", null, EventArgs.Empty);
-		AncillaryCatalog catalog = main.GetProjectData();
-		FanCriteria criteria = new FanCriteria(2.0, 0, 300.0, 0);
-		criteria.MotorSpec = catalog.az()[0];
-		Assert.True(catalog.ac(criteria));
-		foreach (FanSelection fan in catalog.au())
+		MainForm main = Ui.NewQuote();
+		FanSelection[] fans = Ui.FansFound(main.GetProjectData());
+		foreach (FanSelection fan in fans)
 		{
 			main.Project.Fans.AddPart(new FanSelectionLine(fan, "Plant Room", "EF-" + (main.Project.Fans.Parts.Count + 1)));
 		}
-		((CentrifugalFan)catalog.au()[0].Model).SelectedForm = 'A';
+		((CentrifugalFan)fans[0].Model).SelectedForm = 'A';
 		main.Project.Name = "Proforma test";
 		Assert.True(main.Project.SaveToDatabase(main.connection), main.Project.LastError);
 		return main;

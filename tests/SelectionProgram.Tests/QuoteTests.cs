@@ -13,24 +13,10 @@ using Xunit;
 /// </summary>
 public class QuoteTests
 {
-	private static MainForm NewQuote()
-	{
-		MainForm main = new MainForm();
-		Assert.True(main.OpenConnections());
-		main.salesPerson = "Admin";
-		main.Show();
-		Ui.Call(main, "mnuNewQuote_Click", null, EventArgs.Empty);
-		return main;
-	}
-
 	/// <summary>The calls FanSpecForm makes to add a fan it shows for a search result.</summary>
 	private static FanSelectionLine AddFoundFan(MainForm main)
 	{
-		AncillaryCatalog catalog = main.GetProjectData();
-		FanCriteria criteria = new FanCriteria(2.0, 0, 300.0, 0);
-		criteria.MotorSpec = catalog.az()[0];
-		Assert.True(catalog.ac(criteria));
-		FanSelection fan = catalog.au()[0].GetSelectedFan();
+		FanSelection fan = Ui.FansFound(main.GetProjectData())[0].GetSelectedFan();
 		FanSelectionLine line = new FanSelectionLine(fan, "Plant Room", "EF-1");
 		main.Project.Fans.AddPart(line);
 		main.ShowProductList(line);
@@ -56,7 +42,7 @@ public class QuoteTests
 	[Fact]
 	public void FanOnTheScheduleComesBackFromTheQuoteFile()
 	{
-		MainForm main = NewQuote();
+		MainForm main = Ui.NewQuote();
 		Assert.Empty(ScheduleLines(main, 0).Items);
 		AddFoundFan(main);
 		Assert.Equal("EF-1", ScheduleLines(main, 0).Items[0].SubItems[1].Text);
@@ -75,7 +61,7 @@ public class QuoteTests
 	[Fact]
 	public void SavingTheScheduleAsksTheProbabilityThenNumbersAndStoresTheQuote()
 	{
-		MainForm main = NewQuote();
+		MainForm main = Ui.NewQuote();
 		AddFoundFan(main);
 		string before = Describe(main.Project);
 		Timer answer = new Timer();

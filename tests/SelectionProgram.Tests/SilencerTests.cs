@@ -12,16 +12,6 @@ using Xunit;
 /// </summary>
 public class SilencerTests
 {
-	private static MainForm NewQuote()
-	{
-		MainForm main = new MainForm();
-		Assert.True(main.OpenConnections());
-		main.salesPerson = "Admin";
-		main.Show();
-		Ui.Call(main, "mnuNewQuote_Click", null, EventArgs.Empty);
-		return main;
-	}
-
 	/// <summary>The data sheet of a silencer the search finds for 1.0 m³/s.</summary>
 	private static DetailListForm OpenDataSheet(MainForm main, string productCode)
 	{
@@ -42,7 +32,7 @@ public class SilencerTests
 	[Fact]
 	public void SelectASilencerListsTheSilencersThatGiveTheAttenuationRequired()
 	{
-		MainForm main = NewQuote();
+		MainForm main = Ui.NewQuote();
 		main.NewAcousticAnalysis();
 		main.ShowAcousticForm();
 		AcousticAnalysisDialog dialog = Ui.Get<AcousticAnalysisDialog>(main, "acousticForm");
@@ -77,7 +67,7 @@ public class SilencerTests
 	[Fact]
 	public void SilencerAddedToTheScheduleComesBackFromTheQuoteFile()
 	{
-		MainForm main = NewQuote();
+		MainForm main = Ui.NewQuote();
 		DetailListForm sheet = OpenDataSheet(main, "CS0400-0900");
 		Assert.Equal("Add to Schedule", Ui.Get<Button>(sheet, "btnAddTo").Text);
 		Assert.Equal("25", Ui.Get<TextBox>(sheet, "txtIa1k").Text);
@@ -101,7 +91,7 @@ public class SilencerTests
 	[Fact]
 	public void PrintWritesTheDataSheetAsAPdf()
 	{
-		MainForm main = NewQuote();
+		MainForm main = Ui.NewQuote();
 		DetailListForm sheet = OpenDataSheet(main, "CS0400-0900");
 		string[] before = Directory.GetFiles(Path.GetTempPath(), "*.pdf");
 		// The PDF is opened in the PDF reader; without one a message says so.
@@ -118,7 +108,7 @@ public class SilencerTests
 	[Fact]
 	public void AddToAnalysisPutsTheSilencersInsertionLossIntoTheAnalysis()
 	{
-		MainForm main = NewQuote();
+		MainForm main = Ui.NewQuote();
 		DetailListForm sheet = OpenDataSheet(main, "CS0400-1800");
 		Ui.Call(sheet, "btnAddToAnalysis_Click", null, EventArgs.Empty);
 		AcousticAnalysisDialog dialog = Ui.Get<AcousticAnalysisDialog>(main, "acousticForm");
@@ -130,7 +120,7 @@ public class SilencerTests
 	[Fact]
 	public void SoundAtADistanceUnderOneMetreIsRefused()
 	{
-		MainForm main = NewQuote();
+		MainForm main = Ui.NewQuote();
 		DetailListForm sheet = OpenDataSheet(main, "RS6060-90");
 		Ui.Get<TextBox>(sheet, "txtISoundDist").Text = "0.5";
 		Assert.Equal(new[] { "Cannot calculate at a distance of less than 1m." }, Ui.Answering(() => sheet.CalculateAtDistance()));

@@ -18,11 +18,7 @@ public class SpreadsheetTests
 	{
 		QuoteProject project = new QuoteProject(catalog);
 		project.Name = "Spreadsheet test " + Guid.NewGuid().ToString("N").Substring(0, 8);
-		FanCriteria criteria = new FanCriteria(2.0, 0, 300.0, 0);
-		criteria.MotorSpec = catalog.az()[0];
-		catalog.ab(criteria);
-		Assert.True(catalog.ac(criteria));
-		foreach (FanSelection fan in catalog.au())
+		foreach (FanSelection fan in Ui.FansFound(catalog))
 		{
 			project.Fans.AddPart(new FanSelectionLine(fan, "Plant room", "EF-" + project.Fans.Parts.Count));
 		}

@@ -2,14 +2,37 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Forms;
+using SelectionCore.Fan;
+using Xunit;
 
 /// <summary>
 /// Drives the program's windows as a user would: reaches their private controls and handlers,
-/// and answers the message boxes they show (recording the texts) so a test does not block.
+/// and answers the message boxes they show (recording the texts) so a test does not block. Also
+/// sets up what several tests start from: a new quote, and the fans found for a duty.
 /// </summary>
 internal static class Ui
 {
 	private const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+
+	/// <summary>A logged-in main window on a new quote, as after login and File > New Quote.</summary>
+	public static MainForm NewQuote()
+	{
+		MainForm main = new MainForm();
+		Assert.True(main.OpenConnections());
+		main.salesPerson = "Admin";
+		main.Show();
+		Call(main, "mnuNewQuote_Click", null, EventArgs.Empty);
+		return main;
+	}
+
+	/// <summary>The fans the shipped catalogue finds for 2.0 m³/s at 300 Pa.</summary>
+	public static FanSelection[] FansFound(AncillaryCatalog catalog)
+	{
+		FanCriteria criteria = new FanCriteria(2.0, 0, 300.0, 0);
+		criteria.MotorSpec = catalog.az()[0];
+		Assert.True(catalog.ac(criteria));
+		return catalog.au();
+	}
 
 	public static T Get<T>(object owner, string name)
 	{
