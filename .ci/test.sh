@@ -10,12 +10,14 @@ bash "$ROOT/.ci/db.sh" || exit 1
 RUNNER="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 rc=0
 : > /tmp/selection-tests.sum
+# The tests run in an empty home so that Mono's remembered dialog folder and registry start fresh.
+TESTHOME=$(mktemp -d /tmp/selection-home.XXXXXX)
 for proj in "$ROOT"/tests/*/*.csproj; do
   dotnet build "$proj" -c Release -nologo -v q || exit 1
   name=$(basename "$proj" .csproj)
   dll="$(dirname "$proj")/bin/Release/net48/$name.dll"
   xml="/tmp/$name-results.xml"; rm -f "$xml"
-  timeout 1200 xvfb-run -a -s "-screen 0 1280x1024x24" mono --debug "$RUNNER" "$dll" -parallel none -noshadow -xml "$xml" || rc=1
+  HOME="$TESTHOME" timeout 1200 xvfb-run -a -s "-screen 0 1280x1024x24" mono --debug "$RUNNER" "$dll" -parallel none -noshadow -xml "$xml" || rc=1
   [ -s "$xml" ] || rc=1
   [ -s "$xml" ] && grep -o '<assembly [^>]*>' "$xml" >> /tmp/selection-tests.sum
 done
