@@ -399,8 +399,8 @@ public partial class AcousticAnalysisDialog : Form
 					if ( mainForm.reportOptions.SoundPowerType == 1 )
 						mainForm.reportOptions.SetOutletSoundPower( index, NumberUtilities.ParseRoundedInt( soundPowerValues[0].ChildNodes[index].InnerText ) );
 			}
-			mainForm.reportOptions.DirectSoundPercentage = NumberUtilities.ParseRoundedInt( document.GetElementsByTagName( "DIRECT_SOUND_TO_TERMINAL" ).Item( 0 ).InnerText );
-			mainForm.reportOptions.DistanceToListener = NumberUtilities.ParseRoundedInt( document.GetElementsByTagName( "DISTANCE_LISTENER_TO_TERMINAL" ).Item( 0 ).InnerText );
+			mainForm.reportOptions.DirectSoundPercentage = NumberUtilities.ParseDouble( document.GetElementsByTagName( "DIRECT_SOUND_TO_TERMINAL" ).Item( 0 ).InnerText );
+			mainForm.reportOptions.DistanceToListener = NumberUtilities.ParseDouble( document.GetElementsByTagName( "DISTANCE_LISTENER_TO_TERMINAL" ).Item( 0 ).InnerText );
 			mainForm.reportOptions.Directivity = NumberUtilities.ParseRoundedInt( document.GetElementsByTagName( "TERMINAL_AREA" )[0].Attributes[0].InnerText );
 			mainForm.reportOptions.PositionOfGrille = NumberUtilities.ParseRoundedInt( document.GetElementsByTagName( "POSITION_OF_GRILLE" )[0].Attributes[0].InnerText );
 			// This value is parsed as a double, while the neighbouring room settings are

@@ -924,6 +924,10 @@ public class AncillaryCatalog
 			sheet.PressureLoss = loss;
 			SetRegeneratedNoise(sheet);
 			sheet.SetAncillaries(new ArrayList(GetCategories(AncillaryCategory.CategoryGroup.Component)));
+			foreach (AncillarySelection ancillary in sheet.Ancillaries)
+			{
+				ancillary.Price = GetListPrice(ancillary.AncillaryCode);
+			}
 			sheet.PriceCode = product.ResolveUnitCostCode();
 			sheet.UnitPrice = GetListPrice(sheet.PriceCode);
 			if (sheet.UnitPrice == 0)

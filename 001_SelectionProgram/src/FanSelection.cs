@@ -287,7 +287,7 @@ public class FanSelection
 			document.DrawText("Inlet", 100f, y - 12f, 9f, false);
 			document.DrawText("Outlet", 100f, y - 24f, 9f, false);
 			y -= 36f;
-			int distance = Duty.SoundDistance == 0 ? 3 : Duty.SoundDistance;
+			int distance = QuoteItem.SelDistance == 0 ? 3 : QuoteItem.SelDistance;
 			y = Line(document, y, "dB(A) @ " + distance + "m:", Model.GetOTWithDistance(distance).ToString(), "dB(W):", Model.GetOTWithDistance(0).ToString());
 		}
 		if (motor && Model.CurrentMotor != null)

@@ -152,6 +152,7 @@ public partial class FanSpecForm : Form
 		this.PerformanceBox.Image = DrawingBuilder.GetPowerImage();
 		this.AncillaryOptionCatalog.Image = DrawingBuilder.GetPressureImage();
 		FanSelection.RunPower(SettingsStoreField.ActualPressure);
+		((MainForm)MdiParent).ReadBindings(GroupBox2);
 		this.OnRefreshRequested(this, new EventArgs());
 		if (FanSelection.Range.IsAxialPitch())
 		{

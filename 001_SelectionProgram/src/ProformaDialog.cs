@@ -2089,7 +2089,8 @@ public partial class ProformaDialog : Form
     private void NewJobSchedule_Load(object sender, EventArgs e)
     {
         int CPart;
-        SmallTextSize = 9;
+        // 7.5 is the largest size at which a price such as 3400.00 fits its 40-pt cell.
+        SmallTextSize = 7.5f;
         // Bound by index to DeliveryInstructions, so the methods are listed in their stored order.
         cbDeliveryInstructions.Items.AddRange(ProformaJobSheet.DeliveryMethods);
         // No warehouse list is kept: with the combo hidden, BindProformaControls takes the import

@@ -120,7 +120,7 @@ public class AcousticTests
 		Ui.Get<TextBox>(dialog, "SenaryInputThree").Text = "Tower";
 		Ui.Get<TextBox>(dialog, "SenaryInputFour").Text = "Roof";
 		Type(dialog, "SenaryCells", 70, 72, 75, 78, 80, 76, 72, 68);
-		Ui.Get<TextBox>(dialog, "TertiaryNote").Text = "2";
+		Ui.Get<TextBox>(dialog, "TertiaryNote").Text = "2.5";
 		Ui.Get<ComboBox>(dialog, "OctonaryComboTwo").SelectedIndex = 3;
 		Ui.Get<ComboBox>(dialog, "DuodenaryCombo").SelectedIndex = 1;
 		Ui.Get<TextBox>(dialog, "DuodenaryCell9").Text = "35";
@@ -144,7 +144,7 @@ public class AcousticTests
 		Assert.Equal("Tower", Ui.Get<TextBox>(dialog, "SenaryInputThree").Text);
 		Assert.Equal("Roof", Ui.Get<TextBox>(dialog, "SenaryInputFour").Text);
 		Assert.Equal(new[] { "70", "72", "75", "78", "80", "76", "72", "68" }, Shown(dialog, "SenaryCells"));
-		Assert.Equal("2", Ui.Get<TextBox>(dialog, "TertiaryNote").Text);
+		Assert.Equal("2.5", Ui.Get<TextBox>(dialog, "TertiaryNote").Text);
 		Assert.Equal(3, Ui.Get<ComboBox>(dialog, "OctonaryComboTwo").SelectedIndex);
 		Assert.Equal("SIL-1", Ui.Get<TextBox>(dialog, "TredenaryNote").Text);
 		Assert.Equal(10d, ((DuctAttenuation)main.reportOptions.Ducts[0]).DuctLength);

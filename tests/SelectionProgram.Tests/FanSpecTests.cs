@@ -1,5 +1,8 @@
 using System;
+using System.IO;
 using System.Linq;
+using System.Text;
+using PdfSharp.Pdf.IO;
 using System.Windows.Forms;
 using SelectionCore.Fan;
 using Xunit;
@@ -59,6 +62,7 @@ public class FanSpecTests
 		Assert.Equal(1.8, fan.Criteria.Airflow);
 		Assert.True(fan.ActualAirflow < before);
 		Assert.Equal(fan.ActualAirflow.ToString("0.00"), Ui.Get<TextBox>(sheet, "DetailBox35").Text);
+		Assert.Equal(fan.ActualPower.ToString("0.##"), Ui.Get<TextBox>(sheet, "FieldBox7").Text);
 		main.Dispose();
 	}
 
@@ -74,6 +78,13 @@ public class FanSpecTests
 		var messages = Ui.Answering(() => distance.Text = "0.5");
 		Assert.Equal(new[] { "Cannot calculate at a distance of less than 1m." }, messages);
 		Assert.Equal(atThreeMetres, dba.Text);
+		// The sheet's PDF quotes the sound at the distance the sheet shows.
+		distance.Text = "6";
+		string message = Ui.Answering(() => Ui.Call(sheet, "OnPrintClick", null, EventArgs.Empty)).Single();
+		string file = message.Substring(0, message.IndexOf(';')).Replace("Could not open file: ", "");
+		string text = Encoding.GetEncoding(1252).GetString(PdfReader.Open(file, PdfDocumentOpenMode.Import).Pages[0].Contents.CreateSingleContent().Stream.UnfilteredValue);
+		File.Delete(file);
+		Assert.Contains("(dB\\(A\\) @ 6m:) Tj", text);
 		main.Dispose();
 	}
 

@@ -75,6 +75,8 @@ public class SilencerTests
 		ListView lines = Ui.Get<ListView[]>(Ui.Get<ProductListForm>(main, "productList"), "lineLists")[1];
 		Assert.Equal("SA-1", lines.Items[0].SubItems[1].Text);
 		Assert.Equal("CS0400-0900", lines.Items[0].SubItems[2].Text);
+		// The line total: the unit price of 380 and its two FL400 flanges at their list price of 45.
+		Assert.Equal("$470", lines.Items[0].SubItems[5].Text);
 		string before = Describe(main.Project);
 		Assert.Equal("Plant Room|SA-1|CS0400-0900|1|380|False|11|7.96|3,6,12,20,25,22,15,10", before);
 
