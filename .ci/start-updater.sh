@@ -13,6 +13,5 @@ fi
 dotnet build "$ROOT/001_SelectionProgram/SelectionProgram.csproj" -c Release -nologo -v q
 dotnet build "$ROOT/002_SelectionUpdater/SelectionUpdater.csproj" -c Release -nologo -v q
 BIN="$ROOT/001_SelectionProgram/bin/Release/net48"
-cp "$ROOT"/002_SelectionUpdater/bin/Release/net48/SelectionUpdater.exe* "$BIN/"
 cd "$BIN"
 if [ -n "${DISPLAY:-}" ]; then exec mono SelectionUpdater.exe; else exec xvfb-run -a -s "-screen 0 1280x1024x24" mono SelectionUpdater.exe; fi

@@ -4,7 +4,7 @@ USE selection;
 INSERT INTO salesmen (SalesID, Salesman, SalesStatus, SalesmanPassword, PasswordType, UserLevel, PriceControl, SalesCode) VALUES
  (1, 'Admin', 0, 'C2TwE3Q=', 0, 2, 1, ''),
  (2, 'User',  0, 'D2PsHQ==', 0, 0, 0, '');
-INSERT INTO quote_types (TypeID, TypeName) VALUES (1, 'Standard'), (2, 'Tender');
+INSERT INTO quote_types (TypeID, TypeName) VALUES (1, 'Standard');
 INSERT INTO settings (SettingName, SettingValue) VALUES
  ('PlanA','0'),('PlanB','0'),('PlanC','0'),('PlanD','0'),('PlanE','0'),
  ('PlanF','0'),('PlanG','0'),('PlanH','0'),('PlanI','0'),('PlanJ','0'),
@@ -16,16 +16,15 @@ INSERT INTO summarynotes (ID, SummaryText, OrderIndex, DefaultSelected) VALUES
 INSERT INTO contractors (ContractorID, Contractor, Contact, Fax, EmailAddress, ContractorStatus) VALUES
  (1, 'ACME Mechanical', 'Bob Smith', '', 'bob@example.com', 0),
  (2, 'Coastal Air Services', 'Ann Lee', '', 'ann@example.com', 0);
--- The distribution database that the Proforma Job Sheet checks against: Admin's sales code, one
--- job number already taken, two customer accounts (ACME's found by name for the quote's
--- contractor) and the stock codes of the fans and silencer the shipped catalogue offers.
+-- The distribution database that the Proforma Job Sheet checks against: Admin's sales code, a
+-- customer account and the stock codes of the fans and silencers the shipped catalogue offers.
 UPDATE salesmen SET SalesCode = 'AB' WHERE SalesID = 1;
 USE distrib;
 INSERT INTO salespeople (SalesPerson, Name) VALUES ('AB', 'Alice B');
-INSERT INTO salesorder (ID) VALUES ('50001');
 USE distrib_cache;
-INSERT INTO customer (CustomerID, CustomerName) VALUES ('000123', 'CONTOSO CONSULTING'), ('000456', 'ACME MECHANICAL');
-INSERT INTO stockitem (ProductCode, Description) VALUES ('AX-1', 'Sample fan'),
+INSERT INTO customer (CustomerID, CustomerName) VALUES ('000123', 'CONTOSO CONSULTING');
+INSERT INTO stockitem (ProductCode, Description) VALUES
  ('AP630-280-6-25A', 'AP Axial 630 mm, 6 blades at 25 degrees, form A'), ('CI500', 'CI Inline 500 mm'),
  ('CS0400-0900', 'Circular silencer 400 x 900'), ('CS0400-1800', 'Circular silencer 400 x 1800'),
- ('AP630-280-6-25', 'AP Axial 630 mm, 6 blades at 25 degrees'), ('FT630', 'Mounting feet 630'), ('IG630', 'Inlet guard 630');
+ ('AP630-280-6-25', 'AP Axial 630 mm, 6 blades at 25 degrees'), ('FT630', 'Mounting feet 630'), ('IG630', 'Inlet guard 630'),
+ ('FL400', 'Flange 400');

@@ -7,6 +7,8 @@ public partial class AcousticAnalysisDialog : Form {
           /// <summary>
           /// This container owns the designer components that are not controls. It is released
           /// separately in DisposeComponents.
+          /// The two CollapsiblePanel sections take this container in their constructors, so it is created
+          /// first in InitializeComponent, before either of them.
           /// </summary>
           private IContainer components;
           private Button FirstButton;
@@ -25,6 +27,12 @@ public partial class AcousticAnalysisDialog : Form {
           private TextBox LinkTextBox;
           private GroupBox DetailsGroup;
           private TableLayoutPanel DetailsLayout;
+          /// <summary>
+          /// The sections inside are docked Top, and the one added last is docked first. That is why
+          /// SenaryPanel, the fan details, sits at y=0 while ReferencePanelOne, added first, sits at y=227.
+          /// Reordering the Controls.Add calls reorders the sections on screen. The form adds this panel
+          /// before ToolBar so that the Fill dock takes only the space the toolbar leaves.
+          /// </summary>
           private Panel DetailsPanelOne;
           private Panel DetailsPanelTwo;
           private Panel DetailsPanelThree;
@@ -37,9 +45,17 @@ public partial class AcousticAnalysisDialog : Form {
           private TextBox NotesCell4;
           private TextBox NotesCell3;
           private TextBox NotesCell2;
+          /// <summary>
+          /// Numbered the other way from the other band rows: NotesCell1 is column 0 (63 Hz) and NotesCell8
+          /// is column 7 (8k).
+          /// </summary>
           private TextBox NotesCell1;
           private LinkLabel ReferenceLink;
           private Label ReferenceLabel;
+          /// <summary>
+          /// AutoSize lets this panel grow to 555 px inside a 362 px container, so the outer panel's
+          /// AutoScroll supplies the scrollbar.
+          /// </summary>
           private Panel ReferencePanelOne;
           private Panel ReferencePanelTwo;
           private TableLayoutPanel ReferenceLayout;
@@ -76,6 +92,9 @@ public partial class AcousticAnalysisDialog : Form {
           private TextBox SecondaryCell6;
           private TextBox SecondaryCell7;
           private TextBox SecondaryCell8;
+          /// <summary>
+          /// A percentage that starts at 100. The value is assigned before DirectSoundChanged is attached.
+          /// </summary>
           private TextBox SecondaryCell9;
           private TableLayoutPanel TertiaryLayout;
           private TextBox TertiaryCell1;
@@ -89,6 +108,10 @@ public partial class AcousticAnalysisDialog : Form {
           private Label TertiaryLabelOne;
           private Label TertiaryLabelTwo;
           private Label TertiaryLabelThree;
+          /// <summary>
+          /// The listener distance in metres, starting at 3. The value is assigned before
+          /// ListenerDistanceChanged is attached.
+          /// </summary>
           private TextBox TertiaryNote;
           private Panel TertiaryPanel;
           private TableLayoutPanel QuaternaryLayout;
@@ -100,8 +123,17 @@ public partial class AcousticAnalysisDialog : Form {
           private Label QuaternaryLabel6;
           private Label QuaternaryLabel7;
           private Label QuaternaryLabel8;
+          /// <summary>
+          /// Column 0 is 21.95% wide and the other eight columns are 9.756% each, which adds to 100%. This
+          /// keeps the spectrum headers aligned with the input row below, which uses the same widths.
+          /// </summary>
           private Label QuaternaryLabel9;
           private TableLayoutPanel QuinaryLayout;
+          /// <summary>
+          /// The input row mixes two name sets. Column 0 holds the Inlet/Outlet combo, then 63, 125, 250,
+          /// 500, 1k, 2k, 4k and 8k are SenaryCell1, QuinaryCell3, QuinaryCell2, QuinaryCell1, SenaryCell3,
+          /// SenaryCell2, SenaryCell4 and SenaryCell5.
+          /// </summary>
           private TextBox QuinaryCell1;
           private TextBox QuinaryCell2;
           private TextBox QuinaryCell3;
@@ -134,6 +166,10 @@ public partial class AcousticAnalysisDialog : Form {
           private ComboBox OctonaryCombo;
           private Label OctonaryLabelOne;
           private Label OctonaryLabelTwo;
+          /// <summary>
+          /// The starting value of "0" is set before SoundToAreaChanged is attached, so it does not raise the
+          /// event.
+          /// </summary>
           private TextBox OctonaryNote;
           private Label OctonaryLabelThree;
           private ComboBox OctonaryComboTwo;
@@ -171,7 +207,14 @@ public partial class AcousticAnalysisDialog : Form {
           private TextBox DuodenaryCell6;
           private TextBox DuodenaryCell7;
           private TextBox DuodenaryCell8;
+          /// <summary>
+          /// Target value for the criterion chosen in DuodenaryCombo. TextChanged fires on every keystroke,
+          /// including when the box is empty or holds a partial entry.
+          /// </summary>
           private TextBox DuodenaryCell9;
+          /// <summary>
+          /// DropDownList limits the choice to the three listed items. Their order is dBA, NR, PNC.
+          /// </summary>
           private ComboBox DuodenaryCombo;
           private Panel DuodenaryPanel;
           private GroupBox TredenaryGroup;
@@ -185,6 +228,10 @@ public partial class AcousticAnalysisDialog : Form {
           private TextBox TredenaryCell7;
           private TextBox TredenaryCell8;
           private LinkLabel TredenaryLink;
+          /// <summary>
+          /// CharacterCasing.Upper converts typed text to upper case, so SelectedSilencerChanged only ever
+          /// sees upper-case names.
+          /// </summary>
           private TextBox TredenaryNote;
           private Panel TredenaryPanel;
           private GroupBox QuattuordenaryGroup;
@@ -225,6 +272,10 @@ public partial class AcousticAnalysisDialog : Form {
           private TextBox SenaryInputFour;
           private Label SenaryCaptionSix;
           private TextBox SenaryInputFive;
+          /// <summary>
+          /// Docks above DetailsPanelOne. The form's Activated event reloads the view each time the form
+          /// regains focus, while Load runs only once.
+          /// </summary>
           private ToolStrip ToolBar;
           private ToolStripButton ToolBarButtonOne;
           private ToolStripButton ToolBarButtonTwo;
@@ -233,6 +284,9 @@ public partial class AcousticAnalysisDialog : Form {
           private ToolStripButton ToolBarButtonFour;
           private ToolStripSeparator ToolBarSeparatorTwo;
           private ToolStripButton ToolBarButtonFive;
+          /// <summary>
+          /// Shows 3m to match the default listener distance in TertiaryNote.
+          /// </summary>
           private Label StatusLabel;
           private OpenFileDialog ImportDialog;
 

@@ -41,7 +41,6 @@ public class AncillaryCatalog
 	public ArrayList Offices = new ArrayList();
 	public AddressLabel SelectedOffice;
 	public Image AgentLogo;
-	public ArrayList Currencies = new ArrayList();
 	/// <summary>Categories of the other items (Category), with their ranges and products.</summary>
 	public ArrayList OtherCategories = new ArrayList();
 
@@ -286,10 +285,6 @@ public class AncillaryCatalog
 		{
 			SelectedOffice = (AddressLabel)Offices[0];
 		}
-		foreach (DataRow row in Read(folder, "Currencies").Rows)
-		{
-			Currencies.Add(new CurrencyRate(Fields(row)));
-		}
 		Hashtable otherRanges = new Hashtable();
 		foreach (DataRow row in Read(folder, "OtherCategories").Rows)
 		{
@@ -524,7 +519,7 @@ public class AncillaryCatalog
 
 	private static object ReadDataSetting(string name, object missing)
 	{
-		object value = Microsoft.Win32.Registry.GetValue("HKEY_CURRENT_USER\\Software\\SelectionProgram", name, missing);
+		object value = Microsoft.Win32.Registry.GetValue("HKEY_CURRENT_USER\\" + MainForm.RegistryKeyName, name, missing);
 		return value ?? missing;
 	}
 

@@ -698,24 +698,12 @@ public class InsertEntity : DxfEntity
 
 /// <summary>
 /// DIMENSION: drawn from its block (2), which holds the dimension's lines, arrows and text in
-/// drawing coordinates. Without that block a linear (70 = 0, rotated by 50) or aligned (70 = 1)
-/// dimension is drawn from its points: extension lines from 13/23 and 14/24 to the dimension
-/// line through 10/20, arrows of the dimension style's size, and the measurement (or the text
-/// override, 1) at the text point 11/21.
+/// drawing coordinates.
 /// </summary>
 public class DimensionEntity : DxfEntity
 {
 	public string blockName = "";
 	public string dimStyleName = "STANDARD";
-	public double x2;
-	public double y2;
-	public double x3;
-	public double y3;
-	public double x4;
-	public double y4;
-	public double angle;
-	public int dimType;
-	public string text = "";
 	public DimStyleEntry dimStyle;
 	public ArrayList entities = new ArrayList();
 
@@ -725,15 +713,6 @@ public class DimensionEntity : DxfEntity
 		{
 			case 2: blockName = strValue; break;
 			case 3: dimStyleName = strValue; break;
-			case 11: x2 = dblValue; break;
-			case 21: y2 = dblValue; break;
-			case 13: x3 = dblValue; break;
-			case 23: y3 = dblValue; break;
-			case 14: x4 = dblValue; break;
-			case 24: y4 = dblValue; break;
-			case 50: angle = dblValue; break;
-			case 70: dimType = (int)dblValue; break;
-			case 1: text = strValue; break;
 			default: base.DxfCodeAdd(intCode, dblValue, strValue); break;
 		}
 	}
@@ -761,92 +740,6 @@ public class DimensionEntity : DxfEntity
 				return;
 			}
 		}
-		if ((dimType & 7) <= 1)
-		{
-			BuildLinear();
-		}
-	}
-
-	private void BuildLinear()
-	{
-		double arrow = 2.5;
-		double textHeight = 2.5;
-		if (dimStyle != null)
-		{
-			arrow = dimStyle.arrowSize;
-			textHeight = dimStyle.textHeight;
-			// A text style of fixed height overrides the dimension style's text height.
-			if (dimStyle.textStyle != null && dimStyle.textStyle.height > 0)
-			{
-				textHeight = dimStyle.textStyle.height;
-			}
-		}
-		double direction = (dimType & 7) == 1 ? Math.Atan2(y4 - y3, x4 - x3) : angle * Math.PI / 180;
-		double ux = Math.Cos(direction);
-		double uy = Math.Sin(direction);
-		double t3 = (x3 - x1) * ux + (y3 - y1) * uy;
-		double t4 = (x4 - x1) * ux + (y4 - y1) * uy;
-		double ax = x1 + t3 * ux;
-		double ay = y1 + t3 * uy;
-		double bx = x1 + t4 * ux;
-		double by = y1 + t4 * uy;
-		entities = new ArrayList();
-		entities.Add(Part(new LineEntity(), x3, y3, ax, ay));
-		entities.Add(Part(new LineEntity(), x4, y4, bx, by));
-		entities.Add(Part(new LineEntity(), ax, ay, bx, by));
-		double sign = t4 >= t3 ? 1 : -1;
-		entities.Add(Arrow(ax, ay, sign * ux, sign * uy, arrow));
-		entities.Add(Arrow(bx, by, -sign * ux, -sign * uy, arrow));
-		string measured = Math.Abs(t4 - t3).ToString("0.##", System.Globalization.CultureInfo.InvariantCulture);
-		string shown = text.Length == 0 ? measured : text.Replace("<>", measured);
-		if (shown.Trim().Length > 0)
-		{
-			TextEntity label = (TextEntity)Part(new TextEntity(), 0, 0, 0, 0);
-			label.text = shown;
-			label.height = textHeight;
-			label.rotation = direction * 180 / Math.PI;
-			label.hAlign = 4;
-			if (x2 == 0 && y2 == 0)
-			{
-				label.x2 = (ax + bx) / 2 - uy * textHeight;
-				label.y2 = (ay + by) / 2 + ux * textHeight;
-			}
-			else
-			{
-				label.x2 = x2;
-				label.y2 = y2;
-			}
-			entities.Add(label);
-		}
-	}
-
-	/// <summary>
-	/// A filled arrowhead with its tip at (x, y), pointing against (dx, dy).
-	/// </summary>
-	private DxfEntity Arrow(double x, double y, double dx, double dy, double size)
-	{
-		SolidEntity head = (SolidEntity)Part(new SolidEntity(), 0, 0, 0, 0);
-		double bx = x + dx * size;
-		double by = y + dy * size;
-		head.xs = new double[] { x, bx - dy * size / 6, bx + dy * size / 6, bx + dy * size / 6 };
-		head.ys = new double[] { y, by + dx * size / 6, by - dx * size / 6, by - dx * size / 6 };
-		return head;
-	}
-
-	private DxfEntity Part(DxfEntity part, double xa, double ya, double xb, double yb)
-	{
-		part.layer = layer;
-		part.color = color;
-		part.layerEntry = layerEntry;
-		part.x1 = xa;
-		part.y1 = ya;
-		LineEntity line = part as LineEntity;
-		if (line != null)
-		{
-			line.x2 = xb;
-			line.y2 = yb;
-		}
-		return part;
 	}
 
 	public override void Draw(Graphics g, Point pt, double scale, bool blColor)
@@ -969,14 +862,11 @@ public class TextStyleEntry
 }
 
 /// <summary>
-/// DIMSTYLE table entry: name (2), arrow size (41, DIMASZ), text height (140, DIMTXT) and the
-/// handle of its text style (340, DIMTXSTY).
+/// DIMSTYLE table entry: name (2) and the handle of its text style (340, DIMTXSTY).
 /// </summary>
 public class DimStyleEntry
 {
 	public string styleName = "";
-	public double arrowSize = 2.5;
-	public double textHeight = 2.5;
 	public string textStyleHandle = "";
 	public TextStyleEntry textStyle;
 
@@ -985,8 +875,6 @@ public class DimStyleEntry
 		switch (intCode)
 		{
 			case 2: styleName = strValue; break;
-			case 41: arrowSize = dblValue; break;
-			case 140: textHeight = dblValue; break;
 			case 340: textStyleHandle = strValue; break;
 		}
 	}

@@ -11,16 +11,10 @@ public partial class MainForm
 	private AcousticAnalysisDialog acousticForm = null;
 	private ToolStripMenuItem mnuAcousticAnalysis;
 
-	/// <summary>Adds "Acoustic Analysis" to the Selection menu (made here when no one made it yet).</summary>
+	/// <summary>Adds "Acoustic Analysis" to the Selection menu that AddSelectionCommands made.</summary>
 	private void AddAcousticCommands()
 	{
-		ToolStripMenuItem mnuSelection = this.mainMenu.Items["mnuSelection"] as ToolStripMenuItem;
-		if (mnuSelection == null)
-		{
-			mnuSelection = new ToolStripMenuItem("&Selection");
-			mnuSelection.Name = "mnuSelection";
-			this.mainMenu.Items.Insert(1, mnuSelection);
-		}
+		ToolStripMenuItem mnuSelection = (ToolStripMenuItem)this.mainMenu.Items["mnuSelection"];
 		this.mnuAcousticAnalysis = new ToolStripMenuItem("&Acoustic Analysis");
 		this.mnuAcousticAnalysis.Click += new EventHandler(this.mnuAcousticAnalysis_Click);
 		mnuSelection.DropDownItems.Add(this.mnuAcousticAnalysis);

@@ -175,19 +175,13 @@ public partial class MainForm
 	}
 
 	/// <summary>
-	/// Opens the PDF with the system's viewer command, xdg-open, and tells the user when no
-	/// viewer took it.
+	/// Opens the PDF in the PDF reader, and tells the user when none is installed.
 	/// </summary>
 	private void OpenDocument(string fileName)
 	{
 		try
 		{
-			Process viewer = Process.Start("xdg-open", "\"" + fileName + "\"");
-			// xdg-open ends once it has handed the file over; an exit code says it found no viewer.
-			if (viewer.WaitForExit(3000) && viewer.ExitCode != 0)
-			{
-				throw new Win32Exception(viewer.ExitCode);
-			}
+			Process.Start(fileName);
 		}
 		catch (Win32Exception)
 		{

@@ -14,16 +14,12 @@ public partial class MainForm
 	private FanResultsForm fanResultsForm = null;
 	private ToolStripMenuItem mnuSelectFan;
 
-	/// <summary>Called from InitializeComponent: puts "Select Fan" first in the Selection menu (made here when no one made it yet).</summary>
+	/// <summary>Called from InitializeComponent: makes the Selection menu with "Select Fan" first.</summary>
 	private void AddSelectionCommands()
 	{
-		ToolStripMenuItem mnuSelection = this.mainMenu.Items["mnuSelection"] as ToolStripMenuItem;
-		if (mnuSelection == null)
-		{
-			mnuSelection = new ToolStripMenuItem("&Selection");
-			mnuSelection.Name = "mnuSelection";
-			this.mainMenu.Items.Insert(1, mnuSelection);
-		}
+		ToolStripMenuItem mnuSelection = new ToolStripMenuItem("&Selection");
+		mnuSelection.Name = "mnuSelection";
+		this.mainMenu.Items.Insert(1, mnuSelection);
 		this.mnuSelectFan = new ToolStripMenuItem("Select &Fan");
 		this.mnuSelectFan.Click += new EventHandler(this.mnuSelectFan_Click);
 		mnuSelection.DropDownItems.Insert(0, this.mnuSelectFan);

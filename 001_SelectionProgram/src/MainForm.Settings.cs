@@ -12,7 +12,7 @@ using Microsoft.Win32;
 /// </summary>
 public partial class MainForm
 {
-	private const string RegistryKeyName = "Software\\SelectionProgram";
+	internal const string RegistryKeyName = "Software\\SelectionProgram";
 
 	/// <summary>How often the updater looks for updates; swUpdateFrequency indexes it.</summary>
 	public static string[] FrequencyOptions = new string[] { "Daily", "Weekly", "Monthly", "Never" };

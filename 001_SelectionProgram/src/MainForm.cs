@@ -61,8 +61,8 @@ public partial class MainForm : System.Windows.Forms.Form
 		this.AddPrintCommands();
 		this.AddProformaCommands();
 		this.InitializeSettings();
-		this.AddAcousticCommands();
 		this.AddSelectionCommands();
+		this.AddAcousticCommands();
 	}
 
 	/// <summary>

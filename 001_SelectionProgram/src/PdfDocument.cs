@@ -23,12 +23,18 @@ public class PdfDocument
     }
 
     /// <summary>
-    /// Every family maps onto DejaVu Sans in its bold and oblique faces.
+    /// Every family maps onto DejaVu Sans in its bold and oblique faces where Debian's DejaVu
+    /// folder is found; elsewhere PDFsharp's own platform resolver (Windows fonts under Windows)
+    /// takes the family.
     /// </summary>
     class DejaVuFontResolver : IFontResolver
     {
+        const string Folder = "/usr/share/fonts/truetype/dejavu/";
+
         public FontResolverInfo ResolveTypeface(string familyName, bool bold, bool italic)
         {
+            if (!Directory.Exists(Folder))
+                return PlatformFontResolver.ResolveTypeface(familyName, bold, italic);
             string face = "DejaVuSans";
             if (bold && italic)
                 face = "DejaVuSans-BoldOblique";
@@ -41,7 +47,7 @@ public class PdfDocument
 
         public byte[] GetFont(string faceName)
         {
-            return File.ReadAllBytes("/usr/share/fonts/truetype/dejavu/" + faceName + ".ttf");
+            return File.ReadAllBytes(Folder + faceName + ".ttf");
         }
     }
 
@@ -74,7 +80,10 @@ public class PdfDocument
     static PdfDocument()
     {
         if (GlobalFontSettings.FontResolver == null)
+        {
+            GlobalFontSettings.UseWindowsFontsUnderWindows = true;
             GlobalFontSettings.FontResolver = new DejaVuFontResolver();
+        }
     }
 
     public PdfDocument()

@@ -269,17 +269,12 @@ public class ProductModel
 	/// <summary>Flow at the best total efficiency.</summary>
 	public double c()
 	{
-		double best = 0.0;
-		double flow = 0.0;
+		double[] totals = new double[flows.Length];
 		for (int i = 0; i < flows.Length; i++)
 		{
-			if (n(flows[i]) > best)
-			{
-				best = n(flows[i]);
-				flow = flows[i];
-			}
+			totals[i] = n(flows[i]);
 		}
-		return flow;
+		return FlowAtBest(totals);
 	}
 
 	/// <summary>Flow at the best static efficiency.</summary>

@@ -23,8 +23,6 @@ namespace libxl
 	public class Format
 	{
 		internal readonly ICellStyle Style;
-		private AlignH align;
-		private Font cellFont;
 
 		internal Format(ICellStyle style)
 		{
@@ -33,20 +31,16 @@ namespace libxl
 
 		public AlignH alignH
 		{
-			get { return align; }
 			set
 			{
-				align = value;
 				Style.Alignment = value == AlignH.ALIGNH_CENTER ? HorizontalAlignment.Center : HorizontalAlignment.Left;
 			}
 		}
 
 		public Font font
 		{
-			get { return cellFont; }
 			set
 			{
-				cellFont = value;
 				Style.SetFont(value.NpoiFont);
 			}
 		}
@@ -80,19 +74,16 @@ namespace libxl
 
 		public string name
 		{
-			get { return NpoiFont.FontName; }
 			set { NpoiFont.FontName = value; }
 		}
 
 		public int size
 		{
-			get { return (int)NpoiFont.FontHeightInPoints; }
 			set { NpoiFont.FontHeightInPoints = value; }
 		}
 
 		public bool bold
 		{
-			get { return NpoiFont.IsBold; }
 			set { NpoiFont.IsBold = value; }
 		}
 	}

@@ -32,30 +32,6 @@ public class AcousticTests
 		return texts;
 	}
 
-	/// <summary>
-	/// Runs a toolbar command, answering its file dialog with path (typed into Mono's FileDialog
-	/// fileNameComboBox, then its openSaveButton clicked) and any message box with OK.
-	/// </summary>
-	private static List<string> Choosing(Form form, string fileDialog, string path, string handler)
-	{
-		FileDialog dialog = Ui.Get<FileDialog>(form, fileDialog);
-		Timer timer = new Timer();
-		timer.Interval = 50;
-		timer.Tick += delegate
-		{
-			Button ok = Ui.Get<Button>(dialog, "openSaveButton");
-			if (ok.FindForm() != null && ok.FindForm().Visible)
-			{
-				timer.Stop();
-				Ui.Get<ComboBox>(dialog, "fileNameComboBox").Text = path;
-				ok.PerformClick();
-			}
-		};
-		timer.Start();
-		try { return Ui.Answering(() => Ui.Call(form, handler, null, EventArgs.Empty)); }
-		finally { timer.Dispose(); }
-	}
-
 	[Fact]
 	public void AnalysisShowsHandWorkedLevels()
 	{
@@ -135,10 +111,10 @@ public class AcousticTests
 		string[] resultant = Shown(dialog, "QuattuordenaryCells");
 		string file = Path.Combine(Path.GetTempPath(), "acoustic-" + Guid.NewGuid().ToString("N") + ".acsx");
 
-		Assert.Empty(Choosing(dialog, "ExportDialog", file, "ExportAcousticFile"));
+		Assert.Empty(Ui.Saving(Ui.Get<FileDialog>(dialog, "ExportDialog"), file, () => Ui.Call(dialog, "ExportAcousticFile", null, EventArgs.Empty)));
 		Ui.Call(dialog, "NewAnalysis", null, EventArgs.Empty);
 		Assert.Equal("", Ui.Get<TextBox>(dialog, "SenaryInput").Text);
-		Assert.Empty(Choosing(dialog, "ImportDialog", file, "ImportAcousticFile"));
+		Assert.Empty(Ui.Saving(Ui.Get<FileDialog>(dialog, "ImportDialog"), file, () => Ui.Call(dialog, "ImportAcousticFile", null, EventArgs.Empty)));
 
 		Assert.Equal("FAN-1", Ui.Get<TextBox>(dialog, "SenaryInput").Text);
 		Assert.Equal("Tower", Ui.Get<TextBox>(dialog, "SenaryInputThree").Text);
@@ -160,7 +136,7 @@ public class AcousticTests
 		MainForm main = new MainForm();
 		AcousticAnalysisDialog dialog = OpenAnalysis(main);
 		string file = Path.Combine(Path.GetTempPath(), "acoustic-" + Guid.NewGuid().ToString("N"), "none.acsx");
-		List<string> messages = Choosing(dialog, "ExportDialog", file, "ExportAcousticFile");
+		List<string> messages = Ui.Saving(Ui.Get<FileDialog>(dialog, "ExportDialog"), file, () => Ui.Call(dialog, "ExportAcousticFile", null, EventArgs.Empty));
 		Assert.Single(messages);
 		Assert.StartsWith("Could not save the file (", messages[0]);
 		main.Dispose();

@@ -80,8 +80,9 @@ public class FanSpecTests
 		Assert.Equal(atThreeMetres, dba.Text);
 		// The sheet's PDF quotes the sound at the distance the sheet shows.
 		distance.Text = "6";
-		string message = Ui.Answering(() => Ui.Call(sheet, "OnPrintClick", null, EventArgs.Empty)).Single();
-		string file = message.Substring(0, message.IndexOf(';')).Replace("Could not open file: ", "");
+		string[] before = Directory.GetFiles(Path.GetTempPath(), "*.pdf");
+		Ui.Answering(() => Ui.Call(sheet, "OnPrintClick", null, EventArgs.Empty));
+		string file = Directory.GetFiles(Path.GetTempPath(), "*.pdf").Except(before).Single();
 		string text = Encoding.GetEncoding(1252).GetString(PdfReader.Open(file, PdfDocumentOpenMode.Import).Pages[0].Contents.CreateSingleContent().Stream.UnfilteredValue);
 		File.Delete(file);
 		Assert.Contains("(dB\\(A\\) @ 6m:) Tj", text);

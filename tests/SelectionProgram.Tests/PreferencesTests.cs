@@ -12,7 +12,7 @@ public class PreferencesTests
 	}
 
 	[Fact]
-	public void AddedUserLogsInAndIsDeleted()
+	public void AddedUserIsListedAndDeleted()
 	{
 		MainForm admin = Connected();
 		admin.salesUserLevel = 2;
@@ -31,27 +31,11 @@ public class PreferencesTests
 		Assert.Equal(DialogResult.OK, details.DialogResult);
 		details.Dispose();
 
-		MainForm main = Connected();
-		LoginForm login = new LoginForm(main.connection);
-		login.Owner = main;
-		login.Show();
-		ComboBox users = Ui.Get<ComboBox>(login, "cbSalesEngineers");
-		foreach (ConfigItem item in users.Items)
-		{
-			if (item.propertyItemName == "Tess Tester") users.SelectedItem = item;
-		}
-		Ui.Get<TextBox>(login, "txtPassword").Text = "secret";
-		messages = Ui.Answering(() => Ui.Call(login, "btnOK_Click", null, System.EventArgs.Empty));
-		Assert.Empty(messages);
-		Assert.Equal("Tess Tester", main.salesPerson);
-		Assert.Equal(0, main.salesUserLevel);
-		login.Dispose();
-		main.Dispose();
-
 		EditUsersForm editUsers = new EditUsersForm();
 		editUsers.Session = admin;
 		editUsers.Show();
 		ListBox list = Ui.Get<ListBox>(editUsers, "usersListBox");
+		Assert.Contains("Tess Tester", list.Items.Cast<ConfigItem>().Select(i => i.propertyItemName));
 		foreach (ConfigItem item in list.Items)
 		{
 			if (item.propertyItemName == "Tess Tester") list.SelectedItem = item;

@@ -8,22 +8,17 @@ using SelectionCore.Fan;
 using Xunit;
 
 /// <summary>
-/// The Proforma Job Sheet of a saved quote of two fans, filled in and submitted as a user does it:
-/// the sheet saved to proforma_job, checked against the distribution database and written as the
-/// import file to AutoExportPath.
+/// The Proforma Job Sheet of a saved quote of two fans and a silencer, filled in and submitted
+/// as a user does it: the sheet saved to proforma_job, checked against the distribution database
+/// and written as the import file to AutoExportPath.
 /// </summary>
 public class ProformaTests
 {
-	/// <summary>A saved quote of the two fans the shipped catalogue finds for 2.0 m³/s at 300 Pa, the pitch fan run in form A.</summary>
-	private static MainForm SavedQuoteOfTwoFans()
+	/// <summary>The quote of Ui.QuoteOfTwoFansAndASilencer saved, the pitch fan run in form A.</summary>
+	private static MainForm SavedQuote()
 	{
-		MainForm main = Ui.NewQuote();
-		FanSelection[] fans = Ui.FansFound(main.GetProjectData());
-		foreach (FanSelection fan in fans)
-		{
-			main.Project.Fans.AddPart(new FanSelectionLine(fan, "Plant Room", "EF-" + (main.Project.Fans.Parts.Count + 1)));
-		}
-		((CentrifugalFan)fans[0].Model).SelectedForm = 'A';
+		MainForm main = Ui.QuoteOfTwoFansAndASilencer();
+		((CentrifugalFan)((FanSelectionLine)main.Project.Fans.Parts[0]).Selection.Model).SelectedForm = 'A';
 		main.Project.Name = "Proforma test";
 		Assert.True(main.Project.SaveToDatabase(main.connection), main.Project.LastError);
 		return main;
@@ -67,10 +62,10 @@ public class ProformaTests
 	[Fact]
 	public void SubmittedSheetIsStoredAndWrittenAsTheImportFile()
 	{
-		MainForm main = SavedQuoteOfTwoFans();
+		MainForm main = SavedQuote();
 		FanSelectionLine[] lines = main.Project.Fans.Parts.Cast<FanSelectionLine>().ToArray();
 		ProformaDialog dialog = Open(main);
-		Assert.Equal(new[] { "AP630-280-6-25A", "CI500" }, Codes(dialog));
+		Assert.Equal(new[] { "AP630-280-6-25A", "CI500", "CS0400-0900", "FL400" }, Codes(dialog));
 		string order = "PO" + main.Project.QuoteID;
 		Ui.Get<TextBox>(dialog, "txtOrderNo").Text = order;
 		Ui.Get<TextBox>(dialog, "txtAccount").Text = "123";
@@ -104,17 +99,21 @@ public class ProformaTests
 			"+ FORM: A|0|0.00|AP630-280-6-25A",
 			"CI500|1|" + lines[1].GetSellPrice(false).ToString("0"),
 			"+MARK: EF-2|0|0.00|CI500",
+			"CS0400-0900|1|" + main.Project.Silencers.Parts.Cast<QuoteItem>().Single().GetSellPrice(false).ToString("0"),
+			"+MARK: SA-1|0|0.00|CS0400-0900",
+			// The silencer's two flanges at their list price.
+			"FL400|2|45.00",
 		}, File.ReadAllLines(file).Skip(1));
 		dialog.Dispose();
 
-		// Reopened on the quote read back, the dialog shows the submitted sheet with both fans.
+		// Reopened on the quote read back, the dialog shows the submitted sheet with its lines.
 		QuoteProject loaded = new QuoteProject(main.GetProjectData());
 		Assert.True(loaded.LoadFromDatabase(main.connection, main.Project.QuoteID), loaded.LastError);
 		main.Project = loaded;
 		dialog = Open(main);
 		Assert.Equal(sheetId, dialog.CurrentProformaSheet.PjsID);
 		Assert.Equal(2, dialog.CurrentProformaSheet.IsSubmitted);
-		Assert.Equal(new[] { "AP630-280-6-25A", "CI500" }, Codes(dialog));
+		Assert.Equal(new[] { "AP630-280-6-25A", "CI500", "CS0400-0900", "FL400" }, Codes(dialog));
 		dialog.Dispose();
 		File.Delete(file);
 		main.Dispose();
@@ -123,7 +122,7 @@ public class ProformaTests
 	[Fact]
 	public void SubmittingWithoutAnOrderNumberAsksForItAndStoresNothing()
 	{
-		MainForm main = SavedQuoteOfTwoFans();
+		MainForm main = SavedQuote();
 		ProformaDialog dialog = Open(main);
 		var messages = Ui.Answering(() => Ui.Call(dialog, "btnSubmit_Click", null, EventArgs.Empty), DialogResult.Yes);
 		Assert.Equal(new[] { "Please enter an order number" }, messages);

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Windows.Forms;
+using SelectionCore.Fan;
 using Xunit;
 
 public class SelectFanTests
@@ -40,12 +41,32 @@ public class SelectFanTests
 		// The first fan's type, diameter and speed, one cell per column.
 		Assert.Equal(list.Columns.Count, list.Items[0].SubItems.Count);
 		Assert.Equal(new[] { "AP Axial", "630", "1440" }, list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(1).Take(3).Select(s => s.Text));
+		// The 20 degree blade setting falls just short of the duty flow, the 25 degree one is the
+		// smallest that reaches it; the smaller centrifugal and both wall fans fall short. Each fan
+		// found operates on its curve within the tolerances, on the system curve through the duty.
+		AncillaryCatalog catalog = main.GetProjectData();
+		FanCriteria criteria = main.defaultFanCriteria;
+		Assert.Equal(AncillaryCatalog.FanMotorMode.None, catalog.ab(criteria));
+		FanRange[] ranges = catalog.GetFanRanges(criteria);
+		foreach (FanSelection fan in catalog.au())
+		{
+			Assert.Contains(fan.Model.Range, ranges);
+			Assert.InRange(fan.ActualAirflow / criteria.Airflow * 100.0, criteria.ToleranceMin, criteria.ToleranceMax);
+			Assert.Equal(fan.Model.ad(fan.ActualAirflow), fan.ActualPressure, 3);
+			Assert.Equal(criteria.Pressure / (criteria.Airflow * criteria.Airflow) * fan.ActualAirflow * fan.ActualAirflow, fan.ActualPressure, 0);
+			Assert.True(fan.Model.CurrentMotor.Power >= fan.ActualPower);
+			Assert.True(fan.UnitPrice > 0);
+		}
 
-		// A duty no fan meets: the program's message, and the open list is emptied.
+		// A duty no fan meets: the program's message, the open list is emptied, and each fan's
+		// reason is recorded.
 		string[] messages = Search(form, "10", "2000");
 		Assert.Single(messages);
 		Assert.StartsWith("No fans were found.", messages[0]);
 		Assert.Equal("0 Fans Found", results.Text);
+		FailedFanEntry[] failed = catalog.GetListOfFailedReasons();
+		Assert.Equal(8, failed.Length);
+		Assert.All(failed, f => Assert.Equal("Duty not on the curve within the tolerances", f.ToString()));
 		main.Dispose();
 	}
 

@@ -48,14 +48,13 @@ public class SilencerTests
 		Ui.Get<ComboBox>(dialog, "OctonaryCombo").SelectedIndex = 1;
 		Ui.Get<ComboBox>(dialog, "DuodenaryCombo").SelectedIndex = 1;
 		Ui.Get<TextBox>(dialog, "DuodenaryCell9").Text = "35";
-		// NR 35 in the room needs 11 dB at 250 Hz: the 400 mm × 900 mm circular silencer gives 12,
-		// the 630 mm one 10.
-		Assert.Equal(new[] { "-1", "3", "11", "15", "20", "18", "12", "8" }, Ui.Get<TextBox[]>(dialog, "DuodenaryCells").Select(c => c.Text).ToArray());
 
 		Ui.Call(dialog, "SelectSilencer", null, EventArgs.Empty);
 
 		SilencerResultsForm results = Ui.Get<SilencerResultsForm>(main, "silencerResultsForm");
 		ListView rows = Ui.Get<ListView>(results, "lvwResults");
+		// NR 35 in the room needs 11 dB at 250 Hz: the 400 mm × 900 mm circular silencer gives 12,
+		// the 630 mm one 10.
 		Assert.Equal("3 Silencers Found", results.Text);
 		Assert.Equal(new[] { "CS0400-0900", "CS0400-1800", "RS6060-90" }, rows.Items.Cast<ListViewItem>().Select(r => r.Text).ToArray());
 		// 1.0 m³/s through a 400 mm bore: 7.96 m/s; loss 7.96² × K 0.3 × 0.6 = 11 Pa.

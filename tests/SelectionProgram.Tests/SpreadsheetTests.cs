@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using NPOI.SS.UserModel;
 using SelectionCore.Fan;
@@ -13,45 +12,6 @@ using Xunit;
 /// </summary>
 public class SpreadsheetTests
 {
-	/// <summary>A quote of the two fans the shipped catalogue finds for 2.0 m³/s at 300 Pa and one silencer.</summary>
-	private static QuoteProject TwoFansAndASilencer(AncillaryCatalog catalog)
-	{
-		QuoteProject project = new QuoteProject(catalog);
-		project.Name = "Spreadsheet test " + Guid.NewGuid().ToString("N").Substring(0, 8);
-		foreach (FanSelection fan in Ui.FansFound(catalog))
-		{
-			project.Fans.AddPart(new FanSelectionLine(fan, "Plant room", "EF-" + project.Fans.Parts.Count));
-		}
-		SearchCriteria requirements = new SearchCriteria(1.0, 150.0, 0);
-		requirements.b(new[] { 0, 5, 10, 20, 25, 20, 12, 8 }, 0);
-		Assert.True(catalog.FindSilencers(requirements));
-		project.Silencers.AddPart(new QuoteItem(catalog.af()[0], "Plant room", "SA-1"));
-		return project;
-	}
-
-	/// <summary>
-	/// Runs the action, typing path into the file dialog when it opens (Mono's own dialog) and
-	/// answering message boxes; returns their texts.
-	/// </summary>
-	private static List<string> Saving(FileDialog dialog, string path, Action action)
-	{
-		const BindingFlags All = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-		Timer timer = new Timer();
-		timer.Interval = 50;
-		timer.Tick += delegate
-		{
-			Form form = (Form)typeof(CommonDialog).GetField("form", All).GetValue(dialog);
-			if (form != null && form.Visible)
-			{
-				((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", All).GetValue(dialog)).Text = path;
-				typeof(FileDialog).GetMethod("OnClickOpenSaveButton", All).Invoke(dialog, new object[] { null, EventArgs.Empty });
-			}
-		};
-		timer.Start();
-		try { return Ui.Answering(action); }
-		finally { timer.Stop(); timer.Dispose(); }
-	}
-
 	/// <summary>Opens Export Schedule (horizontal, no repeated headings) with three fan fields and one silencer field chosen.</summary>
 	private static ExportScheduleForm OpenExportSchedule(MainForm main, QuoteProject project)
 	{
@@ -93,12 +53,12 @@ public class SpreadsheetTests
 	[Fact]
 	public void ExportScheduleWritesTheQuoteLinesWithTheChosenFieldsToExcel()
 	{
-		using (MainForm main = new MainForm())
+		using (MainForm main = Ui.QuoteOfTwoFansAndASilencer())
 		{
-			QuoteProject project = TwoFansAndASilencer(main.GetProjectData());
+			QuoteProject project = main.Project;
 			ExportScheduleForm form = OpenExportSchedule(main, project);
 			string file = Path.Combine(Path.GetTempPath(), "schedule-" + Guid.NewGuid().ToString("N") + ".xlsx");
-			Saving(Ui.Get<SaveFileDialog>(form, "SaveFormatDialog"), file, delegate { Ui.Call(form, "btnCreateDocument_Click", null, EventArgs.Empty); });
+			Ui.Saving(Ui.Get<SaveFileDialog>(form, "SaveFormatDialog"), file, delegate { Ui.Call(form, "btnCreateDocument_Click", null, EventArgs.Empty); });
 			ISheet sheet;
 			using (FileStream stream = File.OpenRead(file))
 			{
@@ -121,10 +81,10 @@ public class SpreadsheetTests
 	[Fact]
 	public void ExportScheduleToAFileThatCannotBeWrittenSaysSo()
 	{
-		using (MainForm main = new MainForm())
+		using (MainForm main = Ui.QuoteOfTwoFansAndASilencer())
 		{
-			ExportScheduleForm form = OpenExportSchedule(main, TwoFansAndASilencer(main.GetProjectData()));
-			List<string> messages = Saving(Ui.Get<SaveFileDialog>(form, "SaveFormatDialog"), "/proc/schedule.xlsx", delegate { Ui.Call(form, "btnCreateDocument_Click", null, EventArgs.Empty); });
+			ExportScheduleForm form = OpenExportSchedule(main, main.Project);
+			List<string> messages = Ui.Saving(Ui.Get<SaveFileDialog>(form, "SaveFormatDialog"), "/proc/schedule.xlsx", delegate { Ui.Call(form, "btnCreateDocument_Click", null, EventArgs.Empty); });
 			Assert.Equal(1, messages.Count);
 			Assert.StartsWith("Could not save the file (", messages[0]);
 			Assert.Contains("/proc/schedule.xlsx", messages[0]);
@@ -135,14 +95,13 @@ public class SpreadsheetTests
 	[Fact]
 	public void ReportsListsAQuoteWhoseStatusChangedAndExportsItToXls()
 	{
-		using (MainForm main = new MainForm())
+		using (MainForm main = Ui.QuoteOfTwoFansAndASilencer())
 		{
-			Assert.True(main.OpenConnections());
-			QuoteProject project = TwoFansAndASilencer(main.GetProjectData());
+			QuoteProject project = main.Project;
+			project.Name = "Spreadsheet test " + Guid.NewGuid().ToString("N").Substring(0, 8);
 			project.SalesPerson = "User";
 			project.IsProbabilitySet = true;
 			main.salesPerson = "User";
-			main.Project = project;
 			main.ShowProductList(null);
 			ProductListForm schedule = Ui.Get<ProductListForm>(main, "productList");
 			Assert.Empty(Ui.Answering(schedule.SaveSchedule));
@@ -166,7 +125,7 @@ public class SpreadsheetTests
 			Assert.Equal(project.Name, row.SubItems[2].Text);
 			Assert.Equal("Dead", row.SubItems[11].Text);
 			string file = Path.Combine(Path.GetTempPath(), "report-" + Guid.NewGuid().ToString("N") + ".xls");
-			Saving(Ui.Get<SaveFileDialog>(reports, "saveDialog"), file, delegate { Ui.Call(reports, "btnExport_Click", null, EventArgs.Empty); });
+			Ui.Saving(Ui.Get<SaveFileDialog>(reports, "saveDialog"), file, delegate { Ui.Call(reports, "btnExport_Click", null, EventArgs.Empty); });
 			using (FileStream stream = File.OpenRead(file))
 			{
 				ISheet sheet = new NPOI.HSSF.UserModel.HSSFWorkbook(stream).GetSheetAt(0);
@@ -187,12 +146,12 @@ public class SpreadsheetTests
 		{
 			ExportScheduleForm form = OpenExportSchedule(main, null);
 			Ui.Get<RadioButton>(form, "radCSV").Checked = true;
-			Saving(Ui.Get<SaveFileDialog>(form, "SaveFormatDialog"), file, delegate { Ui.Call(form, "tsbSaveFormat_Click", null, EventArgs.Empty); });
+			Ui.Saving(Ui.Get<SaveFileDialog>(form, "SaveFormatDialog"), file, delegate { Ui.Call(form, "tsbSaveFormat_Click", null, EventArgs.Empty); });
 		}
 		using (MainForm main = new MainForm())
 		{
 			ExportScheduleForm form = Open(main, null);
-			Saving(Ui.Get<OpenFileDialog>(form, "LoadFormatDialog"), file, delegate { Ui.Call(form, "tsbLoadFormat_Click", null, EventArgs.Empty); });
+			Ui.Saving(Ui.Get<OpenFileDialog>(form, "LoadFormatDialog"), file, delegate { Ui.Call(form, "tsbLoadFormat_Click", null, EventArgs.Empty); });
 			Assert.Equal(new[] { "FCatalogue", "FQuantity", "FStaticPressure" }, Ids(form.Selection.SelectedFanDataExportFields));
 			Assert.Equal(new[] { "SCatalogue" }, Ids(form.Selection.SelectedSilencerDataExportFields));
 			Assert.True(Ui.Get<RadioButton>(form, "radCSV").Checked);

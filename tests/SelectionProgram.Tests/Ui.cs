@@ -25,6 +25,25 @@ internal static class Ui
 		return main;
 	}
 
+	/// <summary>
+	/// A new quote of the two fans found for 2.0 m³/s at 300 Pa (AP630-6-25 as EF-1, CI500 as
+	/// EF-2) and the first silencer found for 1.0 m³/s (SA-1), all in the plant room.
+	/// </summary>
+	public static MainForm QuoteOfTwoFansAndASilencer()
+	{
+		MainForm main = NewQuote();
+		AncillaryCatalog catalog = main.GetProjectData();
+		foreach (FanSelection fan in FansFound(catalog))
+		{
+			main.Project.Fans.AddPart(new FanSelectionLine(fan, "Plant room", "EF-" + (main.Project.Fans.Parts.Count + 1)));
+		}
+		SearchCriteria requirements = new SearchCriteria(1.0, 150.0, 0);
+		requirements.b(new[] { 0, 5, 10, 20, 25, 20, 12, 8 }, 0);
+		Assert.True(catalog.FindSilencers(requirements));
+		main.Project.Silencers.AddPart(new QuoteItem(catalog.af()[0], "Plant room", "SA-1"));
+		return main;
+	}
+
 	/// <summary>The fans the shipped catalogue finds for 2.0 m³/s at 300 Pa.</summary>
 	public static FanSelection[] FansFound(AncillaryCatalog catalog)
 	{
@@ -76,6 +95,30 @@ internal static class Ui
 		try { action(); }
 		finally { timer.Stop(); timer.Dispose(); }
 		return texts;
+	}
+
+	/// <summary>
+	/// Runs the action, answering its file dialog with path (typed into Mono's FileDialog
+	/// fileNameComboBox, then its openSaveButton clicked) and any message box with OK; returns
+	/// the messages' texts.
+	/// </summary>
+	public static List<string> Saving(FileDialog dialog, string path, Action action)
+	{
+		Timer timer = new Timer();
+		timer.Interval = 50;
+		timer.Tick += delegate
+		{
+			Button ok = Get<Button>(dialog, "openSaveButton");
+			if (ok.FindForm() != null && ok.FindForm().Visible)
+			{
+				timer.Stop();
+				Get<ComboBox>(dialog, "fileNameComboBox").Text = path;
+				ok.PerformClick();
+			}
+		};
+		timer.Start();
+		try { return Answering(action); }
+		finally { timer.Dispose(); }
 	}
 
 	private static IEnumerable<Form> Cast(this FormCollection forms)

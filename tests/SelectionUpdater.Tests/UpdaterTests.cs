@@ -4,6 +4,10 @@ using System.IO;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using Microsoft.Win32;
 using SelectionUpdater;
 using Xunit;
@@ -56,24 +60,50 @@ public class UpdaterTests : IDisposable
         Registry.CurrentUser.DeleteSubKeyTree(UpdateManager.RegistryPath, false);
     }
 
-    [Fact]
-    public void UpdateFromStandInServerInstallsFilesAndRecordsVersion()
+    static T Field<T>(object owner, string name)
     {
+        return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+    }
+
+    /// <summary>
+    /// As the updater's Main runs it after finding updates: MainDialog asks with ConfirmInstall
+    /// (Install is clicked), downloads and installs each update, and Close ends the run.
+    /// </summary>
+    [Fact]
+    public void ConfirmedUpdatesAreDownloadedInstalledAndRecorded()
+    {
+        File.WriteAllText(Path.Combine(m_sInstall, "SelectionProgram.exe"), "");
         UpdateManager manager = new UpdateManager(m_sUrl, m_sInstall);
         manager.CheckForUpdates();
-        manager.MergeUpdates();
         Assert.Equal(2, manager.GetUpdateCount());
-        while (manager.HasMoreUpdates())
+        MainDialog dialog = new MainDialog(manager);
+        List<string> messages = new List<string>();
+        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
+        timer.Interval = 50;
+        timer.Tick += delegate
         {
-            UpdateVersion update = manager.GetNextUpdate();
-            update.SetPaths(manager.m_sUrlPath, manager.m_sExePath);
-            update.PerformDownloadThread();
-            Assert.True(update.DownloadSuccessful(), update.GetErrors());
-            update.InstallUpdateThread();
-            Assert.True(update.InstallSuccessful(), update.GetErrors());
-            manager.SetLastUpdated(update.Version, update.Revision);
-        }
+            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
+            {
+                if (form is ConfirmInstall && form.Visible)
+                {
+                    Field<Button>(form, "btnInstall").PerformClick();
+                }
+                else if (form.GetType().Name.Contains("MessageBox"))
+                {
+                    messages.Add(form.Text);
+                    form.Close();
+                }
+            }
+            if (Field<Label>(dialog, "lblDownload").Text == "Update Complete")
+            {
+                Field<Button>(dialog, "btnClose").PerformClick();
+            }
+        };
+        timer.Start();
+        Application.Run(dialog);
+        timer.Dispose();
 
+        Assert.Empty(messages);
         Assert.Equal(File.ReadAllText(Path.Combine(ServerFolder, "3.1/Resources/StandInData.txt")), File.ReadAllText(Path.Combine(m_sInstall, "Resources/StandInData.txt")));
         Assert.Equal(File.ReadAllText(Path.Combine(ServerFolder, "3.2/Resources/UpdateNotes.txt")), File.ReadAllText(Path.Combine(m_sInstall, "Resources/UpdateNotes.txt")));
         RegistryKey key = Registry.CurrentUser.OpenSubKey(UpdateManager.RegistryPath);
