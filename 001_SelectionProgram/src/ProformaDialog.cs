@@ -2082,6 +2082,21 @@ public partial class ProformaDialog : Form
         return m_CurrentProformaSheet;
     }
 
+    /// <summary>Adds the item to list when it is on no sheet yet, with its ticked ancillaries that are on none.</summary>
+    private static void StageUnassigned(PricedItem item, ArrayList ancillaries, ArrayList list)
+    {
+        if (item.PJSheetID != 0)
+        {
+            return;
+        }
+        list.Add(item);
+        foreach (AncillarySelection Accessory in ancillaries)
+        {
+            if (Accessory.Selected && Accessory.PJSheetID == 0)
+            { list.Add(Accessory); }
+        }
+    }
+
     /// <summary>
     /// Lists the quote's sheets and shows the last one. Items that are on no sheet yet, with their
     /// ticked ancillaries, are staged on a new sheet instead, as is a quote without sheets.
@@ -2100,31 +2115,13 @@ public partial class ProformaDialog : Form
         LoadAncillaryCategories();
         CurrentProformaID = -1;
         LoadProformaSheets();
-        for (CPart = 0; CPart <= m_Project.Fans.Parts.Count - 1; CPart++)
+        foreach (FanSelectionLine CItem in m_Project.Fans.Parts)
         {
-            FanSelectionLine CItem = (FanSelectionLine)m_Project.Fans.Parts[CPart];
-            if (CItem.PJSheetID == 0)
-            {
-                SelectedItems.Add(CItem);
-                foreach (AncillarySelection Accessory in CItem.Selection.Ancillaries)
-                {
-                    if (Accessory.Selected && Accessory.PJSheetID == 0)
-                    { SelectedItems.Add(Accessory); }
-                }
-            }
+            StageUnassigned(CItem, CItem.Selection.Ancillaries, SelectedItems);
         }
-        for (CPart = 0; CPart <= m_Project.Silencers.Parts.Count - 1; CPart++)
+        foreach (QuoteItem PartItem in m_Project.Silencers.Parts)
         {
-            QuoteItem PartItem = (QuoteItem)m_Project.Silencers.Parts[CPart];
-            if (PartItem.PJSheetID == 0)
-            {
-                RoundingHelper.Add(PartItem);
-                foreach (AncillarySelection Accessory in PartItem.Selection.Ancillaries)
-                {
-                    if (Accessory.Selected && Accessory.PJSheetID == 0)
-                    { RoundingHelper.Add(Accessory); }
-                }
-            }
+            StageUnassigned(PartItem, PartItem.Selection.Ancillaries, RoundingHelper);
         }
         for (CPart = 0; CPart <= m_Project.OtherItems.Parts.Count - 1; CPart++)
         {

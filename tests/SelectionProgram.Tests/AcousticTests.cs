@@ -32,12 +32,12 @@ public class AcousticTests
 		return texts;
 	}
 
-	[Fact]
-	public void AnalysisShowsHandWorkedLevels()
+	/// <summary>
+	/// The room of the hand-worked example: listener 2 m away, grille in a wall centre of terminal
+	/// area class 1, 50 % reverberant sound in an average room of 100-499 m³, NR 35 required.
+	/// </summary>
+	internal static void TypeRoom(AcousticAnalysisDialog dialog)
 	{
-		MainForm main = new MainForm();
-		AcousticAnalysisDialog dialog = OpenAnalysis(main);
-		Type(dialog, "SenaryCells", 70, 72, 75, 78, 80, 76, 72, 68);
 		Ui.Get<TextBox>(dialog, "TertiaryNote").Text = "2";
 		Ui.Get<ComboBox>(dialog, "PrimaryComboTwo").SelectedIndex = 1;
 		Ui.Get<ComboBox>(dialog, "PrimaryComboOne").SelectedIndex = 2;
@@ -46,6 +46,15 @@ public class AcousticTests
 		Ui.Get<ComboBox>(dialog, "OctonaryCombo").SelectedIndex = 1;
 		Ui.Get<ComboBox>(dialog, "DuodenaryCombo").SelectedIndex = 1;
 		Ui.Get<TextBox>(dialog, "DuodenaryCell9").Text = "35";
+	}
+
+	[Fact]
+	public void AnalysisShowsHandWorkedLevels()
+	{
+		MainForm main = new MainForm();
+		AcousticAnalysisDialog dialog = OpenAnalysis(main);
+		Type(dialog, "SenaryCells", 70, 72, 75, 78, 80, 76, 72, 68);
+		TypeRoom(dialog);
 		Type(dialog, "TredenaryCells", 2, 4, 8, 12, 15, 14, 10, 8);
 
 		// Direct: power + 10·log10(100 %) − (20·log10(2 m) + 11) + grille on a wall centre, terminal area class 1: 4,5,6,7,8,9,9,9.

@@ -40,14 +40,7 @@ public class SilencerTests
 		int[] power = { 70, 63, 63, 61, 62, 57, 49, 43 };
 		TextBox[] cells = Ui.Get<TextBox[]>(dialog, "SenaryCells");
 		for (int band = 0; band < 8; band++) cells[band].Text = power[band].ToString();
-		Ui.Get<TextBox>(dialog, "TertiaryNote").Text = "2";
-		Ui.Get<ComboBox>(dialog, "PrimaryComboTwo").SelectedIndex = 1;
-		Ui.Get<ComboBox>(dialog, "PrimaryComboOne").SelectedIndex = 2;
-		Ui.Get<TextBox>(dialog, "OctonaryNote").Text = "50";
-		Ui.Get<ComboBox>(dialog, "OctonaryComboTwo").SelectedIndex = 2;
-		Ui.Get<ComboBox>(dialog, "OctonaryCombo").SelectedIndex = 1;
-		Ui.Get<ComboBox>(dialog, "DuodenaryCombo").SelectedIndex = 1;
-		Ui.Get<TextBox>(dialog, "DuodenaryCell9").Text = "35";
+		AcousticTests.TypeRoom(dialog);
 
 		Ui.Call(dialog, "SelectSilencer", null, EventArgs.Empty);
 
