@@ -353,7 +353,20 @@ public partial class AcousticAnalysisDialog : Form
 			// With no resolver, external DTDs and entities named in the file are not fetched while
 			// loading.
 			document.XmlResolver = null;
-			document.Load( ImportDialog.FileName );
+			try
+			{
+				document.Load( ImportDialog.FileName );
+			}
+			catch ( Exception ex )
+			{
+				MessageBox.Show( "Could not open the file (" + ex.Message + ")" );
+				return;
+			}
+			if ( !HasRequiredElements( document ) )
+			{
+				MessageBox.Show( "The file does not contain the required acoustic data." );
+				return;
+			}
 			mainForm.reportOptions.Location = document.GetElementsByTagName( "LOCATION" ).Item( 0 ).InnerText;
 			mainForm.reportOptions.Duty = document.GetElementsByTagName( "DUTY" ).Item( 0 ).InnerText;
 			mainForm.reportOptions.Designation = document.GetElementsByTagName( "DESIGNATION" ).Item( 0 ).InnerText;
@@ -493,6 +506,25 @@ public partial class AcousticAnalysisDialog : Form
 			mainForm.reportOptions.PNCValue = NumberUtilities.ParseDouble( document.GetElementsByTagName( "PNC" ).Item( 0 ).InnerText );
 			j();
 		}
+	}
+	private static bool HasRequiredElements( XmlDocument document )
+	{
+		string[] names = { "LOCATION", "DUTY", "DESIGNATION", "PROJECT", "FAN", "INCOMING_SOUNDPOWERVALUES", "DIRECT_SOUND_TO_TERMINAL", "DISTANCE_LISTENER_TO_TERMINAL", "REVERBERANT_SOUND_TO_AREA", "ATTENUATION_VALUE", "NR", "dBA", "PNC" };
+		string[] namesWithAttribute = { "INCOMING_SOUNDPOWER", "TERMINAL_AREA", "POSITION_OF_GRILLE", "ABSORPTION", "ROOM_VOLUME", "ATTENUATION_TYPE" };
+		foreach ( string name in names )
+		{
+			if ( document.GetElementsByTagName( name ).Count == 0 )
+				return false;
+		}
+		foreach ( string name in namesWithAttribute )
+		{
+			XmlNodeList list = document.GetElementsByTagName( name );
+			if ( list.Count == 0 || list[0].Attributes == null || list[0].Attributes.Count == 0 )
+				return false;
+		}
+		if ( document.GetElementsByTagName( "SILENCER_PRODUCTCODE" ).Count != 0 && document.GetElementsByTagName( "SILENCER_INSERTION_LOSSES" ).Count == 0 )
+			return false;
+		return true;
 	}
 	private void ReloadView( object sender, EventArgs e )
 	{
