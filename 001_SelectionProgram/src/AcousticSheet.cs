@@ -814,7 +814,7 @@ public class AcousticSheet
                 leaving[band] = this.outletSoundPower[band] + systemEffects[band];
             }
         }
-        if (SoundPowerType == 0)
+        if (SoundPowerType == 0 || SoundPowerType == 1)
         {
             DrawBandValues(pdf, leaving, y + 3f, "0");
         }
