@@ -54,7 +54,7 @@ public class AncillarySelection
         AncillaryCode = "";
         AncillaryCode = table["AncillaryCode"].ToString();
         Quantity = int.Parse(table["Quantity"].ToString());
-        Price = double.Parse(table["PriceEach"].ToString(), styles, (IFormatProvider)culture);
+        Price = double.Parse(Convert.ToString(table["PriceEach"], (IFormatProvider)culture), styles, (IFormatProvider)culture);
         PJSheetID = int.Parse(NumberUtilities.GetValueOrDefault(table, "PJS_ID", "0").ToString());
         PJSheetComment = (string)NumberUtilities.GetValueOrDefault(table, "PJS_Comment", string.Empty);
         Selected = NumberUtilities.ParseBool(table["Selected"].ToString());
@@ -70,11 +70,12 @@ public class AncillarySelection
         {
             stream = (MemoryStream)table["Datum"];
             formatter = new BinaryFormatter();
+            formatter.Binder = new QuoteItem.StoredDataBinder();
             datum = formatter.Deserialize(stream) as Hashtable;
             DriveEfficiency = NumberUtilities.ParseDouble(NumberUtilities.GetValueOrDefault(datum, "DriveEfficiency", "0.0").ToString());
             parentRange = new AncillaryRange(datum);
         }
-        else
+        else if (datumRaw == null)
         {
             parentRange = new AncillaryRange((string)table["AncilCategory"]);
         }
