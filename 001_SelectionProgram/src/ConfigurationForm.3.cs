@@ -356,7 +356,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
         BladeCountBox.Text = inletTolerance.ToString();
 
         if (criteria.MaxSoundDistance > 0) {
-            double soundDistance = UnitConverter.ConvertLength(criteria.MaxSoundDistance, 0, LevelComboBox.SelectedIndex);
+            double soundDistance = UnitConverter.ConvertLength(criteria.MaxSoundDistance, 0, DensityComboBox.SelectedIndex);
             OwnerSelector.Text = soundDistance.ToString("0");
         }
         else {
@@ -485,14 +485,14 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
     }
 
     /// <summary>
-    /// The result is scaled by 0.3048 when the second length unit is chosen (10 becomes 3.048),
+    /// The result is scaled by 0.3048 cubed when the second length unit is chosen (10 becomes about 0.283),
     /// then converted from unit index 2 to the displayed flow unit. A zero result leaves the flow
     /// box unchanged.
     /// </summary>
     void UpdateFlowRate() {
         double flowRate = NumberUtilities.ParseDouble(BaseBox.Text) * NumberUtilities.ParseDouble(AreaBox.Text);
         if (UnitComboBox.SelectedIndex == 1) {
-            flowRate *= 0.3048;
+            flowRate *= 0.3048 * 0.3048 * 0.3048;
         }
         if (flowRate != 0) {
             double converted = UnitConverter.ConvertFlowRate(flowRate, 2, FlowUnitCombo.SelectedIndex);
