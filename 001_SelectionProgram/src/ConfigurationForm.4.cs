@@ -348,6 +348,7 @@ public partial class ConfigurationForm : Form
         TreeViewHitTestInfo hitInfo = this.FanTreeView.HitTest(location);
         if (hitInfo.Node == null)
         {
+            graphics.Dispose();
             return;
         }
         Item item = this.Catalog.a(hitInfo.Node.Name);
@@ -368,9 +369,11 @@ public partial class ConfigurationForm : Form
             Rectangle imageBounds = new Rectangle(e.X, e.Y + 10, image.Width, image.Height);
             this.ClipRegion = new Region(imageBounds);
             graphics.DrawImage(image, e.X, e.Y + 10);
+            graphics.Dispose();
             return;
         }
         this.ClipRegion = null;
+        graphics.Dispose();
     }
     private void FanTreeView_MouseLeave(object sender, EventArgs e)
     {
@@ -723,7 +726,10 @@ public partial class ConfigurationForm : Form
         if (this.ActionComboBox.SelectedIndex != 0 && (this.ActionComboBox.Items[this.ActionComboBox.SelectedIndex] as ApplicationOption).ParentID == "")
         {
             MessageBox.Show("Please select a more specific " + this.ActionComboBox.Text + " application.");
-            this.ActionComboBox.SelectedIndex++;
+            if (this.ActionComboBox.SelectedIndex < this.ActionComboBox.Items.Count - 1)
+            {
+                this.ActionComboBox.SelectedIndex++;
+            }
             this.ActionComboBox.DroppedDown = true;
         }
     }
