@@ -57,6 +57,7 @@ static class DataUtilities {
                     i = i + 1;
                 } else {
                     current = current + "\"";
+                    i = i + 1;
                 }
             } else {
                 current = current + c;
@@ -244,6 +245,8 @@ static class DataUtilities {
         } else {
             id = -1;
         }
+        reader.Close();
+        command.Dispose();
         return id;
     }
 
