@@ -2431,12 +2431,16 @@ public class DuctSystemEffectsForm : Form
             {
                 this.cboTurningVanesTypes[index].Items.Clear();
                 this.cboTurningVanesTypes[index].Items.Add("Without Turning Vanes");
+                bend.TurningVaneType = 0;
+                this.cboTurningVanesTypes[index].SelectedIndex = 0;
             }
             else if (bend.BendType == 0)
             {
                 this.cboTurningVanesTypes[index].Items.Clear();
                 this.cboTurningVanesTypes[index].Items.Add("With Turning Vanes");
                 this.cboTurningVanesTypes[index].Items.Add("Without Turning Vanes");
+                bend.TurningVaneType = 0;
+                this.cboTurningVanesTypes[index].SelectedIndex = 0;
             }
             double[] losses = bend.CalculateBendAttenuation();
             this.SetBendLosses(index, losses);
