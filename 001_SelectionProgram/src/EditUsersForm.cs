@@ -180,6 +180,7 @@ public class EditUsersForm : System.Windows.Forms.Form
                 // column order. Reordering the SELECT would mix these fields up. A null UserLevel
                 // makes Convert.ToInt32 throw, which lands in the catch below.
                 UserDetailsForm form = new UserDetailsForm(item.propertyItemName, item.propertyItemID, System.Convert.ToInt32(reader[0]), reader[1].ToString(), reader["SalesCode"].ToString(), "Edit");
+                reader.Close();
                 form.Top = 5;
                 form.Left = 5;
                 form.session = this.Session;
@@ -331,6 +332,13 @@ public class EditUsersForm : System.Windows.Forms.Form
             else
             {
                 System.Windows.Forms.MessageBox.Show("A problem occured while populating user details. Contact support if this reoccurs.\n\n" + exception.Message, "Product Selection Program", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Error);
+            }
+        }
+        finally
+        {
+            if (reader != null)
+            {
+                reader.Close();
             }
         }
     }
