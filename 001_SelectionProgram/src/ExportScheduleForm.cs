@@ -2319,6 +2319,12 @@ public partial class ExportScheduleForm : System.Windows.Forms.Form
       }
 
       setupFormatControls();
+      if (_FanSelectedDataSource != null)
+        _FanSelectedDataSource.ResetBindings(false);
+      if (_SilencerSelectedDataSource != null)
+        _SilencerSelectedDataSource.ResetBindings(false);
+      if (_OtherSelectedDataSource != null)
+        _OtherSelectedDataSource.ResetBindings(false);
       refreshControls();
     }
   }
