@@ -89,6 +89,7 @@ public class FanRange : System.IComparable
         mountingTypes = new char[3];
         installations = new bool[4];
         motorTypes = new string[5];
+        impellerMaterials = new string[5] { "", null, null, null, null };
         this.description = description;
         this.pitchType = pitchType;
         this.speedType = speedType;
@@ -103,6 +104,8 @@ public class FanRange : System.IComparable
         // Keys match those written by ToHashtable. A value-type field read with a plain cast is
         // required, because unboxing a missing key's null throws. Keys read through
         // GetValueOrDefault are optional.
+        InitializeItems();
+        impellerMaterials = new string[5] { "", null, null, null, null };
         id = (Guid)hh["FanRangeID"];
         description = (string)hh["Description"];
         briefDescription = (string)NumberUtilities.GetValueOrDefault(hh, "BriefDesc", "");
