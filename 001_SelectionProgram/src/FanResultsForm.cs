@@ -392,7 +392,7 @@ public partial class FanResultsForm : Form
         // Skips a menu that is already open.
         if(cmnu != null && !cmnu.Visible)
         {
-            Rectangle bounds = lvwResults.TopItem.Bounds;
+            Rectangle bounds = lvwResults.TopItem != null ? lvwResults.TopItem.Bounds : Rectangle.Empty;
             cmnu.Show(lvwResults, x, bounds.Top);
         }
     }
