@@ -1420,6 +1420,7 @@ public class FanSelectionLine : PricedItem
         MyFile = (System.IO.MemoryStream)HT["Datum"];
 
         B = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+        B.Binder = new QuoteItem.StoredDataBinder();
 
         SavedData = B.Deserialize(MyFile) as System.Collections.Hashtable;
 
