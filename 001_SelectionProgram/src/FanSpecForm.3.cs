@@ -820,7 +820,7 @@ public partial class FanSpecForm : Form
 		MainForm mdiParentReference = (MainForm)MdiParent;
 		string file = Path.GetTempFileName().Replace(".tmp", ".pdf");
 		bool flag = false;
-		if (TotalsSection.e() || SummarySection.e() || HeaderSection.e())
+		if (TotalsSection.e() || SummarySection.e() || DetailsSection.e() || HeaderSection.e())
 		{
 			mdiParentReference.ShowProgress();
 			try
