@@ -121,9 +121,10 @@ public partial class FanSpecForm : System.Windows.Forms.Form
                 // FanSelectionLine.
                 FanSelectionLine selectedFan = (FanSelectionLine)mainForm.Project.Fans.CurrentPart;
                 // Holds the list positions in Silencers.Items of the silencers linked to the old
-                // fan, with -1 meaning none. The slot used is the list position itself, so only
-                // positions 0 and 1 can be recorded and the first prompt depends on position 0.
+                // fan, with -1 meaning none. The first two linked silencers found fill the slots
+                // in order.
                 Int32[] ids = new Int32[2];
+                Int32 found = 0;
                 ids[0] = -1;
                 ids[1] = -1;
                 QuoteItem qisToBeReplaced=null;
@@ -135,9 +136,10 @@ public partial class FanSpecForm : System.Windows.Forms.Form
                     for (Int32 i = 0; i < mainForm.Project.Silencers.Parts.Count; i++)
                     {
                         QuoteItem silencerItem = (QuoteItem)mainForm.Project.Silencers.Parts[i];
-                        if (silencerItem.Selection.LinkedFanId.Equals(selectedFan.Selection.SilencerID) && i<2)
+                        if (silencerItem.Selection.LinkedFanId.Equals(selectedFan.Selection.SilencerID) && found<2)
                         {
-                            ids[i] = i;
+                            ids[found] = i;
+                            found++;
                         }
                     }
                 }
