@@ -31,9 +31,9 @@ public class Item {
                     string text = row[index + i].ToString();
                     if (text.Length > 0) {
                         string[] parts = text.Split(new char[] { '=' });
-                        found[i] = new Condition();
-                        found[i].Name = parts[0];
-                        found[i].Value = parts[1];
+                        found[count] = new Condition();
+                        found[count].Name = parts[0];
+                        found[count].Value = parts[1];
                         count = count + 1;
                     }
                 }
