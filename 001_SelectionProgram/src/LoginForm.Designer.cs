@@ -156,7 +156,8 @@ public class LoginForm : System.Windows.Forms.Form
         {
             query = "SELECT SalesID,Salesman FROM Salesmen ORDER BY Salesman";
             command = new OdbcCommand(query + ";", this.connection);
-            reader = command.ExecuteReader();
+            using (command)
+            using (reader = command.ExecuteReader())
             if (reader.HasRows)
             {
                 while (reader.Read())
@@ -220,7 +221,8 @@ public class LoginForm : System.Windows.Forms.Form
                 query = "SELECT SalesmanPassword, PasswordType, UserLevel, PriceControl,SalesCode FROM Salesmen WHERE SalesID = ?";
                 command = new OdbcCommand(query, this.connection);
                 command.Parameters.AddWithValue("@SalesID", selectedUser.propertyItemID);
-                reader = command.ExecuteReader();
+                using (command)
+                using (reader = command.ExecuteReader())
                 if (reader.Read())
                 {
                     password = this.txtPassword.Text;
