@@ -1046,7 +1046,7 @@ public class MotorModel : IComparable
             counter++;
 
             //Start Derate
-            this.derate = temp[counter].ToString() != "-1";
+            this.derate = temp[counter].ToString() == "-1";
             counter++;
 
             //Enclosure Type
@@ -1462,7 +1462,9 @@ public class MotorModel : IComparable
         //Check what index we have selected on the table.
         result = false;
         // An empty table accepts only the rated voltage for the phase, or a request of 0.
-        if ((volts[0] == 0) && (inVolt == GetRatedVoltage()) || (inVolt == 0))
+        int rated = (inFreq == 60) ? ((eSupply == 1) ? Voltage1Ph60Hz : (eSupply == 3) ? Voltage3Ph60Hz : eSupply)
+            : (inFreq == 50) ? ((eSupply == 1) ? Voltage1Ph50Hz : (eSupply == 3) ? Voltage3Ph50Hz : eSupply) : GetRatedVoltage();
+        if ((volts[0] == 0) && (inVolt == rated) || (inVolt == 0))
         {
             //Points to the 50Hz sheet array
             if (setIndex)
