@@ -133,7 +133,7 @@ public static class NumberUtilities {
                 exponent = exponent + 1;
                 scaled = scaled / 10m;
             }
-            while (scaled < 1m) {
+            while (System.Math.Abs(scaled) < 1m) {
                 shift = shift + 1;
                 scaled = scaled * 10m;
             }
