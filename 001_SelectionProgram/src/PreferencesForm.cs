@@ -871,9 +871,12 @@ public class PreferencesForm : System.Windows.Forms.Form
 
             supply = this.cboElectricSupply.SelectedItem as ElectricSupply;
 
-            owner.SetUnitSetting("Phase", supply.Phases);
-            owner.SetUnitSetting("Frequency", supply.Frequency);
-            owner.SetUnitSetting("Voltage", supply.Voltage);
+            if (supply != null)
+            {
+                owner.SetUnitSetting("Phase", supply.Phases);
+                owner.SetUnitSetting("Frequency", supply.Frequency);
+                owner.SetUnitSetting("Voltage", supply.Voltage);
+            }
 
             int motorStreamRating;
             if (this.cbAirStreamRating.Checked)
@@ -892,10 +895,17 @@ public class PreferencesForm : System.Windows.Forms.Form
             owner.defaultConsultant = this.txtDefaultConsultant.Text;
 
             // The new office is stored before the logo path is built, so the path uses the office
-            // chosen here rather than the previous one.
-            owner.GetProjectData().SelectedOffice = this.cboLocalOffice.SelectedItem as AddressLabel;
+            // chosen here rather than the previous one. With no office chosen, the previous one is kept.
+            AddressLabel office = this.cboLocalOffice.SelectedItem as AddressLabel;
+            if (office != null)
+            {
+                owner.GetProjectData().SelectedOffice = office;
+            }
 
-            specialLogoPath = (owner.GetAppDirectory() + "\\Resources\\") + owner.GetProjectData().SelectedOffice.SpecialLogoFile;
+            if (owner.GetProjectData().SelectedOffice != null)
+            {
+                specialLogoPath = (owner.GetAppDirectory() + "\\Resources\\") + owner.GetProjectData().SelectedOffice.SpecialLogoFile;
+            }
 
             if (System.IO.File.Exists(specialLogoPath))
             {
