@@ -1455,12 +1455,12 @@ public partial class ProformaDialog : Form
                             Row.Text = CItem.ProductCode;
                         }
 
-                        if (fan.ManufacturingCode.Contains("?") || fan.ManufacturingCode.Contains("#BADCODE#"))
+                        if (Row.Text.Contains("?") || Row.Text.Contains("#BADCODE#"))
                         {
                             lblIncompleteProductCodes.Visible = true;
                         }
 
-                        if (fan.ManufacturingCode.Length > 19)
+                        if (Row.Text.Length > 19)
                         {
                             // Any code, mark or comment longer than 19 characters lowers
                             // SmallTextSize to 7. Nothing in this method sets it back.
@@ -1899,8 +1899,8 @@ public partial class ProformaDialog : Form
                     {
                         lblCommentWarning.Visible = (PjsComment.Length > 30) ? true : false;
                     }
-                    Row.SubItems.Add(string.Empty);
                     Row.SubItems.Add(PjsComment);
+                    Row.SubItems.Add(string.Empty);
                     int intQty = CAncItem.Quantity;
                     Row.SubItems.Add(intQty.ToString());
                     if (m_Project.ShowDecimal == false)
@@ -2353,15 +2353,15 @@ public partial class ProformaDialog : Form
             var contractor = m_Project.PrimaryContractor;
             // Where_To_mail 0 takes the delivery address and 1 takes the customer address for the
             // customer address field.
-            if (contractor.DeliveryAddress.LocalAddress != null && contractor.Where_To_mail == 0)
+            if (contractor.DeliveryAddress != null && contractor.Where_To_mail == 0)
             {
                 CurrentProformaSheet.CustomerAddress = contractor.DeliveryAddress.LocalAddress;
             }
-            else if (contractor.DeliveryAddress.LocalAddress != null && contractor.Where_To_mail == 1)
+            else if (contractor.CustomerAddress != null && contractor.Where_To_mail == 1)
             {
                 CurrentProformaSheet.CustomerAddress = contractor.CustomerAddress.LocalAddress;
             }
-            if (contractor.CustomerAddress != null)
+            if (contractor.DeliveryAddress != null)
             {
                 CurrentProformaSheet.DeliveryAddress = contractor.DeliveryAddress.LocalAddress;
             }
@@ -3093,6 +3093,7 @@ public partial class ProformaDialog : Form
         }
         catch (Exception T1)
         {
+            importFailed = true;
             cbAutoImport.Checked = false;
             System.Windows.Forms.MessageBox.Show("Auto import was not successful. Please submit manually. (" + T1.Message + ")", "Product Selection Program", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }
