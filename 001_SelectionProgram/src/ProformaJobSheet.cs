@@ -707,7 +707,7 @@ using System.Windows.Forms;
                             char form = fan.SelectedForm;
                             formText += "FORM: " + form.ToString();
                         }
-                        pdf.c(35f, y, 140f, y + 18f, 1f, fan.ManufacturingCode.ToUpper(), fontSize, true);
+                        pdf.c(35f, y, 140f, y + 18f, 1f, (string.IsNullOrEmpty(fan.ManufacturingCode) ? fanLine.ProductCode : fan.ManufacturingCode).ToUpper(), fontSize, true);
                     }
                     else
                     {
@@ -1515,7 +1515,7 @@ using System.Windows.Forms;
                             // TrimEnd with an empty array trims trailing white space.
                             command.Parameters.AddWithValue("ProductCode", code.TrimEnd(new char[] { }));
                             reader = command.ExecuteReader();
-                            if (!reader.HasRows)
+                            if (!HasRowsThenClose(reader, command))
                             {
                                 allFound = false;
                                 break;
@@ -1531,7 +1531,7 @@ using System.Windows.Forms;
                                     command = new OdbcCommand(sql, connection);
                                     command.Parameters.AddWithValue("ProductCode", fanAncillary.AncillaryCode.ToUpper().TrimEnd(new char[] { }));
                                     reader = command.ExecuteReader();
-                                    if (!reader.HasRows)
+                                    if (!HasRowsThenClose(reader, command))
                                     {
                                         allFound = false;
                                         // This break leaves only the ancillary loop. The fan loop
@@ -1553,7 +1553,7 @@ using System.Windows.Forms;
                                 command = new OdbcCommand(sql, connection);
                                 command.Parameters.AddWithValue("ProductCode", quoteItem.ProductCode.ToUpper().TrimEnd(new char[] { }));
                                 reader = command.ExecuteReader();
-                                if (!reader.HasRows)
+                                if (!HasRowsThenClose(reader, command))
                                 {
                                     allFound = false;
                                     break;
@@ -1566,7 +1566,7 @@ using System.Windows.Forms;
                                         command = new OdbcCommand(sql, connection);
                                         command.Parameters.AddWithValue("ProductCode", itemAncillary.AncillaryCode.ToUpper().TrimEnd(new char[] { }));
                                         reader = command.ExecuteReader();
-                                        if (!reader.HasRows)
+                                        if (!HasRowsThenClose(reader, command))
                                         {
                                             allFound = false;
                                             break;
@@ -1586,7 +1586,7 @@ using System.Windows.Forms;
                                 command = new OdbcCommand(sql, connection);
                                 command.Parameters.AddWithValue("ProductCode", quoteLine.ProductCode.ToUpper().TrimEnd(new char[] { }));
                                 reader = command.ExecuteReader();
-                                if (!reader.HasRows)
+                                if (!HasRowsThenClose(reader, command))
                                 {
                                     allFound = false;
                                     break;
@@ -1607,6 +1607,14 @@ using System.Windows.Forms;
                 this.LastError = error.Message;
             }
             return result = allFound;
+        }
+
+        private static bool HasRowsThenClose(OdbcDataReader reader, OdbcCommand command)
+        {
+            bool hasRows = reader.HasRows;
+            reader.Close();
+            command.Dispose();
+            return hasRows;
         }
 
         /// <summary>
