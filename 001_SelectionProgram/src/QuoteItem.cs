@@ -4,6 +4,7 @@ using System.Data.Common;
 using System.IO;
 using System.Collections;
 using System.Data;
+using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Globalization;
 
@@ -324,6 +325,35 @@ public class QuoteItem : PricedItem
 		return summary;
 	}
 
+	internal sealed class StoredDataBinder : SerializationBinder
+	{
+		private static readonly Type[] StoredDataTypes = { typeof(Hashtable), typeof(IComparer), typeof(IHashCodeProvider), typeof(ArrayList), typeof(object), typeof(string), typeof(bool), typeof(byte), typeof(sbyte), typeof(char), typeof(short), typeof(ushort), typeof(int), typeof(uint), typeof(long), typeof(ulong), typeof(float), typeof(double), typeof(decimal), typeof(DateTime), typeof(TimeSpan), typeof(Guid) };
+
+		public override Type BindToType(string assemblyName, string typeName)
+		{
+			string elementName = typeName;
+			int rank = 0;
+			while(elementName.EndsWith("[]"))
+			{
+				elementName = elementName.Substring(0, elementName.Length - 2);
+				rank++;
+			}
+			foreach(Type allowed in StoredDataTypes)
+			{
+				if(allowed.FullName == elementName)
+				{
+					Type result = allowed;
+					for(int i = 0; i < rank; i++)
+					{
+						result = result.MakeArrayType();
+					}
+					return result;
+				}
+			}
+			throw new SerializationException("Unexpected type in stored data: " + typeName);
+		}
+	}
+
 	public void FromHashtable(Hashtable data)
 	{
 		if(int.Parse(data["VersionStamp"].ToString()) == 300)
@@ -351,6 +381,7 @@ public class QuoteItem : PricedItem
 
 		Stream stream = (MemoryStream) data["Datum"];
 		BinaryFormatter formatter = new BinaryFormatter();
+		formatter.Binder = new StoredDataBinder();
 		Hashtable productData = formatter.Deserialize(stream) as Hashtable;
 		SilencerProduct range = new SilencerProduct(productData);
 		MinimumSellPrice = range.MinimumPrice;
