@@ -108,6 +108,7 @@ public class QuotePart
             // Only the types in PlanTableBinder may be created while the plans are read; any other
             // type stops the load with a SerializationException.
             formatter.Binder = new PlanTableBinder();
+            stream.Position = 0;
             Hashtable plans = formatter.Deserialize(stream) as Hashtable;
             for (int planIndex = 0; planIndex < this.PlanCosts.Length; planIndex++)
             {
@@ -348,7 +349,7 @@ public class QuotePart
                     selection = new FanSelection(model, criteria);
                     // Weight, price, freight and tax keep their defaults when the column does not
                     // parse; parsed values use the invariant culture.
-                    if (!string.IsNullOrEmpty(reader["Weight"].ToString()) && double.TryParse(reader["Weight"].ToString(), out parsed))
+                    if (!string.IsNullOrEmpty(reader["Weight"].ToString()) && double.TryParse(reader["Weight"].ToString(), numberStyles, culture, out parsed))
                     {
                         model.Weight = double.Parse(reader["Weight"].ToString(), numberStyles, culture);
                     }
@@ -379,19 +380,19 @@ public class QuotePart
                 FanSelectionLine line = new FanSelectionLine(selection, location, designation);
                 // Only the text "1" marks an alternative.
                 line.IsAlternative = reader["IsAlternate"].ToString() == "1";
-                if (double.TryParse(reader["PriceUnit"].ToString(), out parsed))
+                if (double.TryParse(reader["PriceUnit"].ToString(), numberStyles, culture, out parsed))
                 {
                     line.PriceEach = double.Parse(reader["PriceUnit"].ToString(), numberStyles, culture);
                 }
                 line.Quantity = NumberUtilities.ParseRoundedInt(reader["Number"].ToString());
-                if (double.TryParse(reader["FCF"].ToString(), out parsed))
+                if (double.TryParse(reader["FCF"].ToString(), numberStyles, culture, out parsed))
                 {
                     line.FreightPerc = double.Parse(reader["FCF"].ToString(), numberStyles, culture);
                 }
                 line.Plan = NumberUtilities.ParseRoundedInt(reader["Plan"].ToString());
                 // Old rows have one plan, which is used for the ancillaries as well.
                 line.AncilPlan = line.Plan;
-                if (double.TryParse(reader["SalesTax"].ToString(), out parsed))
+                if (double.TryParse(reader["SalesTax"].ToString(), numberStyles, culture, out parsed))
                 {
                     line.TaxPerc = double.Parse(reader["SalesTax"].ToString(), numberStyles, culture);
                 }
