@@ -7,6 +7,7 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Runtime.InteropServices;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using System.Xml;
 
@@ -765,7 +766,7 @@ public partial class QuoteProject : INotifyPropertyChanged
         int fb;
         string fd;
         string fe;
-        string ff;
+        string ff = null;
         int fg;
         string fi;
         OdbcDataReader fj = null;
@@ -905,8 +906,8 @@ public partial class QuoteProject : INotifyPropertyChanged
                         + ", SelectedContractor = " + fp
                         + ", QuoteDate = '" + qd.ToString("yyyy-MM-dd") + "'"
                         + ", TotalCost = " + totalCost.ToString("0")
-                        + ", CommissionPercent = " + CommissionPercent
-                        + ", CommissionValue = " + CommissionValue
+                        + ", CommissionPercent = " + NumberUtilities.ToInvariantString(CommissionPercent)
+                        + ", CommissionValue = " + NumberUtilities.ToInvariantString(CommissionValue)
                         + ", OutputCurrency = " + fq
                         + ", ExchangeRate = " + NumberUtilities.ToInvariantString(ExchangeRate)
                         + ", ProjectCategoryID = " + ProjectCategoryID
@@ -1119,6 +1120,9 @@ public partial class QuoteProject : INotifyPropertyChanged
             // Any failure returns false with the message in LastError. IsUnsaved keeps its value,
             // and statements that already ran stay in the database.
             LastError = "Error Saving project data!\n" + exc.Message;
+            if (ff != null) {
+                OutputCurrency = ff;
+            }
             return false;
         }
         Application.DoEvents();
@@ -1409,7 +1413,7 @@ public partial class QuoteProject : INotifyPropertyChanged
                     {
                         // Ordinal suffixes are removed after upper-casing, so "3rd May 2004" is
                         // parsed as "3 MAY 2004". A failed parse keeps the current QuoteDate.
-                        DateTime parsedDate = DateTime.Parse(text.ToUpper().Replace("ST", string.Empty).Replace("ND", string.Empty).Replace("RD", string.Empty).Replace("TH", string.Empty));
+                        DateTime parsedDate = DateTime.Parse(Regex.Replace(text.ToUpper(), @"(\d)(ST|ND|RD|TH)\b", "$1"));
                         this.QuoteDate = parsedDate;
                     }
                     catch (Exception)
@@ -3923,7 +3927,7 @@ public partial class QuoteProject : INotifyPropertyChanged
             }
         }
         index = index + 1;
-        if (parts.Length > index) {
+        if (parts.Length > index && (parts.Length > index + 1 || parts[index].Split(new char[] { ',' }).Length == 4)) {
             // The contact needs four comma fields. When the company and contact person match the
             // primary contractor, ContactContractor becomes that same record.
             string[] contact = parts[index].Split(new char[] { ',' });
