@@ -288,8 +288,12 @@ public partial class QuoteSearchDialog : Form
 			text.AppendFormat("{0}\t", columnHeadings[heading]);
 		}
 		text.Append("\n");
-		// Needs at least one item and the headings set in the Shown handler. The first row is
-		// always written in full.
+		// Needs the headings set in the Shown handler. With no items only the headings are
+		// returned. The first row is always written in full.
+		if (list.Items.Count == 0)
+		{
+			return text;
+		}
 		string previousQuote = list.Items[0].SubItems[0].Text;
 		string previousPart = list.Items[0].SubItems[1].Text;
 		for (int column = 0; column < list.Items[0].SubItems.Count; column++)
@@ -794,6 +798,7 @@ public partial class QuoteSearchDialog : Form
 					comment.DateAdded = addedDate;
 					commentsForm.comments.Add(comment);
 				}
+				dataReader.Close();
 				commentsForm.ShowDialog();
 			}
 		}
@@ -815,6 +820,17 @@ public partial class QuoteSearchDialog : Form
 			else
 			{
 				MessageBox.Show("A problem occured while loading quote comments. Contact support if this reoccurs.\n\n" + ex.Message, "Product Selection Program", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+			}
+		}
+		finally
+		{
+			if (dataReader != null && !dataReader.IsClosed)
+			{
+				dataReader.Close();
+			}
+			if (command != null)
+			{
+				command.Dispose();
 			}
 		}
 	}
