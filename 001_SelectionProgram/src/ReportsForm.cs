@@ -795,6 +795,15 @@ public partial class ReportsForm : Form
         }
     }
 
+    private static string CsvField(string value)
+    {
+        if (value.IndexOfAny(new char[] { ',', '"', '\n', '\r' }) >= 0)
+        {
+            return "\"" + value.Replace("\"", "\"\"") + "\"";
+        }
+        return value;
+    }
+
     private void ExportToCsv(ResultsListView inputTable)
     {
         int num2;
@@ -803,9 +812,9 @@ public partial class ReportsForm : Form
         StreamWriter writer = null;
         for (; index < inputTable.Columns.Count; index++)
         {
-            // Every value is followed by a comma, so each line ends with one. Values are trimmed
-            // and written as they are.
-            builder.AppendFormat("{0},", inputTable.Columns[index].Text);
+            // Every value is followed by a comma, so each line ends with one. Values are trimmed,
+            // and a value holding a comma, quote or line break is enclosed in quotes.
+            builder.AppendFormat("{0},", CsvField(inputTable.Columns[index].Text));
         }
         // Rows are separated by "\n" only, and no newline follows the last row.
         builder.Append("\n");
@@ -821,7 +830,7 @@ public partial class ReportsForm : Form
             {
                 text1 = inputTable.Items[0].SubItems[num2].Text.ToString().Trim();
             }
-            builder.AppendFormat("{0},", text1);
+            builder.AppendFormat("{0},", CsvField(text1));
         }
         for (int num = 1; num < inputTable.Items.Count; num++)
         {
@@ -837,7 +846,7 @@ public partial class ReportsForm : Form
                 {
                     text2 = inputTable.Items[num].SubItems[num2].Text.ToString().Trim();
                 }
-                builder.AppendFormat("{0},", text2);
+                builder.AppendFormat("{0},", CsvField(text2));
             }
         }
         try
@@ -942,11 +951,11 @@ public partial class ReportsForm : Form
             {
                 // Previous month runs from day 1 to the last day of the month before the current
                 // one. In January, AddMonths(-1) also steps the year back, so the range covers
-                // December of the prior year. Both strings are built as day/month/year.
+                // December of the prior year. Both dates are built from year, month and day values.
                 time = DateTime.Now;
                 DateTime now = DateTime.Now;
                 DateTime time4 = now.AddMonths(-1);
-                time2 = DateTime.Parse("1/" + time4.Month + "/" + time4.Year);
+                time2 = new DateTime(time4.Year, time4.Month, 1);
                 DateTime time5 = DateTime.Now;
                 DateTime time6 = DateTime.Now;
                 DateTime time7 = time6.AddMonths(-1);
@@ -954,7 +963,7 @@ public partial class ReportsForm : Form
                 DateTime time9 = time8.AddMonths(-1);
                 DateTime time10 = DateTime.Now;
                 DateTime time11 = time10.AddMonths(-1);
-                time = DateTime.Parse(DateTime.DaysInMonth(time11.Year, time9.Month) + "/" + time7.Month + "/" + time11.Year);
+                time = new DateTime(time11.Year, time7.Month, DateTime.DaysInMonth(time11.Year, time9.Month));
             }
             whereStatment = whereStatment + " change_log.Occurred >=? AND change_log.Occurred <=?";
 
@@ -1058,6 +1067,17 @@ public partial class ReportsForm : Form
             else
             {
                 MessageBox.Show("Network connection un-available. Please check and retry.", "Product Selection Program", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+            }
+        }
+        finally
+        {
+            if (reader != null)
+            {
+                reader.Close();
+            }
+            if (command != null)
+            {
+                command.Dispose();
             }
         }
     }
