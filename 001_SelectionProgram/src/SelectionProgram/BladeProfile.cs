@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 
 namespace SelectionProgram
 {
@@ -128,9 +129,8 @@ namespace SelectionProgram
             {
 
                 string strHubSize = hubSize.ToString();
-                // This is a plain substring search, so any run of digits inside the list matches.
-                // For example, size 5 is found in "125".
-                if (this.HubSizes.IndexOf(strHubSize) > -1)
+                // A size matches only as a whole number in the list, so size 5 is not found in "125".
+                if (Regex.IsMatch(this.HubSizes, @"(?<!\d)" + strHubSize + @"(?!\d)"))
                 {
                     flag = true;
                 }
