@@ -19,9 +19,10 @@ namespace SelectionProgram
         public ProductionRule(string[] data)
         {
             int i = 0;
-            // Set before parsing so that Mode is never null, even when the line is too short to
-            // reach the mode field.
+            // Set before parsing so that Mode and the sizes list are never null, even when the line
+            // is too short to reach those fields.
             this.mode = string.Empty;
+            this.sizes = string.Empty;
             try
             {
                 string array = data[i++];
