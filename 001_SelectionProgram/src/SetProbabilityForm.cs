@@ -275,6 +275,7 @@ public class SetProbabilityForm : Form
         }
         if (!this.Settings.IsProbabilityForce)
         {
+            this.OriginalAcceptChance = this.Settings.AcceptChance;
             for (int i = 0; i < this.PercentButtons.Length; i++)
             {
                 // A button is checked when AcceptChance equals its tag or lies in the ten below
@@ -283,7 +284,7 @@ public class SetProbabilityForm : Form
                 if ((this.Settings.AcceptChance == NumberUtilities.ParseDouble(this.PercentButtons[i].Tag.ToString())) || ((this.Settings.AcceptChance < (NumberUtilities.ParseDouble(this.PercentButtons[i].Tag.ToString()) + 10.0)) && (this.Settings.AcceptChance > NumberUtilities.ParseDouble(this.PercentButtons[i].Tag.ToString()))))
                 {
                     // Checking a button raises PercentButton_CheckedChanged, which writes the
-                    // button's tag into AcceptChance before OriginalAcceptChance is recorded.
+                    // button's tag into AcceptChance after OriginalAcceptChance is recorded.
                     this.PercentButtons[i].Checked = true;
                 }
                 else
@@ -305,9 +306,9 @@ public class SetProbabilityForm : Form
         else
         {
             this.Settings.AcceptChance = 0.0;
+            this.OriginalAcceptChance = this.Settings.AcceptChance;
         }
         this.txtAcceptChance.DataBindings.Add(new Binding("Text", this.Settings, "AcceptChance"));
-        this.OriginalAcceptChance = this.Settings.AcceptChance;
     }
 
     private void BtnSet_Click(object sender, EventArgs e)
@@ -343,6 +344,8 @@ public class SetProbabilityForm : Form
 
     private void BtnCancel_Click(object sender, EventArgs e)
     {
+        // The box's rounded value must not be written back as the form closes.
+        this.txtAcceptChance.DataBindings[0].DataSourceUpdateMode = DataSourceUpdateMode.Never;
         this.Settings.AcceptChance = this.OriginalAcceptChance;
         base.Close();
     }
