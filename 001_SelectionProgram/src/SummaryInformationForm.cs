@@ -1193,6 +1193,10 @@ public class SummaryInformationForm : Form
 			{
 				MessageBox.Show(string.Concat("A problem occured while loading summary notes. Contact support if this reoccurs.\n\n", exception.Message), "Product Selection Program", MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
+			if (this.Notes == null)
+			{
+				this.Notes = new ArrayList();
+			}
 		}
 	}
 
