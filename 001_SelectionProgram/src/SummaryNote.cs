@@ -68,6 +68,17 @@ public class SummaryNote : IComparable
         return false;
     }
 
+    public override int GetHashCode()
+    {
+        unchecked
+        {
+            int hash = _summary_ID;
+            hash = hash * 31 + (_Summarytext == null ? 0 : _Summarytext.GetHashCode());
+            hash = hash * 31 + _OrderIndex;
+            return hash;
+        }
+    }
+
     #region IComparable Members
 
     public virtual int CompareTo(object object2)
