@@ -203,6 +203,7 @@ public class SummaryNotesForm : Form
         catch (Exception ex2)
         {
             ex = ex2;
+            summaryNotes = new ArrayList();
             // If the connection has dropped, one reopen is tried, and the message says whether it
             // came back. The load itself is not repeated here.
             if (!((MainForm)Owner).IsConnectionOpen())
@@ -434,9 +435,8 @@ public class SummaryNotesForm : Form
         if (lvwSummaryNotes.SelectedItems.Count > 0)
         {
             samplestageinstance = (SummaryNote)(lvwSummaryNotes.SelectedItems[0].Tag);
-            // Stops at the row whose OrderIndex equals Items.Count - 1. That is the last row when
-            // the list shows the order-0 row plus Notes 1..n.
-            if (samplestageinstance.OrderIndex != lvwSummaryNotes.Items.Count - 1)
+            // Stops at the last row, which has no row below it to swap with.
+            if (lvwSummaryNotes.SelectedItems[0].Index != lvwSummaryNotes.Items.Count - 1)
             {
                 if (samplestageinstance.OrderIndex != 0)
                 {
