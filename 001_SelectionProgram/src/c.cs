@@ -67,39 +67,39 @@ public class AddressLabel
     /// Returns the description followed directly by the first of lines two to seven that contains
     /// "Tel", with no separator. For example, "Head Office" and "Tel 123" give "Head OfficeTel
     /// 123". The match is case-sensitive and stops at the first hit. Lines are tested in order
-    /// until one matches, so every line reached must be non-null.
+    /// until one matches, and null lines are skipped.
     /// </summary>
     public override string ToString()
     {
         string telephone;
         telephone = string.Empty;
 
-        if (this.Line2.Contains("Tel"))
+        if (this.Line2 != null && this.Line2.Contains("Tel"))
         {
             telephone = this.Line2;
         }
 
-        else if (this.Line3.Contains("Tel"))
+        else if (this.Line3 != null && this.Line3.Contains("Tel"))
         {
             telephone = this.Line3;
         }
 
-        else if (this.Line4.Contains("Tel"))
+        else if (this.Line4 != null && this.Line4.Contains("Tel"))
         {
             telephone = this.Line4;
         }
 
-        else if (this.Line5.Contains("Tel"))
+        else if (this.Line5 != null && this.Line5.Contains("Tel"))
         {
             telephone = this.Line5;
         }
 
-        else if (this.Line6.Contains("Tel"))
+        else if (this.Line6 != null && this.Line6.Contains("Tel"))
         {
             telephone = this.Line6;
         }
 
-        else if (this.Line7.Contains("Tel"))
+        else if (this.Line7 != null && this.Line7.Contains("Tel"))
         {
             telephone = this.Line7;
         }
