@@ -27,6 +27,7 @@ namespace SelectionUpdater
         private UpdateManager m_Manager;
         private Thread updateThread;
         private bool blnKilledApp;
+        private bool blnCancelled;
 
         public MainDialog(UpdateManager theManager)
         {
@@ -216,14 +217,20 @@ namespace SelectionUpdater
 
             // Only copies running from this install's own folder are closed. Copies started from
             // other folders keep running.
-            for(int i=0;i<Process.GetProcessesByName("SelectionProgram").Length;i++)
+            Process[] procs=Process.GetProcessesByName("SelectionProgram");
+            for(int i=0;i<procs.Length;i++)
             {
-                if(Process.GetProcessesByName("SelectionProgram")[i].MainModule.FileName.Equals(m_Manager.m_sExePath+"\\SelectionProgram.exe",StringComparison.CurrentCultureIgnoreCase))
+                try
                 {
-                    Process.GetProcessesByName("SelectionProgram")[i].Kill();
-                    // Recorded so that Close restarts the program only if this run closed it.
-                    blnKilledApp=true;
+                    if(procs[i].MainModule.FileName.Equals(m_Manager.m_sExePath+"\\SelectionProgram.exe",StringComparison.CurrentCultureIgnoreCase))
+                    {
+                        procs[i].Kill();
+                        // Recorded so that Close restarts the program only if this run closed it.
+                        blnKilledApp=true;
+                    }
                 }
+                catch(Win32Exception) {}
+                catch(InvalidOperationException) {}
             }
 
             //wait a couple seconds for the app to actually quit
@@ -268,12 +275,14 @@ namespace SelectionUpdater
                 lblDownload.Text="Downloading Updates...";
                 // Polls the worker while pumping messages, so the bar moves and the window stays
                 // responsive.
-                while(updateThread.IsAlive)
+                while(updateThread.IsAlive && !blnCancelled)
                 {
                     pgbrUpdate.Value=update.FilesDone();
                     Refresh();
                     Application.DoEvents();
                 }
+                if(blnCancelled)
+                    return;
                     
                 if(!update.DownloadSuccessful())
                 {
@@ -295,12 +304,14 @@ namespace SelectionUpdater
                 Application.DoEvents();
                 updateThread=new Thread(new ThreadStart(update.InstallUpdateThread));
                 updateThread.Start();
-                while(updateThread.IsAlive)
+                while(updateThread.IsAlive && !blnCancelled)
                 {
                     pgbrUpdate.Value=update.FilesDone();
                     Refresh();
                     Application.DoEvents();
                 }
+                if(blnCancelled)
+                    return;
 
                 if(update.InstallSuccessful())
                 {
@@ -392,6 +403,7 @@ namespace SelectionUpdater
                 if(MessageBox.Show("Are you sure you wish to cancel the update? Your program may be unstable.","Product Selection Program",MessageBoxButtons.YesNoCancel,MessageBoxIcon.Asterisk)==DialogResult.Yes)
                 {
 
+                    blnCancelled=true;
                     if(updateThread!=null)
                     {updateThread.Abort();}
 
