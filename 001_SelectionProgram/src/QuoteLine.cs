@@ -276,6 +276,7 @@ public class QuoteLine : PricedItem
 
 		System.IO.Stream partData = (System.IO.MemoryStream)data["Datum"];
 		System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+		formatter.Binder = new QuoteItem.StoredDataBinder();
 		System.Collections.Hashtable partValues = formatter.Deserialize(partData) as System.Collections.Hashtable;
 		this.Part = new Product(partValues);
 
