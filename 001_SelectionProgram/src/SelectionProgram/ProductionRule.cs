@@ -1,4 +1,5 @@
 using System;
+using System.Text.RegularExpressions;
 
 namespace SelectionProgram
 {
@@ -46,9 +47,9 @@ namespace SelectionProgram
             }
             else
             {
-                // This uses the same substring rule as the blade profile: an empty list allows all
-                // sizes, and size 5 matches "15".
-                if (this.sizes.IndexOf(size.ToString()) > -1)
+                // This uses the same rule as the blade profile: an empty list allows all sizes, and a
+                // size matches only as a whole number, so size 5 does not match "15".
+                if (Regex.IsMatch(this.sizes, @"(?<!\d)" + size + @"(?!\d)"))
                     flag = true;
                 else
                     flag = false;
