@@ -86,6 +86,15 @@ public class FanSpecTests
 		string text = Encoding.GetEncoding(1252).GetString(PdfReader.Open(file, PdfDocumentOpenMode.Import).Pages[0].Contents.CreateSingleContent().Stream.UnfilteredValue);
 		File.Delete(file);
 		Assert.Contains("(dB\\(A\\) @ 6m:) Tj", text);
+		// With only the details marked for printing, the sheet still prints.
+		foreach (string section in new[] { "TotalsSection", "SummarySection", "HeaderSection" })
+		{
+			Ui.Get<CheckBox>(Ui.Get<Control>(sheet, section), "chkPrint").Checked = false;
+		}
+		Ui.Get<CheckBox>(Ui.Get<Control>(sheet, "DetailsSection"), "chkPrint").Checked = true;
+		before = Directory.GetFiles(Path.GetTempPath(), "*.pdf");
+		Ui.Answering(() => Ui.Call(sheet, "OnPrintClick", null, EventArgs.Empty));
+		File.Delete(Directory.GetFiles(Path.GetTempPath(), "*.pdf").Except(before).Single());
 		main.Dispose();
 	}
 

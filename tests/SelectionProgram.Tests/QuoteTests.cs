@@ -111,5 +111,17 @@ public class QuoteTests
 		Assert.Equal(new[] { "Estimated Date should always be a future date" }, messages);
 		Assert.Equal(DialogResult.None, dialog.DialogResult);
 		dialog.Dispose();
+
+		// A stored 45% shows under the 40% button, and Cancel keeps the 45%.
+		project.AcceptChance = 45;
+		dialog = new SetProbabilityForm();
+		dialog.Settings = project;
+		Timer cancel = new Timer();
+		cancel.Interval = 50;
+		cancel.Tick += delegate { cancel.Stop(); Ui.Get<Button>(dialog, "btnCancel").PerformClick(); };
+		cancel.Start();
+		dialog.ShowDialog();
+		cancel.Dispose();
+		Assert.Equal(45, project.AcceptChance);
 	}
 }

@@ -67,6 +67,13 @@ public class SelectFanTests
 		FailedFanEntry[] failed = catalog.GetListOfFailedReasons();
 		Assert.Equal(8, failed.Length);
 		Assert.All(failed, f => Assert.Equal("Duty not on the curve within the tolerances", f.ToString()));
+
+		// A room of 1000 ft³ at 6 air changes an hour needs 6 × 28.3 m³ an hour.
+		Ui.Get<ComboBox>(form, "UnitComboBox").SelectedIndex = 1;
+		Ui.Get<ComboBox>(form, "FlowUnitCombo").SelectedIndex = 2;
+		Ui.Get<TextBox>(form, "AreaBox").Text = "1000";
+		Ui.Get<TextBox>(form, "BaseBox").Text = "6";
+		Assert.Equal(169.9, double.Parse(Ui.Get<TextBox>(form, "FlowRateBox").Text), 1);
 		main.Dispose();
 	}
 
