@@ -25,20 +25,20 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
         }
 
         LocationBox.Text = criteria.Location;
-        AliasTextBox.Text = criteria.Designation;
+        DesignationBox.Text = criteria.Designation;
 
         double airflow = UnitConverter.ConvertFlowRate(criteria.Airflow, 0, FlowUnitCombo.SelectedIndex);
         FlowRateBox.Text = airflow.ToString();
 
-        double pressure = UnitConverter.ConvertPressure(criteria.Pressure, 0, ElevationUnitCombo.SelectedIndex);
-        ConfigTextBox.Text = pressure.ToString();
+        double pressure = UnitConverter.ConvertPressure(criteria.Pressure, 0, BasicPressureUnitCombo.SelectedIndex);
+        PressureBox.Text = pressure.ToString();
 
         // A zero from conversion is shown blank so the field reads as empty rather than "0".
         if (FlowRateBox.Text == "0") {
             FlowRateBox.Text = "";
         }
-        if (ConfigTextBox.Text == "0") {
-            ConfigTextBox.Text = "";
+        if (PressureBox.Text == "0") {
+            PressureBox.Text = "";
         }
 
         DesignModeBox.SelectedIndex = criteria.PressureTypeIndex;
@@ -70,105 +70,105 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
         // Index 0 is the no-application entry and is skipped in the search. An unknown id leaves
         // the selection as it was.
         if (applicationId == "") {
-            ActionComboBox.SelectedIndex = 0;
+            ApplicationCombo.SelectedIndex = 0;
         }
         else {
-            for (int i = 1; i < ActionComboBox.Items.Count; i++) {
-                if ((ActionComboBox.Items [i] as ApplicationOption).ID == applicationId) {
-                    ActionComboBox.SelectedIndex = i;
+            for (int i = 1; i < ApplicationCombo.Items.Count; i++) {
+                if ((ApplicationCombo.Items [i] as ApplicationOption).ID == applicationId) {
+                    ApplicationCombo.SelectedIndex = i;
                     break;
                 }
             }
         }
 
         if (criteria.SpeedMin > 0) {
-            double speedMin = UnitConverter.ConvertRotationalSpeed(criteria.SpeedMin, 0, DiameterUnitCombo.SelectedIndex);
-            MinDiameterBox.Text = speedMin.ToString();
+            double speedMin = UnitConverter.ConvertRotationalSpeed(criteria.SpeedMin, 0, SpeedUnitCombo.SelectedIndex);
+            SpeedFromCombo.Text = speedMin.ToString();
         }
         else {
-            MinDiameterBox.SelectedText = string.Empty;
-            MinDiameterBox.SelectedIndex = 0;
+            SpeedFromCombo.SelectedText = string.Empty;
+            SpeedFromCombo.SelectedIndex = 0;
         }
 
         // A maximum of Int32.MaxValue means unbounded and is shown blank. Unlike the minimum, a
         // maximum of 0 is shown as "0".
         if (criteria.SpeedMax >= 0 && criteria.SpeedMax < Int32.MaxValue) {
-            double speedMax = UnitConverter.ConvertRotationalSpeed(criteria.SpeedMax, 0, DiameterUnitCombo.SelectedIndex);
-            MaxDiameterBox.Text = speedMax.ToString();
+            double speedMax = UnitConverter.ConvertRotationalSpeed(criteria.SpeedMax, 0, SpeedUnitCombo.SelectedIndex);
+            SpeedToCombo.Text = speedMax.ToString();
         }
         else {
-            MaxDiameterBox.SelectedText = string.Empty;
-            MaxDiameterBox.SelectedIndex = 0;
+            SpeedToCombo.SelectedText = string.Empty;
+            SpeedToCombo.SelectedIndex = 0;
         }
 
         if (criteria.DiameterMin > 0) {
-            double diameterMin = UnitConverter.ConvertShortLength(criteria.DiameterMin, 0, FifthPicker.SelectedIndex);
-            MinSpeedBox.Text = diameterMin.ToString();
+            double diameterMin = UnitConverter.ConvertShortLength(criteria.DiameterMin, 0, DiameterUnitCombo.SelectedIndex);
+            DiameterFromCombo.Text = diameterMin.ToString();
         }
         else {
-            MinSpeedBox.SelectedText = string.Empty;
-            MinSpeedBox.SelectedIndex = 0;
+            DiameterFromCombo.SelectedText = string.Empty;
+            DiameterFromCombo.SelectedIndex = 0;
         }
 
         if (criteria.DiameterMax > 0 && criteria.DiameterMax < Int32.MaxValue) {
-            double diameterMax = UnitConverter.ConvertShortLength(criteria.DiameterMax, 0, FifthPicker.SelectedIndex);
-            FilterComboBox.Text = diameterMax.ToString();
+            double diameterMax = UnitConverter.ConvertShortLength(criteria.DiameterMax, 0, DiameterUnitCombo.SelectedIndex);
+            DiameterToCombo.Text = diameterMax.ToString();
         }
         else {
-            FilterComboBox.SelectedText = string.Empty;
-            FilterComboBox.SelectedIndex = 0;
+            DiameterToCombo.SelectedText = string.Empty;
+            DiameterToCombo.SelectedIndex = 0;
         }
 
         if (criteria.MinEfficiency > 0d) {
             double minEfficiency = criteria.MinEfficiency;
-            NoteTextBox.Text = minEfficiency.ToString();
+            MinEfficiencyBox.Text = minEfficiency.ToString();
         }
         if (criteria.EfficiencyType > 0) {
-            ConfigurationBox.SelectedIndex = criteria.EfficiencyType;
+            EfficiencyTypeCombo.SelectedIndex = criteria.EfficiencyType;
         }
         else {
-            ConfigurationBox.SelectedIndex = 0;
+            EfficiencyTypeCombo.SelectedIndex = 0;
         }
 
         if (criteria.ToleranceMin > 0) {
             int toleranceMin = criteria.ToleranceMin;
-            MinCapacityBox.Text = toleranceMin.ToString();
+            ToleranceMinBox.Text = toleranceMin.ToString();
         }
         if (criteria.ToleranceMax > 0) {
             int toleranceMax = criteria.ToleranceMax;
-            MaxCapacityBox.Text = toleranceMax.ToString();
+            ToleranceMaxBox.Text = toleranceMax.ToString();
         }
 
         // Values at or above Int32.MaxValue (2.147483647E+9) are treated as unset, like zero or
         // negative values, and the box falls back to its default text.
         if (criteria.Altitude > 0d && criteria.Altitude < 2.147483647E+9) {
-            double altitude = UnitConverter.ConvertLength(criteria.Altitude, 0, LevelComboBox.SelectedIndex);
-            LevelSelector.Text = altitude.ToString();
+            double altitude = UnitConverter.ConvertLength(criteria.Altitude, 0, AltitudeUnitCombo.SelectedIndex);
+            AltitudeBox.Text = altitude.ToString();
         }
         else {
-            LevelSelector.DefaultText = "0";
+            AltitudeBox.DefaultText = "0";
         }
 
         if (criteria.Humidity > 0d && criteria.Humidity < 2.147483647E+9) {
             double humidity = criteria.Humidity;
-            DensityBox.Text = humidity.ToString();
+            HumidityBox.Text = humidity.ToString();
         }
         else {
-            DensityBox.DefaultText = "0";
+            HumidityBox.DefaultText = "0";
         }
 
         if (criteria.AirDensity > 0d && criteria.AirDensity < 2.147483647E+9) {
             double airDensity = criteria.AirDensity;
-            AltitudeBox.Text = airDensity.ToString();
+            AirDensityBox.Text = airDensity.ToString();
         }
 
         if (criteria.Temperature > 0d && criteria.Temperature < 2.147483647E+9) {
-            double temperature = UnitConverter.ConvertTemperature(criteria.Temperature, 0, ScopeComboBox.SelectedIndex);
-            ScopeSelector.Text = temperature.ToString();
+            double temperature = UnitConverter.ConvertTemperature(criteria.Temperature, 0, TemperatureUnitCombo.SelectedIndex);
+            TemperatureBox.Text = temperature.ToString();
         }
         else {
             // An unset temperature shows a default of "20" in the box.
-            ScopeSelector.DefaultText = "20";
+            TemperatureBox.DefaultText = "20";
         }
 
         if (criteria.Impeller != null) {
@@ -281,15 +281,15 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
 
         //apply the filter level
         if ((int)criteria.FilterLevel > 0) {
-            FilterLevelBox.SelectedIndex = (int)criteria.FilterLevel;
+            FilterModeCombo.SelectedIndex = (int)criteria.FilterLevel;
         }
         else {
-            FilterLevelBox.SelectedIndex = 0;
+            FilterModeCombo.SelectedIndex = 0;
         }
 
         EnabledCheckBox.Checked = criteria.IncludeObsolete;
 
-        ControlBox.SelectedIndex = criteria.BcaComplianceLevel;
+        BcaComplianceCombo.SelectedIndex = criteria.BcaComplianceLevel;
         ActiveCheckBox.Checked = criteria.BcaCompliantOnly;
 
         ConfirmCheckBox.Checked = criteria.IncludeUnlisted;
@@ -301,7 +301,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
         double airflowLow = UnitConverter.ConvertFlowRate(criteria.AirflowLow, 0, FlowUnitCombo.SelectedIndex);
         MaxValueTextBox.Text = airflowLow.ToString();
 
-        double pressureLow = UnitConverter.ConvertPressure(criteria.PressureLow, 0, ElevationUnitCombo.SelectedIndex);
+        double pressureLow = UnitConverter.ConvertPressure(criteria.PressureLow, 0, BasicPressureUnitCombo.SelectedIndex);
         MinValueTextBox.Text = pressureLow.ToString();
 
         // All items are cleared before the saved codes are applied, so earlier checks never carry
@@ -353,51 +353,51 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
         }
 
         int inletTolerance = criteria.InletTolerance;
-        BladeCountBox.Text = inletTolerance.ToString();
+        TargetToleranceBox.Text = inletTolerance.ToString();
 
         if (criteria.MaxSoundDistance > 0) {
-            double soundDistance = UnitConverter.ConvertLength(criteria.MaxSoundDistance, 0, DensityComboBox.SelectedIndex);
-            OwnerSelector.Text = soundDistance.ToString("0");
+            double soundDistance = UnitConverter.ConvertLength(criteria.MaxSoundDistance, 0, DistanceUnitCombo.SelectedIndex);
+            SoundDistanceBox.Text = soundDistance.ToString("0");
         }
         else {
-            OwnerSelector.Text = string.Empty;
+            SoundDistanceBox.Text = string.Empty;
         }
 
         if (criteria.MaxSoundLevel > 0) {
             int soundLevel = criteria.MaxSoundLevel;
-            MaxRpmBox.Text = soundLevel.ToString();
+            MaxSoundBox.Text = soundLevel.ToString();
         }
         else {
-            MaxRpmBox.Text = string.Empty;
+            MaxSoundBox.Text = string.Empty;
         }
 
         // Phases 0 and 1 map to the same index, and phase 3 maps to index 2. Any other phase
         // leaves the current selection unchanged; frequency below works the same way, with 50 → 0
         // and 60 → 1.
         if (criteria.Phase == 1 || criteria.Phase == 0) {
-            LayoutComboBox.SelectedIndex = criteria.Phase;
+            ElectricPhaseCombo.SelectedIndex = criteria.Phase;
         }
         else if (criteria.Phase == 3) {
-            LayoutComboBox.SelectedIndex = 2;
+            ElectricPhaseCombo.SelectedIndex = 2;
         }
 
         if (criteria.Frequency == 50) {
-            FrequencyBox.SelectedIndex = 0;
+            ElectricFrequencyCombo.SelectedIndex = 0;
         }
         else if (criteria.Frequency == 60) {
-            FrequencyBox.SelectedIndex = 1;
+            ElectricFrequencyCombo.SelectedIndex = 1;
         }
 
         // The OEM choice can only be restored when the combo offers a second entry; otherwise the
         // first entry is forced.
-        if (OverflowComboBox.Items.Count > 1) {
-            OverflowComboBox.SelectedIndex = criteria.FanOem ? 1 : 0;
+        if (SelectionRangeCombo.Items.Count > 1) {
+            SelectionRangeCombo.SelectedIndex = criteria.FanOem ? 1 : 0;
         }
         else {
-            OverflowComboBox.SelectedIndex = 0;
+            SelectionRangeCombo.SelectedIndex = 0;
         }
 
-        OverflowToggle.Visible = OverflowComboBox.SelectedIndex == 1;
+        OverflowToggle.Visible = SelectionRangeCombo.SelectedIndex == 1;
 
         OverflowCheckBoxThree.Checked = criteria.IncludeTwin;
         BifurcatedCheck.Checked = criteria.IncludeBifurcated;
@@ -420,7 +420,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
             for (int i = 0; i < supplies.Length; i++) {
                 ElectricSupply supply = supplies [i];
                 if (supply.Phases == criteria.Phase && supply.Frequency == criteria.Frequency && supply.Voltage == criteria.Voltage) {
-                    GroupComboBox.SelectedItem = supply;
+                    ElectricVoltageCombo.SelectedItem = supply;
                 }
             }
         }
@@ -469,18 +469,18 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
     /// cubed. If any box is empty or unparseable, the result is blank.
     /// </summary>
     void UpdateVolume() {
-        UnitLabel.Text = UnitComboBox.Text + "³";
+        UnitLabel.Text = SizeUnitCombo.Text + "³";
         if (LengthBox.Text.Length > 0 && GridTextThree.Text.Length > 0 && GridTextTwo.Text.Length > 0) {
             try {
                 double volume = NumberUtilities.ParseDouble(LengthBox.Text) * NumberUtilities.ParseDouble(GridTextThree.Text) * NumberUtilities.ParseDouble(GridTextTwo.Text);
-                AreaBox.Text = volume.ToString();
+                RoomVolumeBox.Text = volume.ToString();
             }
             catch (FormatException) {
-                AreaBox.Text = "";
+                RoomVolumeBox.Text = "";
             }
         }
         else {
-            AreaBox.Text = "";
+            RoomVolumeBox.Text = "";
         }
     }
 
@@ -490,8 +490,8 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
     /// box unchanged.
     /// </summary>
     void UpdateFlowRate() {
-        double flowRate = NumberUtilities.ParseDouble(BaseBox.Text) * NumberUtilities.ParseDouble(AreaBox.Text);
-        if (UnitComboBox.SelectedIndex == 1) {
+        double flowRate = NumberUtilities.ParseDouble(AirChangesBox.Text) * NumberUtilities.ParseDouble(RoomVolumeBox.Text);
+        if (SizeUnitCombo.SelectedIndex == 1) {
             flowRate *= 0.3048 * 0.3048 * 0.3048;
         }
         if (flowRate != 0) {
@@ -531,7 +531,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
         InputBoxes = boxes;
 
         double airflow = UnitConverter.ConvertFlowRate(NumberUtilities.ParseDouble(FlowRateBox.Text), FlowUnitCombo.SelectedIndex, 0);
-        double pressure = UnitConverter.ConvertPressure(NumberUtilities.ParseDouble(ConfigTextBox.Text), ElevationUnitCombo.SelectedIndex, 0);
+        double pressure = UnitConverter.ConvertPressure(NumberUtilities.ParseDouble(PressureBox.Text), BasicPressureUnitCombo.SelectedIndex, 0);
 
         // Converted values are rounded only when entered in a non-base unit: airflow to three
         // decimals (1.23456 becomes 1.235) and pressure to a whole number (249.09 becomes 249).
@@ -539,7 +539,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
             double temp = airflow;
             airflow = NumberUtilities.ParseDouble(temp.ToString("0.000"));
         }
-        if (ElevationUnitCombo.SelectedIndex > 0) {
+        if (BasicPressureUnitCombo.SelectedIndex > 0) {
             double temp = pressure;
             pressure = NumberUtilities.ParseDouble(temp.ToString("0"));
         }
@@ -565,12 +565,12 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
 
         criteria.SetMountingTypes(mountingTypes);
         criteria.Location = LocationBox.Text;
-        criteria.Designation = AliasTextBox.Text;
+        criteria.Designation = DesignationBox.Text;
         criteria.IncludeTwin = OverflowCheckBoxThree.Checked;
         criteria.IncludeBifurcated = BifurcatedCheck.Checked;
         criteria.IncludeBeltDriven = BeltDrivenCheck.Checked;
 
-        criteria.SetToleranceRange(NumberUtilities.ParseRoundedInt(MinCapacityBox.Text), NumberUtilities.ParseRoundedInt(MaxCapacityBox.Text));
+        criteria.SetToleranceRange(NumberUtilities.ParseRoundedInt(ToleranceMinBox.Text), NumberUtilities.ParseRoundedInt(ToleranceMaxBox.Text));
 
 
         // The General tab uses fixed values: the first motor type, standard filter level and a
@@ -579,8 +579,8 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
 
             criteria.ShowAllSizes = mainForm.IsAlternateBrand();
 
-            if (ActionComboBox.SelectedIndex != 0) {
-                criteria.Application = ActionComboBox.SelectedItem as ApplicationOption;
+            if (ApplicationCombo.SelectedIndex != 0) {
+                criteria.Application = ApplicationCombo.SelectedItem as ApplicationOption;
             }
 
             // On the General tab, a very small airflow (below 0.3 in base units) raises the upper
@@ -590,7 +590,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
             }
 
             criteria.ProductCode = ProductTagBox.Text.ToUpper();
-            criteria.ApplySupply(LanguageComboBox.SelectedItem);
+            criteria.ApplySupply(ElectricSupplyCombo.SelectedItem);
             criteria.MotorSpec = MotorTypeCombo.Items [0] as MotorDefinition;
             criteria.FilterLevel = SelectionCore.Fan.FanCriteria.FilterMode.Standard;
             criteria.MaxSoundDistance = 3;
@@ -600,7 +600,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
 
             // Both this check and the motor check below return before anything is saved to the
             // default criteria.
-            if (GroupComboBox.SelectedIndex == -1) {
+            if (ElectricVoltageCombo.SelectedIndex == -1) {
                 MessageBox.Show(
                 "You need to select a valid electrical supply voltage.",
                 "Product Selection Program", MessageBoxButtons.OK,
@@ -609,26 +609,26 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
             }
 
             criteria.ProductCode = ReviewTextBox.Text.ToUpper();
-            criteria.ApplySupply(GroupComboBox.SelectedItem);
+            criteria.ApplySupply(ElectricVoltageCombo.SelectedItem);
 
-            criteria.SetSpeedRange((int)UnitConverter.ConvertRotationalSpeed(NumberUtilities.ParseRoundedInt(MinDiameterBox.Text), DiameterUnitCombo.SelectedIndex, 0), (int)UnitConverter.ConvertRotationalSpeed(NumberUtilities.ParseRoundedInt(MaxDiameterBox.Text), DiameterUnitCombo.SelectedIndex, 0));
+            criteria.SetSpeedRange((int)UnitConverter.ConvertRotationalSpeed(NumberUtilities.ParseRoundedInt(SpeedFromCombo.Text), SpeedUnitCombo.SelectedIndex, 0), (int)UnitConverter.ConvertRotationalSpeed(NumberUtilities.ParseRoundedInt(SpeedToCombo.Text), SpeedUnitCombo.SelectedIndex, 0));
 
-            criteria.SetDiameterRange((int)UnitConverter.ConvertShortLength(NumberUtilities.ParseDouble(MinSpeedBox.Text), FifthPicker.SelectedIndex, 0), (int)UnitConverter.ConvertShortLength(NumberUtilities.ParseDouble(FilterComboBox.Text), FifthPicker.SelectedIndex, 0));
+            criteria.SetDiameterRange((int)UnitConverter.ConvertShortLength(NumberUtilities.ParseDouble(DiameterFromCombo.Text), DiameterUnitCombo.SelectedIndex, 0), (int)UnitConverter.ConvertShortLength(NumberUtilities.ParseDouble(DiameterToCombo.Text), DiameterUnitCombo.SelectedIndex, 0));
 
-            criteria.MinEfficiency = NumberUtilities.ParseDouble(NoteTextBox.Text);
-            criteria.EfficiencyType = ConfigurationBox.SelectedIndex;
+            criteria.MinEfficiency = NumberUtilities.ParseDouble(MinEfficiencyBox.Text);
+            criteria.EfficiencyType = EfficiencyTypeCombo.SelectedIndex;
             criteria.EcFansOnlyFlag = ExcludeCheckBox.Checked;
 
-            criteria.FanOem = OverflowComboBox.SelectedIndex == 1;
+            criteria.FanOem = SelectionRangeCombo.SelectedIndex == 1;
             criteria.SpecialMode = SelectionCore.Fan.FanCriteria.FilterLevelCodes [ModelCombo.SelectedIndex];
 
-            criteria.BcaComplianceLevel = ControlBox.SelectedIndex;
+            criteria.BcaComplianceLevel = BcaComplianceCombo.SelectedIndex;
             criteria.BcaCompliantOnly = ActiveCheckBox.Checked;
 
             criteria.IncludeUnlisted = ConfirmCheckBox.Checked;
             criteria.IncludeObsolete = EnabledCheckBox.Checked;
 
-            criteria.SetConditions(UnitConverter.ConvertTemperature(NumberUtilities.ParseDouble(ScopeSelector.Text), ScopeComboBox.SelectedIndex, 0), UnitConverter.ConvertLength(NumberUtilities.ParseDouble(LevelSelector.Text), LevelComboBox.SelectedIndex, 0), NumberUtilities.ParseDouble(DensityBox.Text), NumberUtilities.ParseDouble(AltitudeBox.Text));
+            criteria.SetConditions(UnitConverter.ConvertTemperature(NumberUtilities.ParseDouble(TemperatureBox.Text), TemperatureUnitCombo.SelectedIndex, 0), UnitConverter.ConvertLength(NumberUtilities.ParseDouble(AltitudeBox.Text), AltitudeUnitCombo.SelectedIndex, 0), NumberUtilities.ParseDouble(HumidityBox.Text), NumberUtilities.ParseDouble(AirDensityBox.Text));
 
             criteria.WindMilling = AutoSaveCheckBox.Checked;
             criteria.Impeller = ImpellerBox.SelectedItem as ImpellerMaterial;
@@ -653,11 +653,11 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
                 criteria.Installation = (char)0;
             }
 
-            criteria.FilterLevel = (SelectionCore.Fan.FanCriteria.FilterMode)(FilterLevelBox.SelectedIndex);
+            criteria.FilterLevel = (SelectionCore.Fan.FanCriteria.FilterMode)(FilterModeCombo.SelectedIndex);
 
-            criteria.MaxSoundLevel = NumberUtilities.ParseRoundedInt(MaxRpmBox.Text);
-            criteria.MaxSoundDistance = (int)UnitConverter.ConvertLength(NumberUtilities.ParseDouble(OwnerSelector.Text), DensityComboBox.SelectedIndex, 0);
-            criteria.SetInletTarget(NumberUtilities.ParseTextBoxes(InputBoxes), NumberUtilities.ParseRoundedInt(BladeCountBox.Text));
+            criteria.MaxSoundLevel = NumberUtilities.ParseRoundedInt(MaxSoundBox.Text);
+            criteria.MaxSoundDistance = (int)UnitConverter.ConvertLength(NumberUtilities.ParseDouble(SoundDistanceBox.Text), DistanceUnitCombo.SelectedIndex, 0);
+            criteria.SetInletTarget(NumberUtilities.ParseTextBoxes(InputBoxes), NumberUtilities.ParseRoundedInt(TargetToleranceBox.Text));
 
             for (int i = 0; i < AncillaryList.Items.Count; i++) {
                 criteria.SelectAncillary((AncillaryCategory)AncillaryList.Items [i], AncillaryList.GetItemChecked(i));
@@ -685,7 +685,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
 
             criteria.SelectionModeSetting = (SelectionCore.Fan.FanCriteria.SelectionMode)(SelectionModeCombo.SelectedIndex);
             criteria.AirflowLow = UnitConverter.ConvertFlowRate(NumberUtilities.ParseDouble(MaxValueTextBox.Text), FlowUnitCombo.SelectedIndex, 0);
-            criteria.PressureLow = UnitConverter.ConvertPressure(NumberUtilities.ParseDouble(MinValueTextBox.Text), ElevationUnitCombo.SelectedIndex, 0);
+            criteria.PressureLow = UnitConverter.ConvertPressure(NumberUtilities.ParseDouble(MinValueTextBox.Text), BasicPressureUnitCombo.SelectedIndex, 0);
             criteria.SetAdjustments(NumberUtilities.ParseDouble(ExportPathTextBox.Text), NumberUtilities.ParseDouble(ExportFormatTextBox.Text), NumberUtilities.ParseDouble(ExportNameTextBox.Text));
         }
         // Shift is read at the moment of the click, before any message box can change the key
@@ -736,7 +736,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
 
         //if the application has not been entered and there are no model filters then warn
         if (((checkedNodes.Count == 0) || (mountingTypes [0] == null)) && (
-        (criteria.ProductCode.Length == 0) && (airflow == 0.0d) && (pressure == 0.0d) && (ActionComboBox.SelectedIndex == 0) && (!criteria.EcFansOnlyFlag) &&
+        (criteria.ProductCode.Length == 0) && (airflow == 0.0d) && (pressure == 0.0d) && (ApplicationCombo.SelectedIndex == 0) && (!criteria.EcFansOnlyFlag) &&
         (MessageBox.Show("This will select from the full product range, which may take some time. Continue?", "Product Selection Program", MessageBoxButtons.YesNoCancel) != DialogResult.Yes))) {
             return;
         }
@@ -779,11 +779,11 @@ public partial class ConfigurationForm : System.Windows.Forms.Form {
     }
 
     void SyncPressure(object sender, EventArgs e) {
-        if (sender == ConfigTextBox) {
-            DescriptionTextBox.Text = ConfigTextBox.Text;
+        if (sender == PressureBox) {
+            DescriptionTextBox.Text = PressureBox.Text;
         }
         else {
-            ConfigTextBox.Text = DescriptionTextBox.Text;
+            PressureBox.Text = DescriptionTextBox.Text;
         }
     }
 

@@ -26,26 +26,26 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.ConfigPanel = new Panel();
 		this.BadgePictureBox = new PictureBox();
 		this.StampPictureBox = new PictureBox();
-		this.LanguageComboBox = new ComboBox();
+		this.ElectricSupplyCombo = new ComboBox();
 		this.LogoCaptionLabel = new Label();
 		this.LogoSubtitleLabel = new Label();
 		this.FooterLabelFive = new Label();
-		this.ElevationUnitCombo = new UnitComboBox(this.Components);
-		this.ConfigTextBox = new TextBox();
+		this.BasicPressureUnitCombo = new UnitComboBox(this.Components);
+		this.PressureBox = new TextBox();
 		this.ConfigLabelOne = new Label();
 		this.PrimaryToggle = new CollapsiblePanel(this.Components);
 		this.LengthBox = new TextBox();
 		this.CodeLabelTwo = new Label();
 		this.CodeLabelThree = new Label();
-		this.BaseBox = new TextBox();
+		this.AirChangesBox = new TextBox();
 		this.CodeLabelOne = new Label();
 		this.UnitLabel = new Label();
-		this.AreaBox = new TextBox();
+		this.RoomVolumeBox = new TextBox();
 		this.GridTextTwo = new TextBox();
 		this.GridTextThree = new TextBox();
-		this.UnitComboBox = new ComboBox();
+		this.SizeUnitCombo = new ComboBox();
 		this.ProgressLabel = new Label();
-		this.FanTypeCombo = new ComboBox();
+		this.RoomTypeCombo = new ComboBox();
 		this.SummaryLabel = new Label();
 		this.StatusLabel = new Label();
 		this.ActionPanel = new Panel();
@@ -55,7 +55,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.ElectricalLabel = new Label();
 		this.FooterLabelThree = new Label();
 		this.FooterLabelFour = new Label();
-		this.ActionComboBox = new ComboBox();
+		this.ApplicationCombo = new ComboBox();
 		this.ActionLabel = new Label();
 		this.FlowUnitCombo = new UnitComboBox(this.Components);
 		this.FlowRateBox = new TextBox();
@@ -70,7 +70,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.SearchHintLabel = new Label();
 		this.LocationBox = new TextBox();
 		this.PathLabel = new Label();
-		this.AliasTextBox = new TextBox();
+		this.DesignationBox = new TextBox();
 		this.LeftPanel = new Panel();
 		this.ReviewHintLabel = new Label();
 		this.PressureUnitCombo = new UnitComboBox(this.Components);
@@ -89,58 +89,58 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.ExcludeCheckBox = new CheckBox();
 		this.ReviewTextBox = new TextBox();
 		this.ReviewCaptionLabel = new Label();
-		this.ConfigurationBox = new ComboBox();
-		this.GroupComboBox = new ComboBox();
-		this.NoteTextBox = new TextBox();
+		this.EfficiencyTypeCombo = new ComboBox();
+		this.ElectricVoltageCombo = new ComboBox();
+		this.MinEfficiencyBox = new TextBox();
 		this.NoteCaptionLabel = new Label();
 		this.ConfigLabelThree = new Label();
-		this.FifthPicker = new UnitComboBox(this.Components);
-		this.FrequencyBox = new ComboBox();
-		this.FilterComboBox = new ComboBox();
-		this.MinSpeedBox = new ComboBox();
-		this.ConfigLabelTwo = new Label();
 		this.DiameterUnitCombo = new UnitComboBox(this.Components);
-		this.MaxDiameterBox = new ComboBox();
-		this.MinDiameterBox = new ComboBox();
+		this.ElectricFrequencyCombo = new ComboBox();
+		this.DiameterToCombo = new ComboBox();
+		this.DiameterFromCombo = new ComboBox();
+		this.ConfigLabelTwo = new Label();
+		this.SpeedUnitCombo = new UnitComboBox(this.Components);
+		this.SpeedToCombo = new ComboBox();
+		this.SpeedFromCombo = new ComboBox();
 		this.FooterLabel = new Label();
 		this.TitleLabel = new Label();
 		this.NoteLabel = new Label();
-		this.LayoutComboBox = new ComboBox();
+		this.ElectricPhaseCombo = new ComboBox();
 		this.ContentPanel = new Panel();
 		this.ActiveCheckBox = new CheckBox();
-		this.ControlBox = new ComboBox();
+		this.BcaComplianceCombo = new ComboBox();
 		this.StateLabel = new Label();
 		this.ModeLabel = new Label();
 		this.ModelPanel = new Panel();
 		this.ModelCombo = new ComboBox();
 		this.OverflowCaptionLabel = new Label();
-		this.OverflowComboBox = new ComboBox();
+		this.SelectionRangeCombo = new ComboBox();
 		this.OverflowLabel = new Label();
 		this.StateToggle = new CollapsiblePanel(this.Components);
 		this.WarningLabel = new Label();
-		this.AltitudeBox = new TextBox();
-		this.TypeComboBox = new ComboBox();
+		this.AirDensityBox = new TextBox();
+		this.HumidityUnitCombo = new ComboBox();
 		this.CaptionLabel = new Label();
-		this.DensityBox = new DefaultTextBox(this.Components);
-		this.LevelComboBox = new ComboBox();
-		this.LevelSelector = new DefaultTextBox(this.Components);
-		this.ScopeComboBox = new ComboBox();
-		this.ScopeSelector = new DefaultTextBox(this.Components);
+		this.HumidityBox = new DefaultTextBox(this.Components);
+		this.AltitudeUnitCombo = new ComboBox();
+		this.AltitudeBox = new DefaultTextBox(this.Components);
+		this.TemperatureUnitCombo = new ComboBox();
+		this.TemperatureBox = new DefaultTextBox(this.Components);
 		this.HelpLabel = new Label();
 		this.DescriptionLabel = new Label();
 		this.ValueLabel = new Label();
 		this.CommitToggle = new CollapsiblePanel(this.Components);
 		this.MinValueLabel = new Label();
 		this.MaxValueLabel = new Label();
-		this.MaxCapacityBox = new TextBox();
-		this.MinCapacityBox = new TextBox();
+		this.ToleranceMaxBox = new TextBox();
+		this.ToleranceMinBox = new TextBox();
 		this.TagLabel = new Label();
-		this.FilterLevelBox = new ComboBox();
+		this.FilterModeCombo = new ComboBox();
 		this.InfoLabel = new Label();
 		this.EnabledCheckBox = new CheckBox();
 		this.ModePanel = new CollapsiblePanel(this.Components);
-		this.DensityComboBox = new ComboBox();
-		this.BladeCountBox = new TextBox();
+		this.DistanceUnitCombo = new ComboBox();
+		this.TargetToleranceBox = new TextBox();
 		this.LayoutTable = new TableLayoutPanel();
 		this.ExtraTextBoxTwo = new TextBox();
 		this.ExtraTextBoxThree = new TextBox();
@@ -158,9 +158,9 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.GridLabelSix = new Label();
 		this.GridLabelSeven = new Label();
 		this.GridLabelEight = new Label();
-		this.OwnerSelector = new DefaultTextBox(this.Components);
+		this.SoundDistanceBox = new DefaultTextBox(this.Components);
 		this.OwnerLabel = new Label();
-		this.MaxRpmBox = new TextBox();
+		this.MaxSoundBox = new TextBox();
 		this.RowLabelThree = new Label();
 		this.ElevationLabel = new Label();
 		this.MotorCapacityLabel = new Label();
@@ -300,12 +300,12 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.ConfigPanel.BackColor = Color.Transparent;
 		this.ConfigPanel.Controls.Add(this.BadgePictureBox);
 		this.ConfigPanel.Controls.Add(this.StampPictureBox);
-		this.ConfigPanel.Controls.Add(this.LanguageComboBox);
+		this.ConfigPanel.Controls.Add(this.ElectricSupplyCombo);
 		this.ConfigPanel.Controls.Add(this.LogoCaptionLabel);
 		this.ConfigPanel.Controls.Add(this.LogoSubtitleLabel);
 		this.ConfigPanel.Controls.Add(this.FooterLabelFive);
-		this.ConfigPanel.Controls.Add(this.ElevationUnitCombo);
-		this.ConfigPanel.Controls.Add(this.ConfigTextBox);
+		this.ConfigPanel.Controls.Add(this.BasicPressureUnitCombo);
+		this.ConfigPanel.Controls.Add(this.PressureBox);
 		this.ConfigPanel.Controls.Add(this.ConfigLabelOne);
 		this.ConfigPanel.Dock = DockStyle.Top;
 		this.ConfigPanel.Location = new Point(3, 252);
@@ -333,12 +333,12 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.FieldToolTip.SetToolTip(this.StampPictureBox, "Click for more information");
 		this.StampPictureBox.Click += new EventHandler(this.HelpPicture_Click);
 		// cboElectricSupply
-		this.LanguageComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-		this.LanguageComboBox.FormattingEnabled = true;
-		this.LanguageComboBox.Location = new Point(68, 62);
-		this.LanguageComboBox.Name = "cboElectricSupply";
-		this.LanguageComboBox.Size = new Size(200, 21);
-		this.LanguageComboBox.TabIndex = 7;
+		this.ElectricSupplyCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+		this.ElectricSupplyCombo.FormattingEnabled = true;
+		this.ElectricSupplyCombo.Location = new Point(68, 62);
+		this.ElectricSupplyCombo.Name = "cboElectricSupply";
+		this.ElectricSupplyCombo.Size = new Size(200, 21);
+		this.ElectricSupplyCombo.TabIndex = 7;
 		// label53
 		this.LogoCaptionLabel.AutoSize = true;
 		this.LogoCaptionLabel.Location = new Point(65, 46);
@@ -363,21 +363,21 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.FooterLabelFive.TabIndex = 25;
 		this.FooterLabelFive.Text = "Step 3";
 		// cboPressureUOMBasic
-		this.ElevationUnitCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-		this.ElevationUnitCombo.FormattingEnabled = true;
-		this.ElevationUnitCombo.IsUpdating = false;
-		this.ElevationUnitCombo.Location = new Point(199, 6);
-		this.ElevationUnitCombo.Name = "cboPressureUOMBasic";
-		this.ElevationUnitCombo.Size = new Size(69, 21);
-		this.ElevationUnitCombo.TabIndex = 6;
-		this.FieldToolTip.SetToolTip(this.ElevationUnitCombo, "Hold Shift to convert Pressure");
-		this.ElevationUnitCombo.SelectedIndexChanged += new EventHandler(this.PressureUnitCombo_SelectedIndexChanged);
+		this.BasicPressureUnitCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+		this.BasicPressureUnitCombo.FormattingEnabled = true;
+		this.BasicPressureUnitCombo.IsUpdating = false;
+		this.BasicPressureUnitCombo.Location = new Point(199, 6);
+		this.BasicPressureUnitCombo.Name = "cboPressureUOMBasic";
+		this.BasicPressureUnitCombo.Size = new Size(69, 21);
+		this.BasicPressureUnitCombo.TabIndex = 6;
+		this.FieldToolTip.SetToolTip(this.BasicPressureUnitCombo, "Hold Shift to convert Pressure");
+		this.BasicPressureUnitCombo.SelectedIndexChanged += new EventHandler(this.PressureUnitCombo_SelectedIndexChanged);
 		// txtPressureBasic
-		this.ConfigTextBox.Location = new Point(147, 7);
-		this.ConfigTextBox.Name = "txtPressureBasic";
-		this.ConfigTextBox.Size = new Size(46, 20);
-		this.ConfigTextBox.TabIndex = 5;
-		this.ConfigTextBox.TextChanged += new EventHandler(this.SyncPressure);
+		this.PressureBox.Location = new Point(147, 7);
+		this.PressureBox.Name = "txtPressureBasic";
+		this.PressureBox.Size = new Size(46, 20);
+		this.PressureBox.TabIndex = 5;
+		this.PressureBox.TextChanged += new EventHandler(this.SyncPressure);
 		// label20
 		this.ConfigLabelOne.AutoSize = true;
 		this.ConfigLabelOne.Location = new Point(65, 10);
@@ -390,15 +390,15 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.PrimaryToggle.Controls.Add(this.LengthBox);
 		this.PrimaryToggle.Controls.Add(this.CodeLabelTwo);
 		this.PrimaryToggle.Controls.Add(this.CodeLabelThree);
-		this.PrimaryToggle.Controls.Add(this.BaseBox);
+		this.PrimaryToggle.Controls.Add(this.AirChangesBox);
 		this.PrimaryToggle.Controls.Add(this.CodeLabelOne);
 		this.PrimaryToggle.Controls.Add(this.UnitLabel);
-		this.PrimaryToggle.Controls.Add(this.AreaBox);
+		this.PrimaryToggle.Controls.Add(this.RoomVolumeBox);
 		this.PrimaryToggle.Controls.Add(this.GridTextTwo);
 		this.PrimaryToggle.Controls.Add(this.GridTextThree);
-		this.PrimaryToggle.Controls.Add(this.UnitComboBox);
+		this.PrimaryToggle.Controls.Add(this.SizeUnitCombo);
 		this.PrimaryToggle.Controls.Add(this.ProgressLabel);
-		this.PrimaryToggle.Controls.Add(this.FanTypeCombo);
+		this.PrimaryToggle.Controls.Add(this.RoomTypeCombo);
 		this.PrimaryToggle.Controls.Add(this.SummaryLabel);
 		this.PrimaryToggle.Controls.Add(this.StatusLabel);
 		this.PrimaryToggle.DisplayPrintButton = false;
@@ -431,11 +431,11 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.CodeLabelThree.TabIndex = 13;
 		this.CodeLabelThree.Text = "x";
 		// txtAirChanges
-		this.BaseBox.Location = new Point(98, 97);
-		this.BaseBox.Name = "txtAirChanges";
-		this.BaseBox.Size = new Size(58, 20);
-		this.BaseBox.TabIndex = 17;
-		this.BaseBox.TextChanged += new EventHandler(this.FlowInput_Changed);
+		this.AirChangesBox.Location = new Point(98, 97);
+		this.AirChangesBox.Name = "txtAirChanges";
+		this.AirChangesBox.Size = new Size(58, 20);
+		this.AirChangesBox.TabIndex = 17;
+		this.AirChangesBox.TextChanged += new EventHandler(this.FlowInput_Changed);
 		// label33
 		this.CodeLabelOne.AutoSize = true;
 		this.CodeLabelOne.Location = new Point(13, 100);
@@ -451,11 +451,11 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.UnitLabel.TabIndex = 20;
 		this.UnitLabel.Text = "{UOM}";
 		// txtRoomVol
-		this.AreaBox.Location = new Point(98, 48);
-		this.AreaBox.Name = "txtRoomVol";
-		this.AreaBox.Size = new Size(58, 20);
-		this.AreaBox.TabIndex = 15;
-		this.AreaBox.TextChanged += new EventHandler(this.FlowInput_Changed);
+		this.RoomVolumeBox.Location = new Point(98, 48);
+		this.RoomVolumeBox.Name = "txtRoomVol";
+		this.RoomVolumeBox.Size = new Size(58, 20);
+		this.RoomVolumeBox.TabIndex = 15;
+		this.RoomVolumeBox.TextChanged += new EventHandler(this.FlowInput_Changed);
 		// txtSizeDepth
 		this.GridTextTwo.Location = new Point(196, 25);
 		this.GridTextTwo.Name = "txtSizeDepth";
@@ -469,13 +469,13 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.GridTextThree.TabIndex = 12;
 		this.GridTextThree.TextChanged += new EventHandler(this.VolumeInput_Changed);
 		// cboSizeUOM
-		this.UnitComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-		this.UnitComboBox.FormattingEnabled = true;
-		this.UnitComboBox.Location = new Point(234, 24);
-		this.UnitComboBox.Name = "cboSizeUOM";
-		this.UnitComboBox.Size = new Size(56, 21);
-		this.UnitComboBox.TabIndex = 14;
-		this.UnitComboBox.SelectedIndexChanged += new EventHandler(this.VolumeInput_Changed);
+		this.SizeUnitCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+		this.SizeUnitCombo.FormattingEnabled = true;
+		this.SizeUnitCombo.Location = new Point(234, 24);
+		this.SizeUnitCombo.Name = "cboSizeUOM";
+		this.SizeUnitCombo.Size = new Size(56, 21);
+		this.SizeUnitCombo.TabIndex = 14;
+		this.SizeUnitCombo.SelectedIndexChanged += new EventHandler(this.VolumeInput_Changed);
 		// label17
 		this.ProgressLabel.AutoSize = true;
 		this.ProgressLabel.Location = new Point(13, 27);
@@ -484,15 +484,15 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.ProgressLabel.TabIndex = 11;
 		this.ProgressLabel.Text = "Room Size:";
 		// cboRoomType
-		this.FanTypeCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-		this.FanTypeCombo.DropDownWidth = 200;
-		this.FanTypeCombo.FormattingEnabled = true;
-		this.FanTypeCombo.Location = new Point(98, 72);
-		this.FanTypeCombo.Name = "cboRoomType";
-		this.FanTypeCombo.Size = new Size(178, 21);
-		this.FanTypeCombo.TabIndex = 16;
-		this.FanTypeCombo.SelectedIndexChanged += new EventHandler(this.FanTypeCombo_SelectedIndexChanged);
-		this.FanTypeCombo.DropDown += new EventHandler(this.ComboBox_DropDown);
+		this.RoomTypeCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+		this.RoomTypeCombo.DropDownWidth = 200;
+		this.RoomTypeCombo.FormattingEnabled = true;
+		this.RoomTypeCombo.Location = new Point(98, 72);
+		this.RoomTypeCombo.Name = "cboRoomType";
+		this.RoomTypeCombo.Size = new Size(178, 21);
+		this.RoomTypeCombo.TabIndex = 16;
+		this.RoomTypeCombo.SelectedIndexChanged += new EventHandler(this.FanTypeCombo_SelectedIndexChanged);
+		this.RoomTypeCombo.DropDown += new EventHandler(this.ComboBox_DropDown);
 		// label15
 		this.SummaryLabel.AutoSize = true;
 		this.SummaryLabel.Location = new Point(13, 75);
@@ -515,7 +515,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.ActionPanel.Controls.Add(this.ElectricalLabel);
 		this.ActionPanel.Controls.Add(this.FooterLabelThree);
 		this.ActionPanel.Controls.Add(this.FooterLabelFour);
-		this.ActionPanel.Controls.Add(this.ActionComboBox);
+		this.ActionPanel.Controls.Add(this.ApplicationCombo);
 		this.ActionPanel.Controls.Add(this.ActionLabel);
 		this.ActionPanel.Controls.Add(this.FlowUnitCombo);
 		this.ActionPanel.Controls.Add(this.FlowRateBox);
@@ -579,19 +579,19 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.FooterLabelFour.TabIndex = 2;
 		this.FooterLabelFour.Text = "Step 1";
 		// cboApplication
-		this.ActionComboBox.DrawMode = DrawMode.OwnerDrawFixed;
-		this.ActionComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-		this.ActionComboBox.FormattingEnabled = true;
-		this.ContextHelpProvider.SetHelpString(this.ActionComboBox, "Pants pants pants");
-		this.ActionComboBox.Items.AddRange(new object[] {
+		this.ApplicationCombo.DrawMode = DrawMode.OwnerDrawFixed;
+		this.ApplicationCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+		this.ApplicationCombo.FormattingEnabled = true;
+		this.ContextHelpProvider.SetHelpString(this.ApplicationCombo, "Pants pants pants");
+		this.ApplicationCombo.Items.AddRange(new object[] {
 			"All applications/purposes"});
-		this.ActionComboBox.Location = new Point(68, 25);
-		this.ActionComboBox.Name = "cboApplication";
-		this.ContextHelpProvider.SetShowHelp(this.ActionComboBox, true);
-		this.ActionComboBox.Size = new Size(200, 21);
-		this.ActionComboBox.TabIndex = 1;
-		this.ActionComboBox.DrawItem += new DrawItemEventHandler(this.ActionComboBox_DrawItem);
-		this.ActionComboBox.SelectedIndexChanged += new EventHandler(this.ActionComboBox_SelectionChangeCommitted);
+		this.ApplicationCombo.Location = new Point(68, 25);
+		this.ApplicationCombo.Name = "cboApplication";
+		this.ContextHelpProvider.SetShowHelp(this.ApplicationCombo, true);
+		this.ApplicationCombo.Size = new Size(200, 21);
+		this.ApplicationCombo.TabIndex = 1;
+		this.ApplicationCombo.DrawItem += new DrawItemEventHandler(this.ActionComboBox_DrawItem);
+		this.ApplicationCombo.SelectedIndexChanged += new EventHandler(this.ActionComboBox_SelectionChangeCommitted);
 		// label14
 		this.ActionLabel.AutoSize = true;
 		this.ActionLabel.Location = new Point(137, 89);
@@ -692,7 +692,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.FooterPanel.Controls.Add(this.SearchHintLabel);
 		this.FooterPanel.Controls.Add(this.LocationBox);
 		this.FooterPanel.Controls.Add(this.PathLabel);
-		this.FooterPanel.Controls.Add(this.AliasTextBox);
+		this.FooterPanel.Controls.Add(this.DesignationBox);
 		this.FooterPanel.Location = new Point(4, 4);
 		this.FooterPanel.Name = "pnlLocationDesignation";
 		this.FooterPanel.Size = new Size(314, 28);
@@ -722,11 +722,11 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.PathLabel.Text = "Designation:";
 		this.PathLabel.TextAlign = ContentAlignment.MiddleLeft;
 		// txtDesignation
-		this.AliasTextBox.Location = new Point(224, 3);
-		this.AliasTextBox.MaxLength = 22;
-		this.AliasTextBox.Name = "txtDesignation";
-		this.AliasTextBox.Size = new Size(82, 20);
-		this.AliasTextBox.TabIndex = 2;
+		this.DesignationBox.Location = new Point(224, 3);
+		this.DesignationBox.MaxLength = 22;
+		this.DesignationBox.Name = "txtDesignation";
+		this.DesignationBox.Size = new Size(82, 20);
+		this.DesignationBox.TabIndex = 2;
 		// pnlDutyPoint
 		this.LeftPanel.AutoSizeMode = AutoSizeMode.GrowAndShrink;
 		this.LeftPanel.BackColor = Color.FromArgb(187, 215, 254);
@@ -850,23 +850,23 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.RightPanel.Controls.Add(this.ExcludeCheckBox);
 		this.RightPanel.Controls.Add(this.ReviewTextBox);
 		this.RightPanel.Controls.Add(this.ReviewCaptionLabel);
-		this.RightPanel.Controls.Add(this.ConfigurationBox);
-		this.RightPanel.Controls.Add(this.GroupComboBox);
-		this.RightPanel.Controls.Add(this.NoteTextBox);
+		this.RightPanel.Controls.Add(this.EfficiencyTypeCombo);
+		this.RightPanel.Controls.Add(this.ElectricVoltageCombo);
+		this.RightPanel.Controls.Add(this.MinEfficiencyBox);
 		this.RightPanel.Controls.Add(this.NoteCaptionLabel);
 		this.RightPanel.Controls.Add(this.ConfigLabelThree);
-		this.RightPanel.Controls.Add(this.FifthPicker);
-		this.RightPanel.Controls.Add(this.FrequencyBox);
-		this.RightPanel.Controls.Add(this.FilterComboBox);
-		this.RightPanel.Controls.Add(this.MinSpeedBox);
-		this.RightPanel.Controls.Add(this.ConfigLabelTwo);
 		this.RightPanel.Controls.Add(this.DiameterUnitCombo);
-		this.RightPanel.Controls.Add(this.MaxDiameterBox);
-		this.RightPanel.Controls.Add(this.MinDiameterBox);
+		this.RightPanel.Controls.Add(this.ElectricFrequencyCombo);
+		this.RightPanel.Controls.Add(this.DiameterToCombo);
+		this.RightPanel.Controls.Add(this.DiameterFromCombo);
+		this.RightPanel.Controls.Add(this.ConfigLabelTwo);
+		this.RightPanel.Controls.Add(this.SpeedUnitCombo);
+		this.RightPanel.Controls.Add(this.SpeedToCombo);
+		this.RightPanel.Controls.Add(this.SpeedFromCombo);
 		this.RightPanel.Controls.Add(this.FooterLabel);
 		this.RightPanel.Controls.Add(this.TitleLabel);
 		this.RightPanel.Controls.Add(this.NoteLabel);
-		this.RightPanel.Controls.Add(this.LayoutComboBox);
+		this.RightPanel.Controls.Add(this.ElectricPhaseCombo);
 		this.RightPanel.Location = new Point(4, 97);
 		this.RightPanel.Name = "pnlOptions";
 		this.RightPanel.Size = new Size(314, 146);
@@ -900,26 +900,26 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.ReviewCaptionLabel.TabIndex = 66;
 		this.ReviewCaptionLabel.Text = "By Product Code:";
 		// cboEfficiencyType
-		this.ConfigurationBox.DropDownStyle = ComboBoxStyle.DropDownList;
-		this.ConfigurationBox.FormattingEnabled = true;
-		this.ConfigurationBox.Location = new Point(174, 76);
-		this.ConfigurationBox.Name = "cboEfficiencyType";
-		this.ConfigurationBox.Size = new Size(69, 21);
-		this.ConfigurationBox.TabIndex = 65;
-		this.ConfigurationBox.TabStop = false;
+		this.EfficiencyTypeCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+		this.EfficiencyTypeCombo.FormattingEnabled = true;
+		this.EfficiencyTypeCombo.Location = new Point(174, 76);
+		this.EfficiencyTypeCombo.Name = "cboEfficiencyType";
+		this.EfficiencyTypeCombo.Size = new Size(69, 21);
+		this.EfficiencyTypeCombo.TabIndex = 65;
+		this.EfficiencyTypeCombo.TabStop = false;
 		// cboElectricVoltage
-		this.GroupComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-		this.GroupComboBox.FormattingEnabled = true;
-		this.GroupComboBox.Location = new Point(247, 52);
-		this.GroupComboBox.Name = "cboElectricVoltage";
-		this.GroupComboBox.Size = new Size(60, 21);
-		this.GroupComboBox.TabIndex = 53;
-		this.GroupComboBox.TabStop = false;
+		this.ElectricVoltageCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+		this.ElectricVoltageCombo.FormattingEnabled = true;
+		this.ElectricVoltageCombo.Location = new Point(247, 52);
+		this.ElectricVoltageCombo.Name = "cboElectricVoltage";
+		this.ElectricVoltageCombo.Size = new Size(60, 21);
+		this.ElectricVoltageCombo.TabIndex = 53;
+		this.ElectricVoltageCombo.TabStop = false;
 		// txtEfficiencyMin
-		this.NoteTextBox.Location = new Point(112, 76);
-		this.NoteTextBox.Name = "txtEfficiencyMin";
-		this.NoteTextBox.Size = new Size(55, 20);
-		this.NoteTextBox.TabIndex = 10;
+		this.MinEfficiencyBox.Location = new Point(112, 76);
+		this.MinEfficiencyBox.Name = "txtEfficiencyMin";
+		this.MinEfficiencyBox.Size = new Size(55, 20);
+		this.MinEfficiencyBox.TabIndex = 10;
 		// label25
 		this.NoteCaptionLabel.AutoSize = true;
 		this.NoteCaptionLabel.Location = new Point(8, 79);
@@ -935,39 +935,39 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.ConfigLabelThree.TabIndex = 60;
 		this.ConfigLabelThree.Text = "to";
 		// cboDiameterUOM
-		this.FifthPicker.DropDownStyle = ComboBoxStyle.DropDownList;
-		this.FifthPicker.FormattingEnabled = true;
-		this.FifthPicker.IsUpdating = false;
-		this.FifthPicker.Location = new Point(249, 27);
-		this.FifthPicker.Name = "cboDiameterUOM";
-		this.FifthPicker.Size = new Size(55, 21);
-		this.FifthPicker.TabIndex = 62;
-		this.FifthPicker.TabStop = false;
-		this.FifthPicker.SelectedIndexChanged += new EventHandler(this.DiameterUnitCombo_SelectedIndexChanged);
+		this.DiameterUnitCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+		this.DiameterUnitCombo.FormattingEnabled = true;
+		this.DiameterUnitCombo.IsUpdating = false;
+		this.DiameterUnitCombo.Location = new Point(249, 27);
+		this.DiameterUnitCombo.Name = "cboDiameterUOM";
+		this.DiameterUnitCombo.Size = new Size(55, 21);
+		this.DiameterUnitCombo.TabIndex = 62;
+		this.DiameterUnitCombo.TabStop = false;
+		this.DiameterUnitCombo.SelectedIndexChanged += new EventHandler(this.DiameterUnitCombo_SelectedIndexChanged);
 		// cboElectricFreq
-		this.FrequencyBox.DropDownStyle = ComboBoxStyle.DropDownList;
-		this.FrequencyBox.FormattingEnabled = true;
-		this.FrequencyBox.Items.AddRange(new object[] {
+		this.ElectricFrequencyCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+		this.ElectricFrequencyCombo.FormattingEnabled = true;
+		this.ElectricFrequencyCombo.Items.AddRange(new object[] {
 			"50 Hz",
 			"60 Hz"});
-		this.FrequencyBox.Location = new Point(188, 52);
-		this.FrequencyBox.Name = "cboElectricFreq";
-		this.FrequencyBox.Size = new Size(55, 21);
-		this.FrequencyBox.TabIndex = 52;
-		this.FrequencyBox.TabStop = false;
-		this.FrequencyBox.SelectedIndexChanged += new EventHandler(this.SupplyFilter_SelectedIndexChanged);
+		this.ElectricFrequencyCombo.Location = new Point(188, 52);
+		this.ElectricFrequencyCombo.Name = "cboElectricFreq";
+		this.ElectricFrequencyCombo.Size = new Size(55, 21);
+		this.ElectricFrequencyCombo.TabIndex = 52;
+		this.ElectricFrequencyCombo.TabStop = false;
+		this.ElectricFrequencyCombo.SelectedIndexChanged += new EventHandler(this.SupplyFilter_SelectedIndexChanged);
 		// cboDiameterTo
-		this.FilterComboBox.FormattingEnabled = true;
-		this.FilterComboBox.Location = new Point(188, 27);
-		this.FilterComboBox.Name = "cboDiameterTo";
-		this.FilterComboBox.Size = new Size(55, 21);
-		this.FilterComboBox.TabIndex = 8;
+		this.DiameterToCombo.FormattingEnabled = true;
+		this.DiameterToCombo.Location = new Point(188, 27);
+		this.DiameterToCombo.Name = "cboDiameterTo";
+		this.DiameterToCombo.Size = new Size(55, 21);
+		this.DiameterToCombo.TabIndex = 8;
 		// cboDiameterFrom
-		this.MinSpeedBox.FormattingEnabled = true;
-		this.MinSpeedBox.Location = new Point(112, 27);
-		this.MinSpeedBox.Name = "cboDiameterFrom";
-		this.MinSpeedBox.Size = new Size(55, 21);
-		this.MinSpeedBox.TabIndex = 7;
+		this.DiameterFromCombo.FormattingEnabled = true;
+		this.DiameterFromCombo.Location = new Point(112, 27);
+		this.DiameterFromCombo.Name = "cboDiameterFrom";
+		this.DiameterFromCombo.Size = new Size(55, 21);
+		this.DiameterFromCombo.TabIndex = 7;
 		// label19
 		this.ConfigLabelTwo.AutoSize = true;
 		this.ConfigLabelTwo.Location = new Point(172, 6);
@@ -976,27 +976,27 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.ConfigLabelTwo.TabIndex = 56;
 		this.ConfigLabelTwo.Text = "to";
 		// cboSpeedUOM
-		this.DiameterUnitCombo.DropDownStyle = ComboBoxStyle.DropDownList;
-		this.DiameterUnitCombo.FormattingEnabled = true;
-		this.DiameterUnitCombo.IsUpdating = false;
-		this.DiameterUnitCombo.Location = new Point(249, 3);
-		this.DiameterUnitCombo.Name = "cboSpeedUOM";
-		this.DiameterUnitCombo.Size = new Size(55, 21);
-		this.DiameterUnitCombo.TabIndex = 57;
-		this.DiameterUnitCombo.TabStop = false;
-		this.DiameterUnitCombo.SelectedIndexChanged += new EventHandler(this.SpeedUnitCombo_SelectedIndexChanged);
+		this.SpeedUnitCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+		this.SpeedUnitCombo.FormattingEnabled = true;
+		this.SpeedUnitCombo.IsUpdating = false;
+		this.SpeedUnitCombo.Location = new Point(249, 3);
+		this.SpeedUnitCombo.Name = "cboSpeedUOM";
+		this.SpeedUnitCombo.Size = new Size(55, 21);
+		this.SpeedUnitCombo.TabIndex = 57;
+		this.SpeedUnitCombo.TabStop = false;
+		this.SpeedUnitCombo.SelectedIndexChanged += new EventHandler(this.SpeedUnitCombo_SelectedIndexChanged);
 		// cboSpeedTo
-		this.MaxDiameterBox.FormattingEnabled = true;
-		this.MaxDiameterBox.Location = new Point(188, 3);
-		this.MaxDiameterBox.Name = "cboSpeedTo";
-		this.MaxDiameterBox.Size = new Size(55, 21);
-		this.MaxDiameterBox.TabIndex = 6;
+		this.SpeedToCombo.FormattingEnabled = true;
+		this.SpeedToCombo.Location = new Point(188, 3);
+		this.SpeedToCombo.Name = "cboSpeedTo";
+		this.SpeedToCombo.Size = new Size(55, 21);
+		this.SpeedToCombo.TabIndex = 6;
 		// cboSpeedFrom
-		this.MinDiameterBox.FormattingEnabled = true;
-		this.MinDiameterBox.Location = new Point(112, 3);
-		this.MinDiameterBox.Name = "cboSpeedFrom";
-		this.MinDiameterBox.Size = new Size(55, 21);
-		this.MinDiameterBox.TabIndex = 5;
+		this.SpeedFromCombo.FormattingEnabled = true;
+		this.SpeedFromCombo.Location = new Point(112, 3);
+		this.SpeedFromCombo.Name = "cboSpeedFrom";
+		this.SpeedFromCombo.Size = new Size(55, 21);
+		this.SpeedFromCombo.TabIndex = 5;
 		// label9
 		this.FooterLabel.AutoSize = true;
 		this.FooterLabel.Location = new Point(8, 30);
@@ -1019,20 +1019,20 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.NoteLabel.TabIndex = 50;
 		this.NoteLabel.Text = "Electrical Supply:";
 		// cboElectricPhase
-		this.LayoutComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-		this.LayoutComboBox.FormattingEnabled = true;
-		this.LayoutComboBox.Items.AddRange(new object[] {
+		this.ElectricPhaseCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+		this.ElectricPhaseCombo.FormattingEnabled = true;
+		this.ElectricPhaseCombo.Items.AddRange(new object[] {
 			"Any",
 			"1 Phase",
 			"3 Phase"});
-		this.LayoutComboBox.Location = new Point(111, 52);
-		this.LayoutComboBox.Name = "cboElectricPhase";
-		this.LayoutComboBox.Size = new Size(65, 21);
-		this.LayoutComboBox.TabIndex = 9;
-		this.LayoutComboBox.SelectedIndexChanged += new EventHandler(this.SupplyFilter_SelectedIndexChanged);
+		this.ElectricPhaseCombo.Location = new Point(111, 52);
+		this.ElectricPhaseCombo.Name = "cboElectricPhase";
+		this.ElectricPhaseCombo.Size = new Size(65, 21);
+		this.ElectricPhaseCombo.TabIndex = 9;
+		this.ElectricPhaseCombo.SelectedIndexChanged += new EventHandler(this.SupplyFilter_SelectedIndexChanged);
 		// pnlMivatraOptions
 		this.ContentPanel.Controls.Add(this.ActiveCheckBox);
-		this.ContentPanel.Controls.Add(this.ControlBox);
+		this.ContentPanel.Controls.Add(this.BcaComplianceCombo);
 		this.ContentPanel.Controls.Add(this.StateLabel);
 		this.ContentPanel.Controls.Add(this.ConfirmCheckBox);
 		this.ContentPanel.Controls.Add(this.ModeLabel);
@@ -1049,18 +1049,18 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.ActiveCheckBox.Text = "Compliant selections only";
 		this.ActiveCheckBox.UseVisualStyleBackColor = true;
 		// cboBCACompliance
-		this.ControlBox.DropDownStyle = ComboBoxStyle.DropDownList;
-		this.ControlBox.FormattingEnabled = true;
-		this.ControlBox.Items.AddRange(new object[] {
+		this.BcaComplianceCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+		this.BcaComplianceCombo.FormattingEnabled = true;
+		this.BcaComplianceCombo.Items.AddRange(new object[] {
 			"2006 - 09",
 			"2010 - 12 (without Filter)",
 			"2010 - 12 (with Filter)",
 			"2013 - 14 (without Filter)",
 			"2013 - 14 (with Filter)"});
-		this.ControlBox.Location = new Point(111, 17);
-		this.ControlBox.Name = "cboBCACompliance";
-		this.ControlBox.Size = new Size(132, 21);
-		this.ControlBox.TabIndex = 12;
+		this.BcaComplianceCombo.Location = new Point(111, 17);
+		this.BcaComplianceCombo.Name = "cboBCACompliance";
+		this.BcaComplianceCombo.Size = new Size(132, 21);
+		this.BcaComplianceCombo.TabIndex = 12;
 		// label22
 		this.StateLabel.Location = new Point(8, 20);
 		this.StateLabel.Name = "label22";
@@ -1077,7 +1077,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		// pnlIxnoniaOptions
 		this.ModelPanel.Controls.Add(this.ModelCombo);
 		this.ModelPanel.Controls.Add(this.OverflowCaptionLabel);
-		this.ModelPanel.Controls.Add(this.OverflowComboBox);
+		this.ModelPanel.Controls.Add(this.SelectionRangeCombo);
 		this.ModelPanel.Controls.Add(this.OverflowLabel);
 		this.ModelPanel.Location = new Point(4, 318);
 		this.ModelPanel.Name = "pnlIxnoniaOptions";
@@ -1100,16 +1100,16 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.OverflowCaptionLabel.TabIndex = 69;
 		this.OverflowCaptionLabel.Text = "Special Mode:";
 		// cboSelectionRange
-		this.OverflowComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-		this.OverflowComboBox.FormattingEnabled = true;
-		this.OverflowComboBox.Items.AddRange(new object[] {
+		this.SelectionRangeCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+		this.SelectionRangeCombo.FormattingEnabled = true;
+		this.SelectionRangeCombo.Items.AddRange(new object[] {
 			"HVAC only",
 			"OEM"});
-		this.OverflowComboBox.Location = new Point(111, 0);
-		this.OverflowComboBox.Name = "cboSelectionRange";
-		this.OverflowComboBox.Size = new Size(97, 21);
-		this.OverflowComboBox.TabIndex = 68;
-		this.OverflowComboBox.SelectedIndexChanged += new EventHandler(this.OverflowComboBox_SelectedIndexChanged);
+		this.SelectionRangeCombo.Location = new Point(111, 0);
+		this.SelectionRangeCombo.Name = "cboSelectionRange";
+		this.SelectionRangeCombo.Size = new Size(97, 21);
+		this.SelectionRangeCombo.TabIndex = 68;
+		this.SelectionRangeCombo.SelectedIndexChanged += new EventHandler(this.OverflowComboBox_SelectedIndexChanged);
 		// label18
 		this.OverflowLabel.AutoSize = true;
 		this.OverflowLabel.Location = new Point(8, 3);
@@ -1120,14 +1120,14 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		// cpnlAirDensity
 		this.StateToggle.BackColor = SystemColors.ControlLight;
 		this.StateToggle.Controls.Add(this.WarningLabel);
-		this.StateToggle.Controls.Add(this.AltitudeBox);
-		this.StateToggle.Controls.Add(this.TypeComboBox);
+		this.StateToggle.Controls.Add(this.AirDensityBox);
+		this.StateToggle.Controls.Add(this.HumidityUnitCombo);
 		this.StateToggle.Controls.Add(this.CaptionLabel);
-		this.StateToggle.Controls.Add(this.DensityBox);
-		this.StateToggle.Controls.Add(this.LevelComboBox);
-		this.StateToggle.Controls.Add(this.LevelSelector);
-		this.StateToggle.Controls.Add(this.ScopeComboBox);
-		this.StateToggle.Controls.Add(this.ScopeSelector);
+		this.StateToggle.Controls.Add(this.HumidityBox);
+		this.StateToggle.Controls.Add(this.AltitudeUnitCombo);
+		this.StateToggle.Controls.Add(this.AltitudeBox);
+		this.StateToggle.Controls.Add(this.TemperatureUnitCombo);
+		this.StateToggle.Controls.Add(this.TemperatureBox);
 		this.StateToggle.Controls.Add(this.HelpLabel);
 		this.StateToggle.Controls.Add(this.DescriptionLabel);
 		this.StateToggle.Controls.Add(this.ValueLabel);
@@ -1148,20 +1148,20 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.WarningLabel.TabIndex = 82;
 		this.WarningLabel.Text = "kg/m³";
 		// txtAirDensity
-		this.AltitudeBox.Location = new Point(112, 97);
-		this.AltitudeBox.Name = "txtAirDensity";
-		this.AltitudeBox.Size = new Size(55, 20);
-		this.AltitudeBox.TabIndex = 81;
-		this.AltitudeBox.Text = "1.204";
+		this.AirDensityBox.Location = new Point(112, 97);
+		this.AirDensityBox.Name = "txtAirDensity";
+		this.AirDensityBox.Size = new Size(55, 20);
+		this.AirDensityBox.TabIndex = 81;
+		this.AirDensityBox.Text = "1.204";
 		// cboHumidityUOM
-		this.TypeComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-		this.TypeComboBox.FormattingEnabled = true;
-		this.TypeComboBox.Items.AddRange(new object[] {
+		this.HumidityUnitCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+		this.HumidityUnitCombo.FormattingEnabled = true;
+		this.HumidityUnitCombo.Items.AddRange(new object[] {
 			"%"});
-		this.TypeComboBox.Location = new Point(173, 74);
-		this.TypeComboBox.Name = "cboHumidityUOM";
-		this.TypeComboBox.Size = new Size(56, 21);
-		this.TypeComboBox.TabIndex = 79;
+		this.HumidityUnitCombo.Location = new Point(173, 74);
+		this.HumidityUnitCombo.Name = "cboHumidityUOM";
+		this.HumidityUnitCombo.Size = new Size(56, 21);
+		this.HumidityUnitCombo.TabIndex = 79;
 		// label26
 		this.CaptionLabel.AutoSize = true;
 		this.CaptionLabel.Location = new Point(8, 100);
@@ -1170,47 +1170,47 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.CaptionLabel.TabIndex = 80;
 		this.CaptionLabel.Text = "Air Density:";
 		// txtHumidity
-		this.DensityBox.DefaultText = "0";
-		this.DensityBox.Font = new Font("Microsoft Sans Serif", 8.25f);
-		this.DensityBox.Location = new Point(112, 74);
-		this.DensityBox.Name = "txtHumidity";
-		this.DensityBox.Size = new Size(55, 20);
-		this.DensityBox.TabIndex = 78;
-		this.DensityBox.Text = "0";
-		this.DensityBox.TextChanged += new EventHandler(this.DensityInput_Changed);
+		this.HumidityBox.DefaultText = "0";
+		this.HumidityBox.Font = new Font("Microsoft Sans Serif", 8.25f);
+		this.HumidityBox.Location = new Point(112, 74);
+		this.HumidityBox.Name = "txtHumidity";
+		this.HumidityBox.Size = new Size(55, 20);
+		this.HumidityBox.TabIndex = 78;
+		this.HumidityBox.Text = "0";
+		this.HumidityBox.TextChanged += new EventHandler(this.DensityInput_Changed);
 		// cboAltitudeUOM
-		this.LevelComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-		this.LevelComboBox.FormattingEnabled = true;
-		this.LevelComboBox.Location = new Point(173, 51);
-		this.LevelComboBox.Name = "cboAltitudeUOM";
-		this.LevelComboBox.Size = new Size(56, 21);
-		this.LevelComboBox.TabIndex = 76;
-		this.LevelComboBox.SelectedIndexChanged += new EventHandler(this.DensityInput_Changed);
+		this.AltitudeUnitCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+		this.AltitudeUnitCombo.FormattingEnabled = true;
+		this.AltitudeUnitCombo.Location = new Point(173, 51);
+		this.AltitudeUnitCombo.Name = "cboAltitudeUOM";
+		this.AltitudeUnitCombo.Size = new Size(56, 21);
+		this.AltitudeUnitCombo.TabIndex = 76;
+		this.AltitudeUnitCombo.SelectedIndexChanged += new EventHandler(this.DensityInput_Changed);
 		// txtAltitude
-		this.LevelSelector.DefaultText = "0";
-		this.LevelSelector.Font = new Font("Microsoft Sans Serif", 8.25f);
-		this.LevelSelector.Location = new Point(112, 51);
-		this.LevelSelector.Name = "txtAltitude";
-		this.LevelSelector.Size = new Size(55, 20);
-		this.LevelSelector.TabIndex = 75;
-		this.LevelSelector.Text = "0";
-		this.LevelSelector.TextChanged += new EventHandler(this.DensityInput_Changed);
+		this.AltitudeBox.DefaultText = "0";
+		this.AltitudeBox.Font = new Font("Microsoft Sans Serif", 8.25f);
+		this.AltitudeBox.Location = new Point(112, 51);
+		this.AltitudeBox.Name = "txtAltitude";
+		this.AltitudeBox.Size = new Size(55, 20);
+		this.AltitudeBox.TabIndex = 75;
+		this.AltitudeBox.Text = "0";
+		this.AltitudeBox.TextChanged += new EventHandler(this.DensityInput_Changed);
 		// cboTemperatureUOM
-		this.ScopeComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-		this.ScopeComboBox.FormattingEnabled = true;
-		this.ScopeComboBox.Location = new Point(173, 28);
-		this.ScopeComboBox.Name = "cboTemperatureUOM";
-		this.ScopeComboBox.Size = new Size(56, 21);
-		this.ScopeComboBox.TabIndex = 73;
+		this.TemperatureUnitCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+		this.TemperatureUnitCombo.FormattingEnabled = true;
+		this.TemperatureUnitCombo.Location = new Point(173, 28);
+		this.TemperatureUnitCombo.Name = "cboTemperatureUOM";
+		this.TemperatureUnitCombo.Size = new Size(56, 21);
+		this.TemperatureUnitCombo.TabIndex = 73;
 		// txtTemperature
-		this.ScopeSelector.DefaultText = "20";
-		this.ScopeSelector.Font = new Font("Microsoft Sans Serif", 8.25f);
-		this.ScopeSelector.Location = new Point(112, 28);
-		this.ScopeSelector.Name = "txtTemperature";
-		this.ScopeSelector.Size = new Size(55, 20);
-		this.ScopeSelector.TabIndex = 72;
-		this.ScopeSelector.Text = "20";
-		this.ScopeSelector.TextChanged += new EventHandler(this.DensityInput_Changed);
+		this.TemperatureBox.DefaultText = "20";
+		this.TemperatureBox.Font = new Font("Microsoft Sans Serif", 8.25f);
+		this.TemperatureBox.Location = new Point(112, 28);
+		this.TemperatureBox.Name = "txtTemperature";
+		this.TemperatureBox.Size = new Size(55, 20);
+		this.TemperatureBox.TabIndex = 72;
+		this.TemperatureBox.Text = "20";
+		this.TemperatureBox.TextChanged += new EventHandler(this.DensityInput_Changed);
 		// label5
 		this.HelpLabel.AutoSize = true;
 		this.HelpLabel.Location = new Point(8, 77);
@@ -1236,10 +1236,10 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.CommitToggle.BackColor = SystemColors.ControlLight;
 		this.CommitToggle.Controls.Add(this.MinValueLabel);
 		this.CommitToggle.Controls.Add(this.MaxValueLabel);
-		this.CommitToggle.Controls.Add(this.MaxCapacityBox);
-		this.CommitToggle.Controls.Add(this.MinCapacityBox);
+		this.CommitToggle.Controls.Add(this.ToleranceMaxBox);
+		this.CommitToggle.Controls.Add(this.ToleranceMinBox);
 		this.CommitToggle.Controls.Add(this.TagLabel);
-		this.CommitToggle.Controls.Add(this.FilterLevelBox);
+		this.CommitToggle.Controls.Add(this.FilterModeCombo);
 		this.CommitToggle.Controls.Add(this.InfoLabel);
 		this.CommitToggle.Controls.Add(this.EnabledCheckBox);
 		this.CommitToggle.DisplayPrintButton = false;
@@ -1266,17 +1266,17 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.MaxValueLabel.TabIndex = 87;
 		this.MaxValueLabel.Text = "% to";
 		// txtToleranceMax
-		this.MaxCapacityBox.Location = new Point(188, 50);
-		this.MaxCapacityBox.Name = "txtToleranceMax";
-		this.MaxCapacityBox.Size = new Size(40, 20);
-		this.MaxCapacityBox.TabIndex = 88;
-		this.MaxCapacityBox.Text = "120";
+		this.ToleranceMaxBox.Location = new Point(188, 50);
+		this.ToleranceMaxBox.Name = "txtToleranceMax";
+		this.ToleranceMaxBox.Size = new Size(40, 20);
+		this.ToleranceMaxBox.TabIndex = 88;
+		this.ToleranceMaxBox.Text = "120";
 		// txtToleranceMin
-		this.MinCapacityBox.Location = new Point(113, 50);
-		this.MinCapacityBox.Name = "txtToleranceMin";
-		this.MinCapacityBox.Size = new Size(40, 20);
-		this.MinCapacityBox.TabIndex = 86;
-		this.MinCapacityBox.Text = "100";
+		this.ToleranceMinBox.Location = new Point(113, 50);
+		this.ToleranceMinBox.Name = "txtToleranceMin";
+		this.ToleranceMinBox.Size = new Size(40, 20);
+		this.ToleranceMinBox.TabIndex = 86;
+		this.ToleranceMinBox.Text = "100";
 		// label24
 		this.TagLabel.AutoSize = true;
 		this.TagLabel.Location = new Point(9, 53);
@@ -1285,16 +1285,16 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.TagLabel.TabIndex = 85;
 		this.TagLabel.Text = "Duty Tolerance:";
 		// cboFilterMode
-		this.FilterLevelBox.DropDownStyle = ComboBoxStyle.DropDownList;
-		this.FilterLevelBox.FormattingEnabled = true;
-		this.FilterLevelBox.Items.AddRange(new object[] {
+		this.FilterModeCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+		this.FilterModeCombo.FormattingEnabled = true;
+		this.FilterModeCombo.Items.AddRange(new object[] {
 			"All valid selections",
 			"All safe selections",
 			"Only ideal selections"});
-		this.FilterLevelBox.Location = new Point(113, 25);
-		this.FilterLevelBox.Name = "cboFilterMode";
-		this.FilterLevelBox.Size = new Size(168, 21);
-		this.FilterLevelBox.TabIndex = 84;
+		this.FilterModeCombo.Location = new Point(113, 25);
+		this.FilterModeCombo.Name = "cboFilterMode";
+		this.FilterModeCombo.Size = new Size(168, 21);
+		this.FilterModeCombo.TabIndex = 84;
 		// label23
 		this.InfoLabel.AutoSize = true;
 		this.InfoLabel.Location = new Point(8, 28);
@@ -1312,12 +1312,12 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.EnabledCheckBox.UseVisualStyleBackColor = true;
 		// cpnlSoundLevel
 		this.ModePanel.BackColor = SystemColors.ControlLight;
-		this.ModePanel.Controls.Add(this.DensityComboBox);
-		this.ModePanel.Controls.Add(this.BladeCountBox);
+		this.ModePanel.Controls.Add(this.DistanceUnitCombo);
+		this.ModePanel.Controls.Add(this.TargetToleranceBox);
 		this.ModePanel.Controls.Add(this.LayoutTable);
-		this.ModePanel.Controls.Add(this.OwnerSelector);
+		this.ModePanel.Controls.Add(this.SoundDistanceBox);
 		this.ModePanel.Controls.Add(this.OwnerLabel);
-		this.ModePanel.Controls.Add(this.MaxRpmBox);
+		this.ModePanel.Controls.Add(this.MaxSoundBox);
 		this.ModePanel.Controls.Add(this.RowLabelThree);
 		this.ModePanel.Controls.Add(this.ElevationLabel);
 		this.ModePanel.Controls.Add(this.MotorCapacityLabel);
@@ -1331,17 +1331,17 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.ModePanel.Size = new Size(314, 118);
 		this.ModePanel.TabIndex = 13;
 		// cboDistanceUOM
-		this.DensityComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
-		this.DensityComboBox.FormattingEnabled = true;
-		this.DensityComboBox.Location = new Point(248, 24);
-		this.DensityComboBox.Name = "cboDistanceUOM";
-		this.DensityComboBox.Size = new Size(56, 21);
-		this.DensityComboBox.TabIndex = 95;
+		this.DistanceUnitCombo.DropDownStyle = ComboBoxStyle.DropDownList;
+		this.DistanceUnitCombo.FormattingEnabled = true;
+		this.DistanceUnitCombo.Location = new Point(248, 24);
+		this.DistanceUnitCombo.Name = "cboDistanceUOM";
+		this.DistanceUnitCombo.Size = new Size(56, 21);
+		this.DistanceUnitCombo.TabIndex = 95;
 		// txtTargetTol
-		this.BladeCountBox.Location = new Point(112, 95);
-		this.BladeCountBox.Name = "txtTargetTol";
-		this.BladeCountBox.Size = new Size(41, 20);
-		this.BladeCountBox.TabIndex = 98;
+		this.TargetToleranceBox.Location = new Point(112, 95);
+		this.TargetToleranceBox.Name = "txtTargetTol";
+		this.TargetToleranceBox.Size = new Size(41, 20);
+		this.TargetToleranceBox.TabIndex = 98;
 		// tableLayoutPanel1
 		this.LayoutTable.ColumnCount = 8;
 		this.LayoutTable.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 12.5f));
@@ -1527,13 +1527,13 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.GridLabelEight.Text = "63";
 		this.GridLabelEight.TextAlign = ContentAlignment.MiddleCenter;
 		// txtSoundDistance
-		this.OwnerSelector.DefaultText = "3";
-		this.OwnerSelector.Font = new Font("Microsoft Sans Serif", 8.25f);
-		this.OwnerSelector.Location = new Point(215, 25);
-		this.OwnerSelector.Name = "txtSoundDistance";
-		this.OwnerSelector.Size = new Size(28, 20);
-		this.OwnerSelector.TabIndex = 94;
-		this.OwnerSelector.Text = "3";
+		this.SoundDistanceBox.DefaultText = "3";
+		this.SoundDistanceBox.Font = new Font("Microsoft Sans Serif", 8.25f);
+		this.SoundDistanceBox.Location = new Point(215, 25);
+		this.SoundDistanceBox.Name = "txtSoundDistance";
+		this.SoundDistanceBox.Size = new Size(28, 20);
+		this.SoundDistanceBox.TabIndex = 94;
+		this.SoundDistanceBox.Text = "3";
 		// label31
 		this.OwnerLabel.AutoSize = true;
 		this.OwnerLabel.Location = new Point(170, 28);
@@ -1542,10 +1542,10 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
 		this.OwnerLabel.TabIndex = 93;
 		this.OwnerLabel.Text = "dB(A) @";
 		// txtSoundMax
-		this.MaxRpmBox.Location = new Point(126, 25);
-		this.MaxRpmBox.Name = "txtSoundMax";
-		this.MaxRpmBox.Size = new Size(41, 20);
-		this.MaxRpmBox.TabIndex = 92;
+		this.MaxSoundBox.Location = new Point(126, 25);
+		this.MaxSoundBox.Name = "txtSoundMax";
+		this.MaxSoundBox.Size = new Size(41, 20);
+		this.MaxSoundBox.TabIndex = 92;
 		// label30
 		this.RowLabelThree.AutoSize = true;
 		this.RowLabelThree.Location = new Point(3, 28);

@@ -21,11 +21,11 @@ public partial class ConfigurationForm : Form
         if (mainForm.GetUnitSetting("MaxTolerance") != 0)
         {
             int maxTolerance = mainForm.GetUnitSetting("MaxTolerance");
-            this.MaxCapacityBox.Text = maxTolerance.ToString();
+            this.ToleranceMaxBox.Text = maxTolerance.ToString();
         }
         if (mainForm.GetUnitSetting("MinTolerance") != 0)
         {
-            this.MinCapacityBox.Text = Convert.ToString(mainForm.GetUnitSetting("MinTolerance"));
+            this.ToleranceMinBox.Text = Convert.ToString(mainForm.GetUnitSetting("MinTolerance"));
         }
         if (mainForm.IsAlternateBrand())
         {
@@ -35,7 +35,7 @@ public partial class ConfigurationForm : Form
             this.LeftGroupBox.Visible = true;
             if (mainForm.isReadOnly)
             {
-                this.OverflowComboBox.Items.Remove("OEM");
+                this.SelectionRangeCombo.Items.Remove("OEM");
             }
         }
         else
@@ -54,54 +54,54 @@ public partial class ConfigurationForm : Form
         ((ComboBox)this.FlowUnitCombo).SelectedIndex = mainForm.GetUnitSetting("Airflow");
         ((ComboBox)this.AirflowUnitCombo).SelectedIndex = ((ComboBox)this.FlowUnitCombo).SelectedIndex;
         this.ThemeHintLabel.Text = UnitConverter.FlowUnits[((ComboBox)this.AirflowUnitCombo).SelectedIndex];
-        this.ElevationUnitCombo.Items.AddRange(UnitConverter.PressureUnits);
+        this.BasicPressureUnitCombo.Items.AddRange(UnitConverter.PressureUnits);
         this.PressureUnitCombo.Items.AddRange(UnitConverter.PressureUnits);
-        ((ComboBox)this.ElevationUnitCombo).SelectedIndex = mainForm.GetUnitSetting("Pressure");
-        ((ComboBox)this.PressureUnitCombo).SelectedIndex = ((ComboBox)this.ElevationUnitCombo).SelectedIndex;
+        ((ComboBox)this.BasicPressureUnitCombo).SelectedIndex = mainForm.GetUnitSetting("Pressure");
+        ((ComboBox)this.PressureUnitCombo).SelectedIndex = ((ComboBox)this.BasicPressureUnitCombo).SelectedIndex;
         this.ThemeLabel.Text = UnitConverter.PressureUnits[((ComboBox)this.PressureUnitCombo).SelectedIndex];
-        this.DensityComboBox.Items.AddRange(UnitConverter.LengthUnits);
-        this.DensityComboBox.SelectedIndex = mainForm.GetUnitSetting("Altitude");
+        this.DistanceUnitCombo.Items.AddRange(UnitConverter.LengthUnits);
+        this.DistanceUnitCombo.SelectedIndex = mainForm.GetUnitSetting("Altitude");
         this.ChoiceComboBox.SelectedIndex = 0;
         this.DesignModeBox.SelectedIndex = 0;
         // "Any" sits at index 0, so catalog values start at index 1. Both diameter boxes must get
         // the same list because the speed-unit handler writes each converted entry to the same
         // index in both.
-        this.MinDiameterBox.Items.Add("Any");
-        this.MinDiameterBox.Items.AddRange(this.Catalog.ab());
-        this.MinDiameterBox.SelectedIndex = 0;
-        this.MaxDiameterBox.Items.Add("Any");
-        this.MaxDiameterBox.Items.AddRange(this.Catalog.ab());
-        this.MaxDiameterBox.SelectedIndex = 0;
-        this.DiameterUnitCombo.Items.AddRange(UnitConverter.SpeedUnits);
-        ((ComboBox)this.DiameterUnitCombo).SelectedIndex = mainForm.GetUnitSetting("Speed");
-        this.MinSpeedBox.Items.Add("Any");
-        this.MinSpeedBox.Items.AddRange(this.Catalog.a0());
-        this.MinSpeedBox.SelectedIndex = 0;
-        this.FilterComboBox.Items.Add("Any");
-        this.FilterComboBox.Items.AddRange(this.Catalog.a0());
-        this.FilterComboBox.SelectedIndex = 0;
-        this.FifthPicker.Items.AddRange(UnitConverter.ShortLengthUnits);
-        ((ComboBox)this.FifthPicker).SelectedIndex = mainForm.GetUnitSetting("Diameter");
-        this.ScopeComboBox.Items.AddRange(UnitConverter.TemperatureUnits);
-        this.ScopeComboBox.SelectedIndex = mainForm.GetUnitSetting("Temp");
-        this.LevelComboBox.Items.AddRange(UnitConverter.LengthUnits);
-        this.LevelComboBox.SelectedIndex = mainForm.GetUnitSetting("Altitude");
-        this.TypeComboBox.SelectedIndex = 0;
-        this.UnitComboBox.Items.AddRange(UnitConverter.LengthUnits);
-        this.UnitComboBox.SelectedIndex = mainForm.GetUnitSetting("Altitude");
-        this.ConfigurationBox.Items.AddRange(FanCriteria.EfficiencyUnitNames);
+        this.SpeedFromCombo.Items.Add("Any");
+        this.SpeedFromCombo.Items.AddRange(this.Catalog.ab());
+        this.SpeedFromCombo.SelectedIndex = 0;
+        this.SpeedToCombo.Items.Add("Any");
+        this.SpeedToCombo.Items.AddRange(this.Catalog.ab());
+        this.SpeedToCombo.SelectedIndex = 0;
+        this.SpeedUnitCombo.Items.AddRange(UnitConverter.SpeedUnits);
+        ((ComboBox)this.SpeedUnitCombo).SelectedIndex = mainForm.GetUnitSetting("Speed");
+        this.DiameterFromCombo.Items.Add("Any");
+        this.DiameterFromCombo.Items.AddRange(this.Catalog.a0());
+        this.DiameterFromCombo.SelectedIndex = 0;
+        this.DiameterToCombo.Items.Add("Any");
+        this.DiameterToCombo.Items.AddRange(this.Catalog.a0());
+        this.DiameterToCombo.SelectedIndex = 0;
+        this.DiameterUnitCombo.Items.AddRange(UnitConverter.ShortLengthUnits);
+        ((ComboBox)this.DiameterUnitCombo).SelectedIndex = mainForm.GetUnitSetting("Diameter");
+        this.TemperatureUnitCombo.Items.AddRange(UnitConverter.TemperatureUnits);
+        this.TemperatureUnitCombo.SelectedIndex = mainForm.GetUnitSetting("Temp");
+        this.AltitudeUnitCombo.Items.AddRange(UnitConverter.LengthUnits);
+        this.AltitudeUnitCombo.SelectedIndex = mainForm.GetUnitSetting("Altitude");
+        this.HumidityUnitCombo.SelectedIndex = 0;
+        this.SizeUnitCombo.Items.AddRange(UnitConverter.LengthUnits);
+        this.SizeUnitCombo.SelectedIndex = mainForm.GetUnitSetting("Altitude");
+        this.EfficiencyTypeCombo.Items.AddRange(FanCriteria.EfficiencyUnitNames);
         if (mainForm.IsAlternateBrand())
         {
             // The alternate brand shows "SFP" in place of the first efficiency unit name; only the
             // label changes, not the index.
-            this.ConfigurationBox.Items[0] = "SFP";
+            this.EfficiencyTypeCombo.Items[0] = "SFP";
         }
-        this.ConfigurationBox.SelectedIndex = 0;
-        this.ControlBox.SelectedIndex = 1;
-        this.FilterLevelBox.SelectedIndex = mainForm.GetUnitSetting("FilterMode");
+        this.EfficiencyTypeCombo.SelectedIndex = 0;
+        this.BcaComplianceCombo.SelectedIndex = 1;
+        this.FilterModeCombo.SelectedIndex = mainForm.GetUnitSetting("FilterMode");
         this.SelectionModeCombo.Items.AddRange(FanCriteria.SelectionModeNames);
         this.SelectionModeCombo.SelectedIndex = 0;
-        this.OverflowComboBox.SelectedIndex = 0;
+        this.SelectionRangeCombo.SelectedIndex = 0;
         this.ModelCombo.Items.AddRange(FanCriteria.FilterLevelNames);
         this.ModelCombo.SelectedIndex = 0;
         // Called directly so the motor list exists before the motor combos are used. That handler
@@ -136,7 +136,7 @@ public partial class ConfigurationForm : Form
             topOption = (this.Catalog.e[optionIndex] as ApplicationOption);
             if (topOption.ParentID.Length == 0)
             {
-                this.ActionComboBox.Items.Add(topOption);
+                this.ApplicationCombo.Items.Add(topOption);
             }
         }
         for (int childIndex = 0; childIndex < this.Catalog.e.Count; childIndex++)
@@ -147,14 +147,14 @@ public partial class ConfigurationForm : Form
                 // The lookup probes with a new option built from the parent ID, so it matches only
                 // through ApplicationOption's equality. A child whose parent is not in the list
                 // yet is skipped.
-                int parentIndex = this.ActionComboBox.Items.IndexOf(new ApplicationOption(childOption.ParentID));
+                int parentIndex = this.ApplicationCombo.Items.IndexOf(new ApplicationOption(childOption.ParentID));
                 if (parentIndex >= 0)
                 {
-                    this.ActionComboBox.Items.Insert(parentIndex + 1, childOption);
+                    this.ApplicationCombo.Items.Insert(parentIndex + 1, childOption);
                 }
             }
         }
-        this.FanTypeCombo.Items.AddRange(this.Catalog.c.ToArray());
+        this.RoomTypeCombo.Items.AddRange(this.Catalog.c.ToArray());
         // "None" is index 0 and pre-checked in both lists. Only models whose p() is positive
         // follow it.
         this.IncludeCheckedList.Items.Add(new FanModel("None", '0'), true);
@@ -175,19 +175,19 @@ public partial class ConfigurationForm : Form
         this.AncillaryList.Items.AddRange(this.Catalog.GetCategories(AncillaryCategory.CategoryGroup.Fan));
         ElectricSupply[] supplies = this.Catalog.av();
         Array.ForEach<ElectricSupply>(supplies, new Action<ElectricSupply>(ElectricSupply.ApplyDetailedFormat));
-        this.LanguageComboBox.Items.AddRange(supplies);
+        this.ElectricSupplyCombo.Items.AddRange(supplies);
         int supplyIndex;
         // The last supply with Phases 0 at 50 Hz wins. If none matches, no supply is selected.
         for (supplyIndex = 0; supplyIndex < supplies.Length; supplyIndex++)
         {
             if (supplies[supplyIndex].Phases == 0 && supplies[supplyIndex].Frequency == 50)
             {
-                this.LanguageComboBox.SelectedIndex = supplyIndex;
+                this.ElectricSupplyCombo.SelectedIndex = supplyIndex;
             }
         }
-        this.LayoutComboBox.SelectedIndex = 0;
-        this.FrequencyBox.SelectedIndex = 0;
-        this.ActionComboBox.SelectedIndex = 0;
+        this.ElectricPhaseCombo.SelectedIndex = 0;
+        this.ElectricFrequencyCombo.SelectedIndex = 0;
+        this.ApplicationCombo.SelectedIndex = 0;
         this.ReviewTextBox.Text = string.Empty;
         this.UpdateVolume();
         // Reset runs last so the stored defaults overwrite anything the earlier selections left in
@@ -204,8 +204,8 @@ public partial class ConfigurationForm : Form
     }
     private void FanTypeCombo_SelectedIndexChanged(object sender, EventArgs e)
     {
-        double rangeEnd = ((LabeledRange)this.FanTypeCombo.SelectedItem).GetRangeEnd();
-        this.BaseBox.Text = rangeEnd.ToString();
+        double rangeEnd = ((LabeledRange)this.RoomTypeCombo.SelectedItem).GetRangeEnd();
+        this.AirChangesBox.Text = rangeEnd.ToString();
     }
     /// <summary>
     /// The two flow unit combos mirror each other. Setting the other combo's index below re-enters
@@ -251,17 +251,17 @@ public partial class ConfigurationForm : Form
         {
             format = "0.00";
         }
-        if (this.ElevationUnitCombo.c() && ((ComboBox)this.ElevationUnitCombo).SelectedIndex != 0)
+        if (this.BasicPressureUnitCombo.c() && ((ComboBox)this.BasicPressureUnitCombo).SelectedIndex != 0)
         {
             format = "0.00";
         }
         // The same re-entrancy guard as the flow units: each pressure box is converted once per
         // user change.
-        if (this.ElevationUnitCombo.c() && !this.ElevationUnitCombo.IsUpdating)
+        if (this.BasicPressureUnitCombo.c() && !this.BasicPressureUnitCombo.IsUpdating)
         {
-            double pressure = UnitConverter.ConvertPressure(NumberUtilities.ParseDouble(this.ConfigTextBox.Text), this.ElevationUnitCombo.PreviousSelectedIndex, ((ComboBox)this.ElevationUnitCombo).SelectedIndex);
-            this.ConfigTextBox.Text = pressure.ToString(format);
-            this.ElevationUnitCombo.IsUpdating = true;
+            double pressure = UnitConverter.ConvertPressure(NumberUtilities.ParseDouble(this.PressureBox.Text), this.BasicPressureUnitCombo.PreviousSelectedIndex, ((ComboBox)this.BasicPressureUnitCombo).SelectedIndex);
+            this.PressureBox.Text = pressure.ToString(format);
+            this.BasicPressureUnitCombo.IsUpdating = true;
         }
         else if (this.PressureUnitCombo.c() && !this.PressureUnitCombo.IsUpdating)
         {
@@ -269,16 +269,16 @@ public partial class ConfigurationForm : Form
             this.DescriptionTextBox.Text = mirrorPressure.ToString(format);
             this.PressureUnitCombo.IsUpdating = true;
         }
-        if (sender == this.ElevationUnitCombo)
+        if (sender == this.BasicPressureUnitCombo)
         {
-            ((ComboBox)this.PressureUnitCombo).SelectedIndex = ((ComboBox)this.ElevationUnitCombo).SelectedIndex;
+            ((ComboBox)this.PressureUnitCombo).SelectedIndex = ((ComboBox)this.BasicPressureUnitCombo).SelectedIndex;
         }
         else
         {
-            ((ComboBox)this.ElevationUnitCombo).SelectedIndex = ((ComboBox)this.PressureUnitCombo).SelectedIndex;
+            ((ComboBox)this.BasicPressureUnitCombo).SelectedIndex = ((ComboBox)this.PressureUnitCombo).SelectedIndex;
         }
         this.ThemeLabel.Text = UnitConverter.PressureUnits[((ComboBox)this.PressureUnitCombo).SelectedIndex];
-        this.ElevationUnitCombo.IsUpdating = false;
+        this.BasicPressureUnitCombo.IsUpdating = false;
         this.PressureUnitCombo.IsUpdating = false;
     }
     private void VolumeInput_Leave(object sender, EventArgs e)
@@ -311,10 +311,10 @@ public partial class ConfigurationForm : Form
         this.AirflowBox.Visible = !isAlternate;
         this.DetailsLabel.Visible = !isAlternate;
         this.HintLabel.Visible = !isAlternate;
-        this.ConfigTextBox.Enabled = !isAlternate;
+        this.PressureBox.Enabled = !isAlternate;
         this.DescriptionTextBox.Enabled = !isAlternate;
         this.DesignModeBox.Enabled = !isAlternate;
-        this.ElevationUnitCombo.Enabled = !isAlternate;
+        this.BasicPressureUnitCombo.Enabled = !isAlternate;
         this.PressureUnitCombo.Enabled = !isAlternate;
     }
     private void MainTabControl_SelectedIndexChanged(object sender, EventArgs e)
@@ -410,7 +410,7 @@ public partial class ConfigurationForm : Form
     {
         ElectricSupply[] supplies = null;
         int frequency;
-        if (this.FrequencyBox.SelectedIndex == 1)
+        if (this.ElectricFrequencyCombo.SelectedIndex == 1)
         {
             frequency = 60;
         }
@@ -419,11 +419,11 @@ public partial class ConfigurationForm : Form
             frequency = 50;
         }
         int phases;
-        if (this.LayoutComboBox.SelectedIndex == 2)
+        if (this.ElectricPhaseCombo.SelectedIndex == 2)
         {
             phases = 3;
         }
-        else if (this.LayoutComboBox.SelectedIndex == 1)
+        else if (this.ElectricPhaseCombo.SelectedIndex == 1)
         {
             phases = 1;
         }
@@ -431,16 +431,16 @@ public partial class ConfigurationForm : Form
         {
             phases = 0;
         }
-        this.GroupComboBox.Items.Clear();
+        this.ElectricVoltageCombo.Items.Clear();
         supplies = this.Catalog.GetElectricSupplies(phases, frequency);
         Array.ForEach<ElectricSupply>(supplies, new Action<ElectricSupply>(ElectricSupply.ApplyCompactFormat));
         ElectricSupply enabledSupply = Array.Find<ElectricSupply>(supplies, new Predicate<ElectricSupply>(ElectricSupply.IsEnabled));
-        this.GroupComboBox.Items.AddRange(supplies);
-        if (this.GroupComboBox.Items.Count > 0)
+        this.ElectricVoltageCombo.Items.AddRange(supplies);
+        if (this.ElectricVoltageCombo.Items.Count > 0)
         {
             // If no supply passes IsEnabled, IndexOf returns -1 and the combo is left with no
             // selection.
-            this.GroupComboBox.SelectedIndex = Array.IndexOf<ElectricSupply>(supplies, enabledSupply);
+            this.ElectricVoltageCombo.SelectedIndex = Array.IndexOf<ElectricSupply>(supplies, enabledSupply);
         }
     }
     private void OptionsPanel_Changed(object sender, EventArgs e)
@@ -456,12 +456,12 @@ public partial class ConfigurationForm : Form
         double altitude = 0.0;
         double temperature = 0.0;
         double humidity = 0.0;
-        if (double.TryParse(this.ScopeSelector.Text, out temperature) && double.TryParse(this.LevelSelector.Text, out altitude) && double.TryParse(this.DensityBox.Text, out humidity))
+        if (double.TryParse(this.TemperatureBox.Text, out temperature) && double.TryParse(this.AltitudeBox.Text, out altitude) && double.TryParse(this.HumidityBox.Text, out humidity))
         {
-            temperature = UnitConverter.ConvertTemperature(temperature, this.ScopeComboBox.SelectedIndex, 0);
-            altitude = UnitConverter.ConvertLength(altitude, this.LevelComboBox.SelectedIndex, 0);
+            temperature = UnitConverter.ConvertTemperature(temperature, this.TemperatureUnitCombo.SelectedIndex, 0);
+            altitude = UnitConverter.ConvertLength(altitude, this.AltitudeUnitCombo.SelectedIndex, 0);
             double density = NumberUtilities.AirDensity(altitude, temperature, humidity);
-            this.AltitudeBox.Text = density.ToString("0.000");
+            this.AirDensityBox.Text = density.ToString("0.000");
         }
     }
     /// <summary>
@@ -507,9 +507,9 @@ public partial class ConfigurationForm : Form
         this.LengthBox.Text = string.Empty;
         this.GridTextThree.Text = string.Empty;
         this.GridTextTwo.Text = string.Empty;
-        this.UnitComboBox.SelectedIndex = -1;
-        this.AreaBox.Text = string.Empty;
-        this.BaseBox.Text = string.Empty;
+        this.SizeUnitCombo.SelectedIndex = -1;
+        this.RoomVolumeBox.Text = string.Empty;
+        this.AirChangesBox.Text = string.Empty;
         this.ApplyCriteria(criteria);
         this.FanTreeView.e();
     }
@@ -585,21 +585,21 @@ public partial class ConfigurationForm : Form
     /// </summary>
     private void SpeedUnitCombo_SelectedIndexChanged(object sender, EventArgs e)
     {
-        int previousIndex = this.DiameterUnitCombo.PreviousSelectedIndex;
+        int previousIndex = this.SpeedUnitCombo.PreviousSelectedIndex;
         if (previousIndex == -1)
         {
             previousIndex = 0;
         }
         int itemIndex = 0;
-        while (itemIndex < this.MinDiameterBox.Items.Count)
+        while (itemIndex < this.SpeedFromCombo.Items.Count)
         {
             double value = 0.0;
-            if (double.TryParse(this.MinDiameterBox.Items[itemIndex].ToString(), out value))
+            if (double.TryParse(this.SpeedFromCombo.Items[itemIndex].ToString(), out value))
             {
-                double converted = UnitConverter.ConvertRotationalSpeed(value, previousIndex, ((ComboBox)this.DiameterUnitCombo).SelectedIndex);
+                double converted = UnitConverter.ConvertRotationalSpeed(value, previousIndex, ((ComboBox)this.SpeedUnitCombo).SelectedIndex);
                 string text = converted.ToString();
-                this.MinDiameterBox.Items[itemIndex] = text;
-                this.MaxDiameterBox.Items[itemIndex] = text;
+                this.SpeedFromCombo.Items[itemIndex] = text;
+                this.SpeedToCombo.Items[itemIndex] = text;
             }
             itemIndex++;
         }
@@ -611,24 +611,24 @@ public partial class ConfigurationForm : Form
     private void DiameterUnitCombo_SelectedIndexChanged(object sender, EventArgs e)
     {
         string text = null;
-        int previousIndex = this.FifthPicker.PreviousSelectedIndex;
+        int previousIndex = this.DiameterUnitCombo.PreviousSelectedIndex;
         if (previousIndex == -1)
         {
             previousIndex = 0;
         }
-        for (int itemIndex = 0; itemIndex < this.MinSpeedBox.Items.Count; itemIndex++)
+        for (int itemIndex = 0; itemIndex < this.DiameterFromCombo.Items.Count; itemIndex++)
         {
             double value = 0.0;
-            if (double.TryParse(this.MinSpeedBox.Items[itemIndex].ToString(), out value))
+            if (double.TryParse(this.DiameterFromCombo.Items[itemIndex].ToString(), out value))
             {
-                double converted = UnitConverter.ConvertShortLength(value, previousIndex, ((ComboBox)this.FifthPicker).SelectedIndex);
+                double converted = UnitConverter.ConvertShortLength(value, previousIndex, ((ComboBox)this.DiameterUnitCombo).SelectedIndex);
                 text = converted.ToString("0.00");
                 if (text.EndsWith(".00"))
                 {
                     text = text.Substring(0, text.Length - 3);
                 }
-                this.MinSpeedBox.Items[itemIndex] = text;
-                this.FilterComboBox.Items[itemIndex] = text;
+                this.DiameterFromCombo.Items[itemIndex] = text;
+                this.DiameterToCombo.Items[itemIndex] = text;
             }
         }
     }
@@ -696,10 +696,10 @@ public partial class ConfigurationForm : Form
         Font font = null;
         Brush brush = null;
         string text = null;
-        font = this.ActionComboBox.Font;
+        font = this.ApplicationCombo.Font;
         brush = Brushes.Black;
-        text = this.ActionComboBox.Items[e.Index].ToString();
-        if (e.Index != 0 && (this.ActionComboBox.Items[e.Index] as ApplicationOption).ParentID == "")
+        text = this.ApplicationCombo.Items[e.Index].ToString();
+        if (e.Index != 0 && (this.ApplicationCombo.Items[e.Index] as ApplicationOption).ParentID == "")
         {
             font = new Font(font, FontStyle.Bold);
         }
@@ -723,14 +723,14 @@ public partial class ConfigurationForm : Form
     /// </summary>
     private void ActionComboBox_SelectionChangeCommitted(object sender, EventArgs e)
     {
-        if (this.ActionComboBox.SelectedIndex != 0 && (this.ActionComboBox.Items[this.ActionComboBox.SelectedIndex] as ApplicationOption).ParentID == "")
+        if (this.ApplicationCombo.SelectedIndex != 0 && (this.ApplicationCombo.Items[this.ApplicationCombo.SelectedIndex] as ApplicationOption).ParentID == "")
         {
-            MessageBox.Show("Please select a more specific " + this.ActionComboBox.Text + " application.");
-            if (this.ActionComboBox.SelectedIndex < this.ActionComboBox.Items.Count - 1)
+            MessageBox.Show("Please select a more specific " + this.ApplicationCombo.Text + " application.");
+            if (this.ApplicationCombo.SelectedIndex < this.ApplicationCombo.Items.Count - 1)
             {
-                this.ActionComboBox.SelectedIndex++;
+                this.ApplicationCombo.SelectedIndex++;
             }
-            this.ActionComboBox.DroppedDown = true;
+            this.ApplicationCombo.DroppedDown = true;
         }
     }
     private void ConfigurationForm_Shown(object sender, EventArgs e)
@@ -763,7 +763,7 @@ public partial class ConfigurationForm : Form
     }
     private void OverflowComboBox_SelectedIndexChanged(object sender, EventArgs e)
     {
-        this.OverflowToggle.Visible = (this.OverflowComboBox.SelectedIndex == 1);
+        this.OverflowToggle.Visible = (this.SelectionRangeCombo.SelectedIndex == 1);
     }
     /// <summary>
     /// The drop-down is widened to fit the widest item, plus the scroll bar width when there are

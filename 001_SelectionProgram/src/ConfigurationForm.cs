@@ -36,7 +36,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
     private System.Windows.Forms.Label StatusLabel;
     private System.Windows.Forms.Label ProgressLabel;
     private System.Windows.Forms.Panel ActionPanel;
-    private System.Windows.Forms.ComboBox ActionComboBox;
+    private System.Windows.Forms.ComboBox ApplicationCombo;
     private System.Windows.Forms.Label ActionLabel;
     private UnitComboBox FlowUnitCombo;
     private System.Windows.Forms.TextBox FlowRateBox;
@@ -45,20 +45,20 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
     private System.Windows.Forms.Label HintLabel;
     private System.Windows.Forms.GroupBox ConfigGroupBox;
     private System.Windows.Forms.Panel ConfigPanel;
-    private UnitComboBox ElevationUnitCombo;
-    private System.Windows.Forms.TextBox ConfigTextBox;
+    private UnitComboBox BasicPressureUnitCombo;
+    private System.Windows.Forms.TextBox PressureBox;
     private System.Windows.Forms.Label ConfigLabelOne;
     private System.Windows.Forms.Label ConfigLabelTwo;
     private System.Windows.Forms.Label ConfigLabelThree;
+    private UnitComboBox SpeedUnitCombo;
+    private System.Windows.Forms.ComboBox SpeedToCombo;
+    private System.Windows.Forms.ComboBox SpeedFromCombo;
     private UnitComboBox DiameterUnitCombo;
-    private System.Windows.Forms.ComboBox MaxDiameterBox;
-    private System.Windows.Forms.ComboBox MinDiameterBox;
-    private UnitComboBox FifthPicker;
-    private System.Windows.Forms.ComboBox FilterComboBox;
-    private System.Windows.Forms.ComboBox MinSpeedBox;
-    private System.Windows.Forms.ComboBox GroupComboBox;
-    private System.Windows.Forms.ComboBox FrequencyBox;
-    private System.Windows.Forms.ComboBox LayoutComboBox;
+    private System.Windows.Forms.ComboBox DiameterToCombo;
+    private System.Windows.Forms.ComboBox DiameterFromCombo;
+    private System.Windows.Forms.ComboBox ElectricVoltageCombo;
+    private System.Windows.Forms.ComboBox ElectricFrequencyCombo;
+    private System.Windows.Forms.ComboBox ElectricPhaseCombo;
     private System.Windows.Forms.Panel ContentPanel;
     private System.Windows.Forms.CheckBox ActiveCheckBox;
     private System.Windows.Forms.Label StateLabel;
@@ -67,25 +67,25 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
     private System.Windows.Forms.Label HelpLabel;
     private System.Windows.Forms.Label DescriptionLabel;
     private System.Windows.Forms.Label ValueLabel;
-    private System.Windows.Forms.ComboBox TypeComboBox;
-    private DefaultTextBox DensityBox;
-    private System.Windows.Forms.ComboBox LevelComboBox;
-    private DefaultTextBox LevelSelector;
-    private System.Windows.Forms.ComboBox ScopeComboBox;
-    private DefaultTextBox ScopeSelector;
+    private System.Windows.Forms.ComboBox HumidityUnitCombo;
+    private DefaultTextBox HumidityBox;
+    private System.Windows.Forms.ComboBox AltitudeUnitCombo;
+    private DefaultTextBox AltitudeBox;
+    private System.Windows.Forms.ComboBox TemperatureUnitCombo;
+    private DefaultTextBox TemperatureBox;
     private CollapsiblePanel CommitToggle;
     private System.Windows.Forms.Label InfoLabel;
     private System.Windows.Forms.Label WarningLabel;
-    private System.Windows.Forms.TextBox AltitudeBox;
+    private System.Windows.Forms.TextBox AirDensityBox;
     private System.Windows.Forms.Label CaptionLabel;
     private CollapsiblePanel ModePanel;
     private System.Windows.Forms.Label MotorCapacityLabel;
     private System.Windows.Forms.Label ElevationLabel;
     private System.Windows.Forms.Label RowLabelThree;
-    private System.Windows.Forms.ComboBox FilterLevelBox;
-    private DefaultTextBox OwnerSelector;
+    private System.Windows.Forms.ComboBox FilterModeCombo;
+    private DefaultTextBox SoundDistanceBox;
     private System.Windows.Forms.Label OwnerLabel;
-    private System.Windows.Forms.TextBox MaxRpmBox;
+    private System.Windows.Forms.TextBox MaxSoundBox;
     private System.Windows.Forms.TableLayoutPanel LayoutTable;
     private System.Windows.Forms.Label DiameterLabel;
     private System.Windows.Forms.Label CountLabel;
@@ -95,23 +95,18 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
     private System.Windows.Forms.Label GridLabelSix;
     private System.Windows.Forms.Label GridLabelSeven;
     private System.Windows.Forms.Label GridLabelEight;
-    private System.Windows.Forms.ComboBox FanTypeCombo;
-    private System.Windows.Forms.TextBox AreaBox;
+    private System.Windows.Forms.ComboBox RoomTypeCombo;
+    private System.Windows.Forms.TextBox RoomVolumeBox;
     private System.Windows.Forms.TextBox GridTextTwo;
     private System.Windows.Forms.TextBox GridTextThree;
-    /// <summary>
-    /// This field has the same name as the UnitComboBox type used for other fields. In type
-    /// positions the name still means the type. In expressions inside this class it binds to this
-    /// plain ComboBox field, so static members of the type must be qualified.
-    /// </summary>
-    private System.Windows.Forms.ComboBox UnitComboBox;
+    private System.Windows.Forms.ComboBox SizeUnitCombo;
     private System.Windows.Forms.TextBox LengthBox;
     private System.Windows.Forms.Label UnitLabel;
-    private System.Windows.Forms.TextBox BaseBox;
+    private System.Windows.Forms.TextBox AirChangesBox;
     private System.Windows.Forms.Label CodeLabelOne;
     private System.Windows.Forms.Label CodeLabelTwo;
     private System.Windows.Forms.Label CodeLabelThree;
-    private System.Windows.Forms.TextBox BladeCountBox;
+    private System.Windows.Forms.TextBox TargetToleranceBox;
     private System.Windows.Forms.TextBox ExtraTextBoxTwo;
     private System.Windows.Forms.TextBox ExtraTextBoxThree;
     private System.Windows.Forms.TextBox ExtraTextBoxFour;
@@ -140,17 +135,17 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
     private System.Windows.Forms.PictureBox LogoPictureBox;
     private System.Windows.Forms.Label LogoCaptionLabel;
     private System.Windows.Forms.Label LogoSubtitleLabel;
-    private System.Windows.Forms.ComboBox LanguageComboBox;
+    private System.Windows.Forms.ComboBox ElectricSupplyCombo;
     private System.Windows.Forms.TextBox ProductTagBox;
     private System.Windows.Forms.Label SearchLabel;
     private System.Windows.Forms.Label SearchHintLabel;
     private System.Windows.Forms.TextBox LocationBox;
     private System.Windows.Forms.Label PathLabel;
-    private System.Windows.Forms.TextBox AliasTextBox;
-    private System.Windows.Forms.ComboBox ConfigurationBox;
-    private System.Windows.Forms.TextBox NoteTextBox;
+    private System.Windows.Forms.TextBox DesignationBox;
+    private System.Windows.Forms.ComboBox EfficiencyTypeCombo;
+    private System.Windows.Forms.TextBox MinEfficiencyBox;
     private System.Windows.Forms.Label NoteCaptionLabel;
-    private System.Windows.Forms.TextBox MinCapacityBox;
+    private System.Windows.Forms.TextBox ToleranceMinBox;
     private System.Windows.Forms.Label TagLabel;
     private System.Windows.Forms.CheckBox AutoSaveCheckBox;
     private CollapsiblePanel AutoSaveToggle;
@@ -164,7 +159,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
     private System.Windows.Forms.TextBox MaxValueTextBox;
     private System.Windows.Forms.Label MinValueLabel;
     private System.Windows.Forms.Label MaxValueLabel;
-    private System.Windows.Forms.TextBox MaxCapacityBox;
+    private System.Windows.Forms.TextBox ToleranceMaxBox;
     private CollapsiblePanel RangeToggle;
     private System.Windows.Forms.CheckedListBox AncillaryList;
     private System.Windows.Forms.Button ApplyButton;
@@ -179,14 +174,10 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
     /// </summary>
     private System.Windows.Forms.Button CancelButton;
     private System.Windows.Forms.Button OkButton;
-    /// <summary>
-    /// This private ComboBox field hides the inherited Form.ControlBox bool property. Inside this
-    /// class the plain name means the field, so the title-bar setting needs base.ControlBox.
-    /// </summary>
-    private System.Windows.Forms.ComboBox ControlBox;
+    private System.Windows.Forms.ComboBox BcaComplianceCombo;
     private System.Windows.Forms.Label ThemeLabel;
     private System.Windows.Forms.Label ThemeHintLabel;
-    private System.Windows.Forms.ComboBox DensityComboBox;
+    private System.Windows.Forms.ComboBox DistanceUnitCombo;
     private System.Windows.Forms.Panel ExpandPanel;
     private System.Windows.Forms.LinkLabel StatusLinkLabel;
     private System.Windows.Forms.CheckBox ConfirmCheckBox;
@@ -209,7 +200,7 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
     private System.Windows.Forms.Label PreferencesLabel;
     private System.Windows.Forms.Label PreferencesHintLabel;
     private System.Windows.Forms.Panel ModelPanel;
-    private System.Windows.Forms.ComboBox OverflowComboBox;
+    private System.Windows.Forms.ComboBox SelectionRangeCombo;
     private System.Windows.Forms.Label OverflowLabel;
     private System.Windows.Forms.CheckBox BeltDrivenCheck;
     private System.Windows.Forms.CheckBox BifurcatedCheck;

@@ -21,9 +21,9 @@ public class SelectFanTests
 	private static string[] Search(ConfigurationForm form, string airflow, string pressure)
 	{
 		Ui.Get<ComboBox>(form, "FlowUnitCombo").SelectedIndex = 0;
-		Ui.Get<ComboBox>(form, "ElevationUnitCombo").SelectedIndex = 0;
+		Ui.Get<ComboBox>(form, "BasicPressureUnitCombo").SelectedIndex = 0;
 		Ui.Get<TextBox>(form, "FlowRateBox").Text = airflow;
-		Ui.Get<TextBox>(form, "ConfigTextBox").Text = pressure;
+		Ui.Get<TextBox>(form, "PressureBox").Text = pressure;
 		return Ui.Answering(() => Ui.Get<Button>(form, "OkButton").PerformClick()).ToArray();
 	}
 
@@ -69,10 +69,10 @@ public class SelectFanTests
 		Assert.All(failed, f => Assert.Equal("Duty not on the curve within the tolerances", f.ToString()));
 
 		// A room of 1000 ft³ at 6 air changes an hour needs 6 × 28.3 m³ an hour.
-		Ui.Get<ComboBox>(form, "UnitComboBox").SelectedIndex = 1;
+		Ui.Get<ComboBox>(form, "SizeUnitCombo").SelectedIndex = 1;
 		Ui.Get<ComboBox>(form, "FlowUnitCombo").SelectedIndex = 2;
-		Ui.Get<TextBox>(form, "AreaBox").Text = "1000";
-		Ui.Get<TextBox>(form, "BaseBox").Text = "6";
+		Ui.Get<TextBox>(form, "RoomVolumeBox").Text = "1000";
+		Ui.Get<TextBox>(form, "AirChangesBox").Text = "6";
 		Assert.Equal(169.9, double.Parse(Ui.Get<TextBox>(form, "FlowRateBox").Text), 1);
 		main.Dispose();
 	}
@@ -83,7 +83,7 @@ public class SelectFanTests
 		MainForm main = new MainForm();
 		ConfigurationForm form = OpenSelectFan(main);
 		Ui.Get<TabControl>(form, "MainTabControl").SelectedIndex = 1;
-		Ui.Get<ComboBox>(form, "GroupComboBox").SelectedIndex = 0;
+		Ui.Get<ComboBox>(form, "ElectricVoltageCombo").SelectedIndex = 0;
 		Ui.Get<TextBox>(form, "AdditionalMotorBox").Text = "-5";
 		string[] messages = Search(form, "2.0", "300");
 		Assert.Equal(new[] { "You cannot have a negative additional motor capacity." }, messages);
