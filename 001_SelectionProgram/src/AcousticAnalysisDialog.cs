@@ -385,8 +385,8 @@ public partial class AcousticAnalysisDialog : Form {
                     };
                     // These calls run after all arrays are built. If either one throws, the flag
                     // is still false and the form is disposed.
-                    this.PrimarySection.b(false);
-                    this.SecondarySection.b(false);
+                    this.PrimarySection.SetExpanded(false);
+                    this.SecondarySection.SetExpanded(false);
                     // This is set only after the last step, so a failure anywhere in the block
                     // counts as a failed setup.
                     initialized = true;

@@ -126,7 +126,7 @@ public class CollapsiblePanel : Panel
 	/// <summary>
 	/// Expands (true) or collapses (false) the panel. A panel set always open stays expanded.
 	/// </summary>
-	public void b(bool expand)
+	public void SetExpanded(bool expand)
 	{
 		this.expanded = expand || this.alwaysOpen;
 		this.lblToggle.Text = this.expanded ? "-" : "+";
@@ -136,7 +136,7 @@ public class CollapsiblePanel : Panel
 	/// <summary>
 	/// True when the panel is expanded.
 	/// </summary>
-	public bool c()
+	public bool IsExpanded()
 	{
 		return this.expanded;
 	}
@@ -144,7 +144,7 @@ public class CollapsiblePanel : Panel
 	/// <summary>
 	/// True when the header's "Print" box is checked: the section goes into the printout.
 	/// </summary>
-	public bool e()
+	public bool IsMarkedForPrint()
 	{
 		return this.chkPrint.Checked;
 	}
@@ -156,7 +156,7 @@ public class CollapsiblePanel : Panel
 	{
 		this.alwaysOpen = alwaysOpen;
 		this.lblToggle.Visible = !alwaysOpen;
-		this.b(this.expanded);
+		this.SetExpanded(this.expanded);
 	}
 
 	protected override void OnSizeChanged(EventArgs e)
@@ -173,7 +173,7 @@ public class CollapsiblePanel : Panel
 
 	private void Header_Click(object sender, EventArgs e)
 	{
-		this.b(!this.expanded);
+		this.SetExpanded(!this.expanded);
 	}
 
 	private void lblHelp_Click(object sender, EventArgs e)

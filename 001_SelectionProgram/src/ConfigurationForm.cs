@@ -250,15 +250,15 @@ public partial class ConfigurationForm : System.Windows.Forms.Form
             // have no initializer and stay null until it runs. A null panel throws here and sends
             // construction to the dispose path below. Each CollapsiblePanel field on the form gets
             // the same call with false, ModePanel included. A new panel needs its own line.
-            PrimaryToggle.b(false);
-            StateToggle.b(false);
-            CommitToggle.b(false);
-            ModePanel.b(false);
-            SettingsToggle.b(false);
-            AutoSaveToggle.b(false);
-            ExportToggle.b(false);
-            RangeToggle.b(false);
-            ShowHiddenToggle.b(false);
+            PrimaryToggle.SetExpanded(false);
+            StateToggle.SetExpanded(false);
+            CommitToggle.SetExpanded(false);
+            ModePanel.SetExpanded(false);
+            SettingsToggle.SetExpanded(false);
+            AutoSaveToggle.SetExpanded(false);
+            ExportToggle.SetExpanded(false);
+            RangeToggle.SetExpanded(false);
+            ShowHiddenToggle.SetExpanded(false);
             // This is the last statement in the try block. Anything that can fail during
             // construction belongs above it so the cleanup still covers it.
             initialized = true;

@@ -395,11 +395,11 @@ public partial class DetailListForm : Form {
 			this.cpnlAncillaries.Controls.Add(this.ancillaryRemoveButtons[i]);
 			this.cpnlAncillaries.Controls.Add(this.ancillaryDespatchCombos[i]);
 		}
-		this.cpnlNominal.b(true);
-		this.cpnlSound.b(false);
-		this.cpnlDrawing.b(false);
-		this.cpnlPricing.b(false);
-		this.cpnlNotes.b(false);
+		this.cpnlNominal.SetExpanded(true);
+		this.cpnlSound.SetExpanded(false);
+		this.cpnlDrawing.SetExpanded(false);
+		this.cpnlPricing.SetExpanded(false);
+		this.cpnlNotes.SetExpanded(false);
 		this.picProduct.Image = null;
 		this.upperCaseMode = false;
 		this.lowerCaseMode = false;
@@ -3177,8 +3177,8 @@ public partial class DetailListForm : Form {
 	private void DetailListForm_FormClosing(object sender, FormClosingEventArgs e) {
 		MainForm mainForm = (MainForm)this.MdiParent;
 		for (int i = 0; i < this.allPanels.Length; i++) {
-			mainForm.SetPanelVisible(this.allPanels[i].PanelSettingsKey + ".Expanded", this.allPanels[i].c());
-			mainForm.SetPanelVisible(this.allPanels[i].PanelSettingsKey + ".Print", this.allPanels[i].e());
+			mainForm.SetPanelVisible(this.allPanels[i].PanelSettingsKey + ".Expanded", this.allPanels[i].IsExpanded());
+			mainForm.SetPanelVisible(this.allPanels[i].PanelSettingsKey + ".Print", this.allPanels[i].IsMarkedForPrint());
 		}
 	}
 
@@ -3399,7 +3399,7 @@ public partial class DetailListForm : Form {
 		try {
 			PdfDocument document = new PdfDocument();
 			mainForm.SetItemSelected(document, false);
-			this.silencerSheet.DrawDataSheet(document, mainForm.GetAppDirectory() + "\\Resources\\" + this.silencerProduct.Range.DrawingFile, this.cpnlDrawing.e());
+			this.silencerSheet.DrawDataSheet(document, mainForm.GetAppDirectory() + "\\Resources\\" + this.silencerProduct.Range.DrawingFile, this.cpnlDrawing.IsMarkedForPrint());
 			mainForm.AddItem(document);
 			if (document.SaveToFile(fileName)) {
 				Process.Start(fileName);

@@ -699,8 +699,8 @@ public partial class FanSpecForm : Form
 		MainForm mainForm = (MainForm)this.MdiParent;
 		for (int i = 0; i < ExpandablePanels.Length; i++)
 		{
-			mainForm.SetPanelVisible(ExpandablePanels[i].PanelSettingsKey + ".Expanded", ExpandablePanels[i].c());
-			mainForm.SetPanelVisible(ExpandablePanels[i].PanelSettingsKey + ".Print", ExpandablePanels[i].e());
+			mainForm.SetPanelVisible(ExpandablePanels[i].PanelSettingsKey + ".Expanded", ExpandablePanels[i].IsExpanded());
+			mainForm.SetPanelVisible(ExpandablePanels[i].PanelSettingsKey + ".Print", ExpandablePanels[i].IsMarkedForPrint());
 		}
 		this.SaveScrollPosition(sender, e);
 	}

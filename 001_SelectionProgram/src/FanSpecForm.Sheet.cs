@@ -820,13 +820,13 @@ public partial class FanSpecForm : Form
 		MainForm mdiParentReference = (MainForm)MdiParent;
 		string file = Path.GetTempFileName().Replace(".tmp", ".pdf");
 		bool flag = false;
-		if (TotalsSection.e() || SummarySection.e() || DetailsSection.e() || HeaderSection.e())
+		if (TotalsSection.IsMarkedForPrint() || SummarySection.IsMarkedForPrint() || DetailsSection.IsMarkedForPrint() || HeaderSection.IsMarkedForPrint())
 		{
 			mdiParentReference.ShowProgress();
 			try
 			{
 				PdfDocument document = new PdfDocument();
-				if (TotalsSection.e() || SummarySection.e() || DetailsSection.e())
+				if (TotalsSection.IsMarkedForPrint() || SummarySection.IsMarkedForPrint() || DetailsSection.IsMarkedForPrint())
 				{
 					mdiParentReference.SetItemSelected(document, false);
 					// Units are copied onto the store before the data sheet is built, so it prints
@@ -837,16 +837,16 @@ public partial class FanSpecForm : Form
 					// the next slot instead.
 					if (mdiParentReference.IsAlternateBrand())
 					{
-						SettingsStoreField.aa(document, DrawingBuilder, TotalsSection.e(), SummarySection.e(), DetailsSection.e(), false, ConfigPanel.e(), false);
+						SettingsStoreField.aa(document, DrawingBuilder, TotalsSection.IsMarkedForPrint(), SummarySection.IsMarkedForPrint(), DetailsSection.IsMarkedForPrint(), false, ConfigPanel.IsMarkedForPrint(), false);
 					}
 					else
 					{
-						SettingsStoreField.aa(document, DrawingBuilder, TotalsSection.e(), SummarySection.e(), DetailsSection.e(), ReceiptSection.e(), false, true);
+						SettingsStoreField.aa(document, DrawingBuilder, TotalsSection.IsMarkedForPrint(), SummarySection.IsMarkedForPrint(), DetailsSection.IsMarkedForPrint(), ReceiptSection.IsMarkedForPrint(), false, true);
 					}
 					flag = true;
 					mdiParentReference.AddItem(document);
 				}
-				if (HeaderSection.e())
+				if (HeaderSection.IsMarkedForPrint())
 				{
 					if (flag)
 					{

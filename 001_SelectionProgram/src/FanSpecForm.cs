@@ -1091,21 +1091,21 @@ public partial class FanSpecForm : System.Windows.Forms.Form
         // Only TotalsSection and PaymentSection get true. ReceiptSection and AncillaryPanel are in
         // ExpandablePanels but get no call here. These calls run after all generated rows have
         // been added.
-        TotalsSection.b(true);
+        TotalsSection.SetExpanded(true);
 
-        PaymentSection.b(true);
+        PaymentSection.SetExpanded(true);
 
-        SummarySection.b(false);
+        SummarySection.SetExpanded(false);
 
-        DetailsSection.b(false);
+        DetailsSection.SetExpanded(false);
 
-        HeaderSection.b(false);
+        HeaderSection.SetExpanded(false);
 
-        ItemSection.b(false);
+        ItemSection.SetExpanded(false);
 
-        AncillarySection.b(false);
+        AncillarySection.SetExpanded(false);
 
-        ConfigPanel.b(false);
+        ConfigPanel.SetExpanded(false);
 
         IsBusy = false;
 
