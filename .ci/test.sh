@@ -12,14 +12,17 @@ rc=0
 : > /tmp/selection-tests.sum
 # The tests run in an empty home so that Mono's remembered dialog folder and registry start fresh.
 TESTHOME=$(mktemp -d /tmp/selection-home.XXXXXX)
+# Each test assembly gets its own display number: one just closed may still hold its socket.
+display=99
 for proj in "$ROOT"/tests/*/*.csproj; do
   dotnet build "$proj" -c Release -nologo -v q || exit 1
   name=$(basename "$proj" .csproj)
   dll="$(dirname "$proj")/bin/Release/net48/$name.dll"
   xml="/tmp/$name-results.xml"; rm -f "$xml"
-  HOME="$TESTHOME" timeout 1200 xvfb-run -a -s "-screen 0 1280x1024x24" mono --debug "$RUNNER" "$dll" -parallel none -noshadow -xml "$xml" || rc=1
+  HOME="$TESTHOME" timeout 1200 xvfb-run -a -n $display -s "-screen 0 1280x1024x24" mono --debug "$RUNNER" "$dll" -parallel none -noshadow -xml "$xml" || rc=1
   [ -s "$xml" ] || rc=1
   [ -s "$xml" ] && grep -o '<assembly [^>]*>' "$xml" >> /tmp/selection-tests.sum
+  display=$((display + 1))
 done
 awk '{ for (i = 1; i <= NF; i++) if (match($i, /^(passed|failed|skipped|errors)="[0-9]+"/)) {
       split($i, kv, "\""); k = substr($i, 1, index($i, "=") - 1); n[k] += kv[2] } }
