@@ -732,8 +732,14 @@ public class MotorModel : IComparable
     //Return the standard supply voltage for the phase and frequency
     public int GetRatedVoltage()
     {
+        return GetRatedVoltage(Frequency);
+    }
+
+    /// <summary>Any frequency but 60 gives the 50 Hz voltage.</summary>
+    public int GetRatedVoltage(int frequency)
+    {
         //For 60Hz
-        if (Frequency == 60)
+        if (frequency == 60)
         {
             if (eSupply == 1)
             {
@@ -1462,8 +1468,7 @@ public class MotorModel : IComparable
         //Check what index we have selected on the table.
         result = false;
         // An empty table accepts only the rated voltage for the phase, or a request of 0.
-        int rated = (inFreq == 60) ? ((eSupply == 1) ? Voltage1Ph60Hz : (eSupply == 3) ? Voltage3Ph60Hz : eSupply)
-            : (inFreq == 50) ? ((eSupply == 1) ? Voltage1Ph50Hz : (eSupply == 3) ? Voltage3Ph50Hz : eSupply) : GetRatedVoltage();
+        int rated = GetRatedVoltage((inFreq == 50 || inFreq == 60) ? inFreq : Frequency);
         if ((volts[0] == 0) && (inVolt == rated) || (inVolt == 0))
         {
             //Points to the 50Hz sheet array
