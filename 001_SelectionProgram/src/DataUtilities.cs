@@ -230,12 +230,12 @@ static class DataUtilities {
         return stream;
     }
 
-    public static int GetLastInsertId(OdbcConnection connection) {
+    public static int GetLastInsertId(OdbcConnection connection, OdbcTransaction transaction = null) {
         System.Data.Odbc.OdbcCommand command = null;
         if (connection.Driver.Contains("MySQL") || connection.ConnectionString.Contains("MySQL")) {
-            command = new System.Data.Odbc.OdbcCommand("SELECT LAST_INSERT_ID();", connection);
+            command = new System.Data.Odbc.OdbcCommand("SELECT LAST_INSERT_ID();", connection, transaction);
         } else {
-            command = new System.Data.Odbc.OdbcCommand("SELECT @@identity;", connection);
+            command = new System.Data.Odbc.OdbcCommand("SELECT @@identity;", connection, transaction);
         }
         OdbcDataReader reader = command.ExecuteReader();
         int id;

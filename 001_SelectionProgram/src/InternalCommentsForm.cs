@@ -199,12 +199,16 @@ public partial class InternalCommentsForm : Form
 		int index = 0;
 		QuoteProject.ProjectComment comment = null;
 		MainForm mainForm = (MainForm)this.Owner;
+		OdbcTransaction transaction = null;
+		ArrayList inserted = new ArrayList();
 		try
 		{
 			// Existing rows are first moved to the negated quote ID so the current list can be
 			// written under the real ID. The moved rows are deleted only after every comment has
-			// saved. This relies on quoteId being non-zero, since 0 negated is still 0.
-			odbcCommand = new OdbcCommand("UPDATE quote_comments SET QuoteID=? WHERE QuoteID=?;", this.connection);
+			// saved. This relies on quoteId being non-zero, since 0 negated is still 0. It all runs
+			// in one transaction, so a save that fails partway leaves the rows as they were.
+			transaction = this.connection.BeginTransaction();
+			odbcCommand = new OdbcCommand("UPDATE quote_comments SET QuoteID=? WHERE QuoteID=?;", this.connection, transaction);
 			odbcCommand.Parameters.AddWithValue("@tempQuoteId", this.quoteId * -1);
 			odbcCommand.Parameters.AddWithValue("@quoteId", this.quoteId);
 			odbcCommand.ExecuteNonQuery();
@@ -212,17 +216,31 @@ public partial class InternalCommentsForm : Form
 			while (index < this.comments.Count)
 			{
 				comment = (QuoteProject.ProjectComment)this.comments[index];
+				if (comment.CommentId == 0)
+				{
+					inserted.Add(comment);
+				}
 				// Each comment is inserted again under quoteId, including ones that were loaded
 				// from the database.
-				comment.SaveComment(this.connection, this.quoteId, false);
+				comment.SaveComment(this.connection, this.quoteId, false, transaction);
 				index++;
 			}
-			odbcCommand = new OdbcCommand("DELETE FROM quote_comments WHERE QuoteID=?;", this.connection);
+			odbcCommand = new OdbcCommand("DELETE FROM quote_comments WHERE QuoteID=?;", this.connection, transaction);
 			odbcCommand.Parameters.AddWithValue("@tempQuoteId", this.quoteId * -1);
 			odbcCommand.ExecuteNonQuery();
+			transaction.Commit();
 		}
 		catch (Exception ex)
 		{
+			if (transaction != null && this.connection.State == System.Data.ConnectionState.Open)
+			{
+				transaction.Rollback();
+			}
+			// Rows inserted by the undone transaction are gone, so a retry inserts those comments again.
+			foreach (QuoteProject.ProjectComment added in inserted)
+			{
+				added.CommentId = 0;
+			}
 			// A closed connection is reopened here and the user is asked to retry. The save itself
 			// is not repeated.
 			if (!mainForm.IsConnectionOpen())

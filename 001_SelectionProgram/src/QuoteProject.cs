@@ -4058,7 +4058,7 @@ public partial class QuoteProject : INotifyPropertyChanged
         /// in SaveToDatabase leaves it alone. A newly inserted row takes its ID from the last
         /// insert.
         /// </summary>
-        public void SaveComment(OdbcConnection er, int es, [MarshalAs(UnmanagedType.U1)] bool et) {
+        public void SaveComment(OdbcConnection er, int es, [MarshalAs(UnmanagedType.U1)] bool et, OdbcTransaction transaction = null) {
             Hashtable values = this.ToHashtable();
             OdbcCommand command;
             values["QuoteID"] = es;
@@ -4066,13 +4066,13 @@ public partial class QuoteProject : INotifyPropertyChanged
                 CommentId = 0;
             }
             if (CommentId != 0) {
-                command = new OdbcCommand(DataUtilities.BuildSqlStatement(values, "quote_comments", "CommentID = " + CommentId), er);
+                command = new OdbcCommand(DataUtilities.BuildSqlStatement(values, "quote_comments", "CommentID = " + CommentId), er, transaction);
             } else {
-                command = new OdbcCommand(DataUtilities.BuildSqlStatement(values, "quote_comments", ""), er);
+                command = new OdbcCommand(DataUtilities.BuildSqlStatement(values, "quote_comments", ""), er, transaction);
             }
             command.ExecuteNonQuery();
             if (CommentId == 0) {
-                CommentId = DataUtilities.GetLastInsertId(er);
+                CommentId = DataUtilities.GetLastInsertId(er, transaction);
             }
         }
     }

@@ -153,18 +153,36 @@ public class SearchTests
 		int north = SaveQuote(main, "North Tower");
 		QuotationSearchDetails search = ShowSearch(main);
 		List<string> saveMessages = null;
+		List<string> failedSave = null;
 		List<string> reread = null;
-		SearchProject(search, "North", results =>
+		List<string> messages = SearchProject(search, "North", results =>
 		{
 			Rows(Results(results), north)[0].Selected = true;
 			WhenShown<InternalCommentsForm>(() => Ui.Call(results, "CommentsButton_Click", null, EventArgs.Empty), null, comments =>
 			{
-				WhenShown<CommentForm>(() => Ui.Call(comments, "btnCommentAdd_Click", null, EventArgs.Empty), null, comment =>
+				foreach (string text in new[] { "Call back Monday", "Send drawings" })
 				{
-					Ui.Get<TextBox>(comment, "txtComment").Text = "Call back Monday";
+					WhenShown<CommentForm>(() => Ui.Call(comments, "btnCommentAdd_Click", null, EventArgs.Empty), null, comment =>
+					{
+						Ui.Get<TextBox>(comment, "txtComment").Text = text;
+						Ui.Get<Button>(comment, "_btnOK").PerformClick();
+					});
+				}
+				saveMessages = Ui.Answering(() => Ui.Call(comments, "btnSave_Click", null, EventArgs.Empty));
+				comments.Close();
+			});
+			// A save that fails partway (the edited text ends in a backslash, which the statement
+			// does not take) leaves every saved comment as it was.
+			WhenShown<InternalCommentsForm>(() => Ui.Call(results, "CommentsButton_Click", null, EventArgs.Empty), null, comments =>
+			{
+				ListView list = Ui.Get<ListView>(comments, "lvwComments");
+				list.Items.Cast<ListViewItem>().First(i => i.Text == "Call back Monday").Selected = true;
+				WhenShown<CommentForm>(() => Ui.Call(comments, "btnCommentEdit_Click", null, EventArgs.Empty), null, comment =>
+				{
+					Ui.Get<TextBox>(comment, "txtComment").Text = @"Drawings are on S:\Jobs\";
 					Ui.Get<Button>(comment, "_btnOK").PerformClick();
 				});
-				saveMessages = Ui.Answering(() => Ui.Call(comments, "btnSave_Click", null, EventArgs.Empty));
+				failedSave = Ui.Answering(() => Ui.Call(comments, "btnSave_Click", null, EventArgs.Empty));
 				comments.Close();
 			});
 			WhenShown<InternalCommentsForm>(() => Ui.Call(results, "CommentsButton_Click", null, EventArgs.Empty), null, comments =>
@@ -174,8 +192,9 @@ public class SearchTests
 			});
 			results.Close();
 		});
-		Assert.Empty(saveMessages);
-		Assert.Equal(new[] { "Call back Monday|Admin" }, reread);
+		// The results window's own message timer may answer a box before the save's does.
+		Assert.StartsWith("A problem occured while saving", Assert.Single(messages.Concat(saveMessages).Concat(failedSave)));
+		Assert.Equal(new[] { "Call back Monday|Admin", "Send drawings|Admin" }, reread.OrderBy(c => c));
 		search.Dispose();
 		main.Dispose();
 	}
