@@ -748,8 +748,8 @@ public class QuotationSearchDetails : Form
 
         conttemp = null;
 
-        double tempMinVal = 0;
-        double tempMaxVal = 0;
+        decimal tempMinVal = 0;
+        decimal tempMaxVal = 0;
 
         OdbcCommand OdbcCommandID;
 
@@ -904,16 +904,16 @@ public class QuotationSearchDetails : Form
 
             }
 
-            // The filter applies only when the text parses as a double. The typed text itself, not
-            // the parsed number, goes into the query.
-            if (this.txtMinimumValue.Text.Length > 0 && double.TryParse(this.txtMinimumValue.Text, out tempMinVal))
+            // The filter applies only when the text parses as a number. The parsed number, written
+            // without separators, goes into the query, so "1,000" becomes 1000.
+            if (this.txtMinimumValue.Text.Length > 0 && decimal.TryParse(this.txtMinimumValue.Text, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, null, out tempMinVal))
             {
-                strSearchQuery = strSearchQuery + " quote.TotalCost>=" + this.txtMinimumValue.Text + " AND";
+                strSearchQuery = strSearchQuery + " quote.TotalCost>=" + tempMinVal.ToString(System.Globalization.CultureInfo.InvariantCulture) + " AND";
             }
 
-            if (this.txtMaximumValue.Text.Length > 0 && double.TryParse(this.txtMaximumValue.Text, out tempMaxVal))
+            if (this.txtMaximumValue.Text.Length > 0 && decimal.TryParse(this.txtMaximumValue.Text, System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, null, out tempMaxVal))
             {
-                strSearchQuery = strSearchQuery + " quote.TotalCost<=" + this.txtMaximumValue.Text + " AND";
+                strSearchQuery = strSearchQuery + " quote.TotalCost<=" + tempMaxVal.ToString(System.Globalization.CultureInfo.InvariantCulture) + " AND";
             }
 
             if (this.lstQuoteStatus.CheckedItems.Count > 0)

@@ -102,12 +102,17 @@ public class SearchTests
 		List<string> found = null;
 		WhenShown<QuotationSearchDetails>(() => Ui.Call(main, "mnuOpenQuote_Click", null, EventArgs.Empty), null,
 			search => noMatch = SearchProject(search, "No Such Project " + Guid.NewGuid(), results => results.Close()),
-			search => SearchProject(search, "North", results =>
+			search =>
 			{
-				found = Results(results).Items.Cast<ListViewItem>().Select(i => (string)i.Tag).Distinct().ToList();
-				Rows(Results(results), north)[0].Selected = true;
-				Ui.Call(results, "OkButton_Click", null, EventArgs.Empty);
-			}));
+				// A value typed with a thousands separator still filters the search.
+				Ui.Get<TextBox>(search, "txtMaximumValue").Text = "1,000";
+				SearchProject(search, "North", results =>
+				{
+					found = Results(results).Items.Cast<ListViewItem>().Select(i => (string)i.Tag).Distinct().ToList();
+					Rows(Results(results), north)[0].Selected = true;
+					Ui.Call(results, "OkButton_Click", null, EventArgs.Empty);
+				});
+			});
 		// The search window stays open after a search that finds nothing.
 		Assert.Equal(new[] { "No Quotes Match your specified search pattern" }, noMatch);
 		Assert.NotNull(found);
