@@ -1099,8 +1099,8 @@ public class QuotationSearchDetails : Form
 
             if (reader.HasRows)
             {
-                // The open reader is handed to the results dialog and is never closed in this
-                // method.
+                // The open reader is handed to the results dialog, which closes it once read.
+                // Otherwise it is closed at the end of this method.
                 customSearch = new QuoteSearchDialog(reader);
                 customSearch.Top = 15;
                 customSearch.Left = 15;
@@ -1169,6 +1169,13 @@ public class QuotationSearchDetails : Form
                 ((MainForm)Owner).CloseProgress();
                 DialogResult = DialogResult.None;
                 base.Hide();
+            }
+        }
+        finally
+        {
+            if (reader != null && !reader.IsClosed)
+            {
+                reader.Close();
             }
         }
 
