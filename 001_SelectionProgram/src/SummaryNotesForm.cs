@@ -474,7 +474,8 @@ public class SummaryNotesForm : Form
             // Each note is written by its own statement. ID 0 with a positive OrderIndex is
             // inserted. A negative OrderIndex updates only order and default flag, and a positive
             // one updates everything. OrderIndex 0 rows are never written. If one statement fails,
-            // the form stays open and the statements before it have already run.
+            // the form stays open and the statements before it have already run; an inserted note
+            // keeps its new ID, so a retry updates it instead of inserting it again.
             for (int i = 0; i < summaryNotes.Count; i++)
             {
                 samplestage_instance = (SummaryNote)(summaryNotes[i]);
@@ -497,6 +498,7 @@ public class SummaryNotesForm : Form
                     odbcCmd.Parameters.AddWithValue("@OrderIndex", samplestage_instance.OrderIndex);
                     odbcCmd.Parameters.AddWithValue("@DefaultSelected", defaultvalue);
                     odbcCmd.ExecuteNonQuery();
+                    samplestage_instance.Summary_ID = DataUtilities.GetLastInsertId(odbcConnection);
                 }
                 else if (samplestage_instance.OrderIndex < 0)
                 {
