@@ -100,12 +100,16 @@ public abstract class PricedItem
 	}
 
 	/// <summary>
-	/// True when the rounded minimum is at or above the sell price, meaning the minimum sets the
-	/// price.
+	/// True when the rounded minimum, converted to the output currency as the sell price is, is at
+	/// or above the sell price, meaning the minimum sets the price.
 	/// </summary>
 	public bool IsMinimumPriceMet()
 	{
 		double num = this.MinimumSellPrice;
+		if (this.parentPart.ParentQuote.OutputCurrency != this.parentPart.ParentQuote.DefaultCurrency && this.parentPart.ParentQuote.ExchangeRate != 0.0)
+		{
+			num *= this.parentPart.ParentQuote.ExchangeRate;
+		}
 		if (this.parentPart.ParentQuote.ShowDecimal)
 		{
 			num = Math.Round(num, 2);

@@ -59,6 +59,20 @@ public class QuoteTests
 	}
 
 	[Fact]
+	public void MinimumSetsThePriceAlsoInAnotherOutputCurrency()
+	{
+		MainForm main = Ui.NewQuote();
+		FanSelectionLine line = AddFoundFan(main);
+		line.MinimumSellPrice = line.PriceEach + 100;
+		main.Project.DefaultCurrency = "AUD";
+		main.Project.OutputCurrency = "USD";
+		main.Project.ExchangeRate = 1.2;
+		Assert.Equal(Math.Round((line.PriceEach + 100) * 1.2), line.GetSellPrice(false));
+		Assert.True(line.IsMinimumPriceMet());
+		main.Dispose();
+	}
+
+	[Fact]
 	public void SavingTheScheduleAsksTheProbabilityThenNumbersAndStoresTheQuote()
 	{
 		MainForm main = Ui.NewQuote();
