@@ -44,7 +44,7 @@ public abstract class PricedItem
 	public double GetExtendedPrice(bool includeBaseCost)
 	{
 		double result;
-		if (!this.parentPart.ParentQuote.ShowDecimal)
+		if (!this.IsInProject || !this.parentPart.ParentQuote.ShowDecimal)
 		{
 			// The unit price is rounded before multiplying, so the line equals the rounded unit
 			// times the quantity.
@@ -83,7 +83,7 @@ public abstract class PricedItem
 		double num = this.GetPriceWithFreight(true);
 		// In whole-unit mode only the taxed amount is rounded, so the tax keeps its fractions. For
 		// example, 10.4 rounds to 10, and at 7.5% that gives 0.75.
-		if (!this.parentPart.ParentQuote.ShowDecimal)
+		if (!this.IsInProject || !this.parentPart.ParentQuote.ShowDecimal)
 		{
 			result = (double)((int)Math.Round(num, MidpointRounding.AwayFromZero)) * (this.TaxPerc / 100.0);
 		}
@@ -106,11 +106,11 @@ public abstract class PricedItem
 	public bool IsMinimumPriceMet()
 	{
 		double num = this.MinimumSellPrice;
-		if (this.parentPart.ParentQuote.OutputCurrency != this.parentPart.ParentQuote.DefaultCurrency && this.parentPart.ParentQuote.ExchangeRate != 0.0)
+		if (this.IsInProject && this.parentPart.ParentQuote.OutputCurrency != this.parentPart.ParentQuote.DefaultCurrency && this.parentPart.ParentQuote.ExchangeRate != 0.0)
 		{
 			num *= this.parentPart.ParentQuote.ExchangeRate;
 		}
-		if (this.parentPart.ParentQuote.ShowDecimal)
+		if (this.IsInProject && this.parentPart.ParentQuote.ShowDecimal)
 		{
 			num = Math.Round(num, 2);
 		}
@@ -149,8 +149,9 @@ public abstract class PricedItem
 			num = this.MinimumSellPrice;
 		}
 		// Conversion is skipped when the rate is zero, so an unset rate leaves the price
-		// unconverted.
-		if (this.parentPart.ParentQuote.OutputCurrency != this.parentPart.ParentQuote.DefaultCurrency && this.parentPart.ParentQuote.ExchangeRate != 0.0)
+		// unconverted. An item in no project has no quote, so it is not converted and is rounded
+		// to whole units, as a new quote is.
+		if (this.IsInProject && this.parentPart.ParentQuote.OutputCurrency != this.parentPart.ParentQuote.DefaultCurrency && this.parentPart.ParentQuote.ExchangeRate != 0.0)
 		{
 			num *= this.parentPart.ParentQuote.ExchangeRate;
 		}
@@ -158,7 +159,7 @@ public abstract class PricedItem
 		{
 			num += this.GetBaseCost(true);
 		}
-		if (this.parentPart.ParentQuote.ShowDecimal)
+		if (this.IsInProject && this.parentPart.ParentQuote.ShowDecimal)
 		{
 			num = Math.Round(num, 2);
 		}
