@@ -1001,7 +1001,7 @@ public class QuotationSearchDetails : Form
             // Index 0 is the blank entry added in Load, so only a real category triggers the join.
             if (this.cboOtherCategory.SelectedIndex > 0)
             {
-                leftJoinQuoteOthers = "LEFT JOIN quote_other ON quote_other.ID=quote_part.ID";
+                leftJoinQuoteOthers = "LEFT JOIN quote_other ON quote_other.ID=quote_part.ID)";
 
                 Category OtherSelected = this.cboOtherCategory.SelectedItem as Category;
                 Guid OtherId = OtherSelected.OtherCategoryID;
@@ -1022,8 +1022,9 @@ public class QuotationSearchDetails : Form
 
             StringBuilder FromCommand = new StringBuilder();
             // Joins are nested in parentheses pairwise. The quote_other join is inserted only when
-            // an other category is chosen, matching the condition added in otherOptions.
-            FromCommand.Append("FROM ((quote LEFT JOIN quote_part ON quote.ID=quote_part.ID) " + leftJoinQuoteOthers + " LEFT JOIN quote_types ON quote.QuoteType = quote_types.TypeID) LEFT JOIN Quote_Contractors ON quote.ID = Quote_Contractors.ID ");
+            // an other category is chosen, matching the condition added in otherOptions, and then
+            // takes a parenthesis level of its own.
+            FromCommand.Append("FROM ((" + (leftJoinQuoteOthers.Length > 0 ? "(" : "") + "quote LEFT JOIN quote_part ON quote.ID=quote_part.ID) " + leftJoinQuoteOthers + " LEFT JOIN quote_types ON quote.QuoteType = quote_types.TypeID) LEFT JOIN Quote_Contractors ON quote.ID = Quote_Contractors.ID ");
 
 
             string groupClause = " GROUP BY quote.ID,quote.QuoteNumber,quote.Project,quote.TotalCost,quote.QuoteDate,quote_types.TypeName,quote.SalesMan,quote.OrderProgress,quote.AcceptChance,quote.EstimatedDate,quote.SelectedContractor,quote.Builder";
