@@ -108,7 +108,7 @@ public class QuoteLine : PricedItem
 		summary.Add("SalesTax", TaxPerc);
 		summary.Add("Comments", ItemNotes);
 		summary.Add("Total", this.GetExtendedPrice(false));
-		summary.Add("IsAlternate", IsAlternative);
+		summary.Add("IsAlternate", IsAlternative ? 1 : 0);
 
 		System.IO.Stream partData = new System.IO.MemoryStream();
 		System.Runtime.Serialization.Formatters.Binary.BinaryFormatter formatter = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();

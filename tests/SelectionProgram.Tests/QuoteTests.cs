@@ -59,6 +59,23 @@ public class QuoteTests
 	}
 
 	[Fact]
+	public void AlternativeOtherItemStaysAlternativeInTheQuoteFile()
+	{
+		MainForm main = Ui.NewQuote();
+		Category category = (Category)main.GetProjectData().OtherCategories[0];
+		Product product = (Product)Ui.Get<System.Collections.ArrayList>(Ui.Get<System.Collections.ArrayList>(category, "rangeItems")[0], "products")[0];
+		QuoteLine line = new QuoteLine(product, "Plant Room", "SC-1");
+		line.IsAlternative = true;
+		main.Project.OtherItems.AddPart(line);
+		string file = Path.GetTempFileName();
+		Assert.True(main.SaveQuoteFile(file));
+		Assert.True(main.OpenQuoteFile(file));
+		Assert.True(main.Project.OtherItems.Parts.Cast<QuoteLine>().Single().IsAlternative);
+		File.Delete(file);
+		main.Dispose();
+	}
+
+	[Fact]
 	public void MinimumSetsThePriceAlsoInAnotherOutputCurrency()
 	{
 		MainForm main = Ui.NewQuote();
