@@ -105,11 +105,7 @@ public abstract class PricedItem
 	/// </summary>
 	public bool IsMinimumPriceMet()
 	{
-		double num = this.MinimumSellPrice;
-		if (this.IsInProject && this.parentPart.ParentQuote.OutputCurrency != this.parentPart.ParentQuote.DefaultCurrency && this.parentPart.ParentQuote.ExchangeRate != 0.0)
-		{
-			num *= this.parentPart.ParentQuote.ExchangeRate;
-		}
+		double num = this.ToOutputCurrency(this.MinimumSellPrice);
 		if (this.IsInProject && this.parentPart.ParentQuote.ShowDecimal)
 		{
 			num = Math.Round(num, 2);
@@ -148,13 +144,9 @@ public abstract class PricedItem
 		{
 			num = this.MinimumSellPrice;
 		}
-		// Conversion is skipped when the rate is zero, so an unset rate leaves the price
-		// unconverted. An item in no project has no quote, so it is not converted and is rounded
-		// to whole units, as a new quote is.
-		if (this.IsInProject && this.parentPart.ParentQuote.OutputCurrency != this.parentPart.ParentQuote.DefaultCurrency && this.parentPart.ParentQuote.ExchangeRate != 0.0)
-		{
-			num *= this.parentPart.ParentQuote.ExchangeRate;
-		}
+		// An item in no project has no quote, so it is not converted and is rounded to whole
+		// units, as a new quote is.
+		num = this.ToOutputCurrency(num);
 		if (includeBaseCost)
 		{
 			num += this.GetBaseCost(true);
@@ -168,6 +160,19 @@ public abstract class PricedItem
 			num = Math.Round(num, MidpointRounding.AwayFromZero);
 		}
 		return num;
+	}
+
+	/// <summary>
+	/// The amount in the quote's output currency. Conversion is skipped when the rate is zero, so
+	/// an unset rate leaves the amount unconverted, and for an item in no project.
+	/// </summary>
+	private double ToOutputCurrency(double amount)
+	{
+		if (this.IsInProject && this.parentPart.ParentQuote.OutputCurrency != this.parentPart.ParentQuote.DefaultCurrency && this.parentPart.ParentQuote.ExchangeRate != 0.0)
+		{
+			amount *= this.parentPart.ParentQuote.ExchangeRate;
+		}
+		return amount;
 	}
 
 	public QuotePart ParentPart
